@@ -1,0 +1,57 @@
+using System;
+using System.Windows.Forms;
+using Aspose.Email;
+using Aspose.Email.Mapi;
+using System.Net.Mail;
+using Lotus.Domino;
+using Microsoft.Identity.Client;
+using System.Security.Cryptography;
+using System.Windows.Forms.VisualStyles;
+using NReco.PdfGenerator;
+using AsposeMailAttachment = Aspose.Email.Mail.Attachment;
+namespace QuadeRio
+{
+    public partial class Wizard : System.Windows.Forms.Form
+    {
+        private void UpdateProgressBar(int progressValue)
+        {
+            // Any exception from marshalling or the update is discarded, so a worker thread never
+            // fails because of the display.
+            try
+            {
+                if (this.c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                {
+                    // Invoke blocks the worker until the UI thread reruns this method with the
+                    // same value, where InvokeRequired is then false.
+                    this.Invoke(new UpdateProgressBarDelegate(UpdateProgressBar), new Object[] { progressValue });
+                }
+                else
+                {
+                    // Shown unclamped with a percent sign, so 45 becomes "45%".
+                    this.cd64943792dcfb488e51b32e8cc25f3a3.Text = progressValue.ToString() + "%";
+                }
+            }
+            catch
+            { }
+        }
+        private void UpdateGroupMessage(string str)
+        {
+            try
+            {
+                if (this.c27dc69342724180457b15194d41512dc.InvokeRequired)
+                {
+                    // Same marshalling: this call returns only after the UI thread has set the
+                    // text.
+                    this.Invoke(new _TextGroupMessage(UpdateGroupMessage), new Object[] { str });
+                }
+                else
+                {
+                    this.c27dc69342724180457b15194d41512dc.Text = str;
+                }
+            }
+            catch
+            { }
+        }
+    }
+
+}

@@ -1,0 +1,470 @@
+using Microsoft.Win32;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+namespace QuadeRio
+{
+    public partial class frmMainControl : Form
+    {
+        /// <summary>
+        /// Rebuilds the export options for the chosen output format. Everything a branch may show
+        /// is reset first, so each branch only turns on its own controls. Index 0 and a located
+        /// calendar (index 15) return early.
+        /// </summary>
+        private void cboOutputFormat_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Resets shared controls so nothing from the previous format stays. The button goes
+            // back to "Convert All" and the path text is cleared, so a branch that never sets the
+            // text (11, 12, or a failed calendar lookup) leaves it empty.
+            cdecf6eec2d453a0fcfb84ed0fea37572.Text = "Convert All";
+            cbde49619bc009edb367823cac2dfa1df.Visible = false;
+            cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+            c0c7446917c5c34a49e2d317ea74566e7.Visible = false;
+            c32336cb117bdda18ef8278d4d03d4d99.Visible = false;
+            cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
+            cf7be18715879eec567e2a2c7a69e5f60.Visible = false;
+            c1260e8a2a14943f7f41ee7d616b55476.Visible = false;
+            cd27d005e28587409f4754da28ee1bf64.Text = "";
+            cde4b787dec54f5950a66e80e5f52cd13.Enabled = true;
+            ca9dd66330b6898a5baa0bb457bb8b18e.Visible = false;
+            c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = false;
+            ce16b2b287a2e958106f8442df56a556a.Visible = false;
+            c4f46119d4bc7195612a5b69d79ae501d.Visible = false;
+            c7113cf618464a46f49d52d8c6b55e607.Visible = false;
+            // These are the "(optional)" labels. Indexes 18 and 19 drop the suffix on the first
+            // one, and this reset restores it on the next change.
+            c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file (optional)";
+            c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+            c05a55b89cb361a0ce422646d9cfb3132.TabPages.Remove(cfc1ee6b9ce03d810676361482a0f570b);
+            // The selected index is kept in a field. Every branch below compares against it rather
+            // than re-reading the combo box.
+            c78866c75315e40703da4114f768d2e97 = cd2b7f783045b7a7ca03cbd03e758b41f.SelectedIndex;
+            if (c78866c75315e40703da4114f768d2e97 == 0)
+            {
+                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
+                cd27d005e28587409f4754da28ee1bf64.Visible = true;
+                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                // file open dialog control parameters
+                cf21cd41be1be56ceadc847030d78c449.Visible = false;
+                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
+                c607d56c8096a2b002dcde60cd578295c.Visible = false;
+                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+
+                // export to mbox parameters
+                cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
+                c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
+
+                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
+                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+
+                //file selection dialog window
+                cd27d005e28587409f4754da28ee1bf64.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+                c8c548111a3d8910df4b39e3edda24a56.InitialDirectory = cd27d005e28587409f4754da28ee1bf64.Text;
+                // document default title
+                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                c8c548111a3d8910df4b39e3edda24a56.Filter = "Export MBOX Files (*.mbox) | *.mbox";
+
+                DateTime dtTimeStamp = DateTime.Now;
+                // "hh" is a 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 both give
+                // "02-05-09". The stamp is 19 characters long.
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+
+                // 3.4 regular export to mailbox option
+                if (blAddFolders)
+                {
+                    string strSaveFile = String.Empty;
+                    // Requires srcMboxFiles to hold at least one entry, and that entry must be a
+                    // string. An empty list throws here.
+                    int intSaveFile = ((String)srcMboxFiles[0]).LastIndexOf('\\');
+                    // With no backslash in the first source path, no name is proposed. The path
+                    // text keeps just the desktop folder.
+                    if (intSaveFile != -1)
+                    {
+                        strSaveFile = ((String)srcMboxFiles[0]).Substring(intSaveFile + 1);
+                        string strProposedFileName = strTimeStamp + "_" + strSaveFile;
+                        c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                        // Relies on the path text still holding the desktop folder from the line
+                        // that set it above. Example: "<Desktop>\" + stamp + "_" + source file
+                        // name + ".mbox".
+                        cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".mbox";
+                    }
+
+                    cfdf09471258c55ed1dc027655c376c36.Enabled = false;
+                    cfdf09471258c55ed1dc027655c376c36.Checked = false;
+                }
+                else if (srcMboxFiles.Count == 1)
+                {
+                    // 3.6 regular export to mailbox option
+                    string strSaveFile = String.Empty;
+                    int intSaveFile = ((String)srcMboxFiles[0]).LastIndexOf('\\');
+                    if (intSaveFile != -1)
+                    {
+                        strSaveFile = ((String)srcMboxFiles[0]).Substring(intSaveFile + 1);
+                        // Drops the last four characters, for example a dot and a three-letter
+                        // extension: "inbox.abc" becomes "inbox". A name shorter than four
+                        // characters throws, and a name of exactly four leaves it empty.
+                        strSaveFile = strSaveFile.Substring(0, strSaveFile.Length - 4);
+                        string strProposedFileName = strTimeStamp + "_" + strSaveFile;
+                        c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                        cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".mbox";
+                    }
+                }
+                else if (cfdf09471258c55ed1dc027655c376c36.Checked == false)
+                {
+                    // 3.7.1 - new: use export to mailbox option
+                    string strProposedFileName = "Convert_Mailbox" + "_" + strTimeStamp;
+                    c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                    // InitialDirectory was set from the desktop path above, so this gives the same
+                    // folder as the single-file branches.
+                    cd27d005e28587409f4754da28ee1bf64.Text = c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + "\\" + strProposedFileName + ".mbox";
+                }
+                else
+                {
+                    string strProposedFileName = strTimeStamp;
+                    c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                    cd27d005e28587409f4754da28ee1bf64.Text = c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + "\\" + strProposedFileName + ".mbox";
+                }
+                cfdf09471258c55ed1dc027655c376c36.Visible = true;
+                return;
+            }
+            else
+            {
+                // default export parameters
+                cf8544926e20e607c5370a8e7e41c05fc.Visible = false;
+                c9925186f58e7af0ad273659cb49dbcc0.Visible = false;
+                cfdf09471258c55ed1dc027655c376c36.Visible = false;
+            }
+
+            // Indexes 16 to 23 share one layout. The output path row is hidden and the input path
+            // row (cf21…) is shown with a label chosen per index.
+            if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17 || c78866c75315e40703da4114f768d2e97 == 18 || c78866c75315e40703da4114f768d2e97 == 19
+                || c78866c75315e40703da4114f768d2e97 == 20 || c78866c75315e40703da4114f768d2e97 == 21 || c78866c75315e40703da4114f768d2e97 == 22 || c78866c75315e40703da4114f768d2e97 == 23)
+            {
+                if (c78866c75315e40703da4114f768d2e97 == 16)
+                {
+                    cfc1ee6b9ce03d810676361482a0f570b.Text = "Export Options - Mailbox";
+                    cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Attachment $\\Attach\\ Folder (optional):";
+                    ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
+                    cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
+                    c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
+                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
+                    // The second control is usable only while the first is checked.
+                    if (cf8544926e20e607c5370a8e7e41c05fc.Checked)
+                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
+                    else
+                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
+                    c32336cb117bdda18ef8278d4d03d4d99.Visible = true;
+                    c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
+                    c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
+                    // The start button shows "STOP" while this option is checked. The reset at the
+                    // top turns it back on every change.
+                    if (c32336cb117bdda18ef8278d4d03d4d99.Checked)
+                        cdecf6eec2d453a0fcfb84ed0fea37572.Text = "STOP";
+                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
+                    ce16b2b287a2e958106f8442df56a556a.Visible = true;
+                    // Every selection of 16 or 17 resets these two options to checked/unchecked,
+                    // discarding the user's earlier choice.
+                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Checked = true;
+                    ce16b2b287a2e958106f8442df56a556a.Checked = false;
+                }
+
+                if (c78866c75315e40703da4114f768d2e97 == 17)
+                {
+                    cfc1ee6b9ce03d810676361482a0f570b.Text = "Export Options - Mailbox";
+                    cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Attachment $\\Attach\\ Folder (optional):";
+                    ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
+                    cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
+                    c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
+                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
+                    if (cf8544926e20e607c5370a8e7e41c05fc.Checked)
+                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
+                    else
+                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
+                    c32336cb117bdda18ef8278d4d03d4d99.Visible = true;
+                    c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
+                    c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
+                    if (c32336cb117bdda18ef8278d4d03d4d99.Checked)
+                        cdecf6eec2d453a0fcfb84ed0fea37572.Text = "STOP";
+                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
+                    ce16b2b287a2e958106f8442df56a556a.Visible = true;
+                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Checked = true;
+                    ce16b2b287a2e958106f8442df56a556a.Checked = false;
+                }
+
+                if (c78866c75315e40703da4114f768d2e97 == 18)
+                {
+                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (new file):";
+                    cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
+                    c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
+                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
+                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                }
+
+                if (c78866c75315e40703da4114f768d2e97 == 19)
+                {
+                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (replace file):";
+                    cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
+                    c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
+                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
+                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                }
+
+                // Indexes 20, 22 and 23 only change the path label here. Index 23 gets more
+                // controls further down.
+                if (c78866c75315e40703da4114f768d2e97 == 20)
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (append to file):";
+
+                if (c78866c75315e40703da4114f768d2e97 == 21)
+                {
+                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
+                    c7113cf618464a46f49d52d8c6b55e607.Text = "Relocating index file starting index";
+                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Relocating index file path (optional):";
+                }
+
+                if (c78866c75315e40703da4114f768d2e97 == 22)
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (delete index file):";
+
+                if (c78866c75315e40703da4114f768d2e97 == 23)
+                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (query index file):";
+
+                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
+                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                c12591289cfbd807d5d26bc808b19e0c4.Visible = false;
+                cd27d005e28587409f4754da28ee1bf64.Visible = false;
+                cde4b787dec54f5950a66e80e5f52cd13.Visible = false;
+                cf21cd41be1be56ceadc847030d78c449.Visible = true;
+                cbf51c2f34e515e0961f8b73889f9fe76.Visible = true;
+                // Only index 16 hides this pair. The other indexes in 16 to 23 show it.
+                if (c78866c75315e40703da4114f768d2e97 == 16)
+                {
+                    c607d56c8096a2b002dcde60cd578295c.Visible = false;
+                    c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                }
+                else
+                {
+                    c607d56c8096a2b002dcde60cd578295c.Visible = true;
+                    c6897bca69b3bbe0702bf3277bd27bb1b.Visible = true;
+                }
+                DateTime dtTimeStamp = DateTime.Now;
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                string strFile = strTimeStamp;
+                cd27d005e28587409f4754da28ee1bf64.Text = strFile;
+                if (c78866c75315e40703da4114f768d2e97 == 16)
+                {
+                    c32336cb117bdda18ef8278d4d03d4d99.Enabled = true;
+                }
+                else if (c78866c75315e40703da4114f768d2e97 == 17)
+                {
+                    cbde49619bc009edb367823cac2dfa1df.Visible = true;
+                    cbde49619bc009edb367823cac2dfa1df.Text = "View Depth Level of sub-folders (Default Level = 5)";
+                    cadeeb8fd4971721c6054c2301fad76a4.Visible = true;
+                    c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                    c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                    c32336cb117bdda18ef8278d4d03d4d99.Enabled = true;
+                }
+                else
+                {
+                    // Index 23 shows the result-count controls and reuses the pair of controls
+                    // that indexes 18 and 19 show.
+                    if (c78866c75315e40703da4114f768d2e97 == 23)
+                    {
+                        cbde49619bc009edb367823cac2dfa1df.Visible = true;
+                        cbde49619bc009edb367823cac2dfa1df.Text = "Maximum number of results (Default Result = 5)";
+                        c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = true;
+                        cadeeb8fd4971721c6054c2301fad76a4.Visible = true;
+                        c58bd937a02d7b17c1bc0f3d1cd176475.Visible = true;
+                        cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
+                        c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
+                    }
+                    else
+                    {
+                        cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                        c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                        cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+                        c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                    }
+                }
+            }
+            else if (c78866c75315e40703da4114f768d2e97 == 11)
+                cfc3ab860c704605b18f703a8331332d3.Checked = true;
+
+            else if (c78866c75315e40703da4114f768d2e97 == 12)
+                c053f956b7bb58d3ea55746992d8453e6.Checked = true;
+
+            else if (c78866c75315e40703da4114f768d2e97 == 14)
+            {
+                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
+                cd27d005e28587409f4754da28ee1bf64.Visible = true;
+                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                // file open dialog control parameters
+                cf21cd41be1be56ceadc847030d78c449.Visible = false;
+                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
+                c607d56c8096a2b002dcde60cd578295c.Visible = false;
+                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
+                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                //file selection dialog window
+                cd27d005e28587409f4754da28ee1bf64.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+                c8c548111a3d8910df4b39e3edda24a56.InitialDirectory = cd27d005e28587409f4754da28ee1bf64.Text;
+                // document default title
+                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+
+                DateTime dtTimeStamp = DateTime.Now;
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                // Example: "<Desktop>\Database_" + stamp + ".csv".
+                string strProposedFileName = "Database_" + strTimeStamp;
+                c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                c8c548111a3d8910df4b39e3edda24a56.Filter = "Export Metadata (*.csv) | *.csv";
+                cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".csv";
+            }
+            else
+            {
+                // Shown and enabled for every remaining format. Index 15 and index 4 hide them
+                // again below.
+                cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
+                c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
+                cb4a49708e0aa58412177eaa5aca937f6.Enabled = true;
+                c6ed75d524e16620080d1eb32cf8ce81c.Enabled = true;
+
+                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
+                cd27d005e28587409f4754da28ee1bf64.Visible = true;
+                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                // file open dialog control parameters
+                cf21cd41be1be56ceadc847030d78c449.Visible = false;
+                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
+                c607d56c8096a2b002dcde60cd578295c.Visible = false;
+                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+
+                if (c78866c75315e40703da4114f768d2e97 == 15)
+                {
+                    // This flag becomes true only when a calendar file has been located. Any early
+                    // return below leaves it false.
+                    c05fe4a28de111e62a8c15631969a7240 = false;
+                    cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
+                    c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+
+                    // 4.0 export calendar
+                    string strFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+                    strFolder += "\\Microsoft";
+                    // Without the %AppData%\Microsoft folder the lookup cannot run. The path text
+                    // is left empty.
+                    if (!Directory.Exists(strFolder))
+                    {
+                        string strCalendarProfileError = "The default Lotus Notes Outlook calendar synchronization profile does not exist in %appdata% \\Microsoft folder";
+                        MessageBoxButtons profileErrorButtons = MessageBoxButtons.OK;
+                        DialogResult profileErrorResult = MessageBox.Show(strCalendarProfileError, strMessageBoxCaption, profileErrorButtons, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                    string strMailFile = String.Empty;
+                    try
+                    {
+                        String strTextFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+                        strTextFile += "\\Microsoft\\Calendar\\Calendar_Convert.txt";
+                        // The first line of the file is skipped. The second holds the mail folder
+                        // name, with "\mail" removed. A missing file, or one with fewer than two
+                        // lines, ends up in the empty catch. In the second case strMailFile is
+                        // null, because Replace throws after the null read.
+                        using (StreamReader oALineReader = new StreamReader(strTextFile))
+                        {
+                            string strLine1 = oALineReader.ReadLine();
+                            strMailFile = oALineReader.ReadLine();
+                            strMailFile = strMailFile.Replace("\\mail", "");
+                        }
+                    }
+                    catch
+                    {
+                    }
+                    // 3.7.1
+                    c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                    DirectoryInfo dir = new DirectoryInfo(strFolder);
+                    string strFoundDirectory = String.Empty;
+                    // The null/empty check is what matters here. With an empty or null name the
+                    // combined path is AppData\Microsoft\, which always exists at this point, so
+                    // the fallback search is reached only through this check.
+                    if (Directory.Exists(strFolder + "\\" + strMailFile) && !String.IsNullOrEmpty(strMailFile))
+                    {
+                        strFoundDirectory = strFolder + "\\" + strMailFile;
+                    }
+                    else
+                    {
+                        foreach (DirectoryInfo subDirectory in dir.EnumerateDirectories())
+                        {
+                            if (subDirectory.Name.EndsWith("\\mail"))
+                            {
+                                strFoundDirectory = subDirectory.FullName;
+                                break;
+                            }
+                        }
+                    }
+
+                    // On success the path becomes "<folder>\calendar.nsf" and is stored in the
+                    // field and the text box. The return skips the timestamp proposal below.
+                    if (strFoundDirectory.Length > 0)
+                    {
+                        c05fe4a28de111e62a8c15631969a7240 = true;
+                        strFoundDirectory = strFoundDirectory + "\\calendar.nsf";
+                        c3f5ed8ad8af4b08cfe593608d2853302 = strFoundDirectory;
+                        cd27d005e28587409f4754da28ee1bf64.Text = c3f5ed8ad8af4b08cfe593608d2853302;
+                        return;
+                    }
+                    string strCalendarNotFound = "Your Lotus Notes Outlook Calendar synchronization mail file cannot be located. A calendar database (calendar.nsf) is required for this conversion process to select the calendar that is syncronized with Outlook Calendar.";
+                    MessageBoxButtons notFoundButtons = MessageBoxButtons.OK;
+                    DialogResult notFoundResult = MessageBox.Show(strCalendarNotFound, strMessageBoxCaption, notFoundButtons, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                switch (c78866c75315e40703da4114f768d2e97)
+                {
+                    // Index 4 hides the pair that was just shown above. Every other remaining
+                    // index keeps it visible.
+                    case 4:
+                        cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
+                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                        break;
+
+                    default:
+                        cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
+                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
+                        break;
+                }
+                DateTime dtTimeStamp = DateTime.Now;
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                string strFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+                // A folder path rather than a file: "<Desktop>\Database_" + stamp, with no
+                // extension.
+                strFile += "\\Database_" + strTimeStamp;
+                cd27d005e28587409f4754da28ee1bf64.Text = strFile;
+                // document default title
+                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+            }
+        }
+
+        private void dataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+        }
+    }
+}

@@ -1,0 +1,423 @@
+using System;
+using System.IO;
+using System.IO.Pipes;
+using System.Windows.Forms;
+
+using Aspose.Email;
+using Aspose.Email.Storage.Pst;
+using Aspose.Email.PdfExtensions;
+using Aspose.Email.Mapi;
+using Aspose.Email.Clients;
+using Aspose.Email.Clients.Imap;
+using Aspose.Email.Clients.Exchange;
+using Aspose.Email.Clients.Exchange.WebService;
+using Aspose.Email.Tools.Converters;
+using System.Security.Cryptography.X509Certificates;
+using NReco.PdfGenerator;
+
+using iTextSharp.text.pdf;
+using System.Diagnostics;
+
+using Microsoft.Identity.Client;
+
+using Interop.Domino;
+using UseOffice;
+using SharpCompress.Archives;
+using SharpCompress.Common;
+
+namespace QuadeRio
+{
+    public partial class frmMainControl : Form
+    {
+
+        /// <summary>
+        /// For each file in srcMboxFiles this opens an IMAP client, works out the target folder and
+        /// uploads through ReadFolderStructure. After the loop it shows the summary and a demo
+        /// notice, then opens Results.txt.
+        /// </summary>
+        void startMigrationMbox()
+        {
+            try
+            {
+                // Holds the last logged email id, so the two mapping lines are written only when
+                // the id differs from the one last logged.
+                string strPrevEmailId = string.Empty;
+
+                for (int i = 0; i < srcMboxFiles.Count; i++)
+                {
+                    // A failure anywhere in one file's handling shows the message, ends the
+                    // controls and returns, so later files are skipped and no summary is shown.
+                    try
+                    {
+                        Aspose.Email.Clients.Imap.ImapClient objClient = null;
+                        // Account mapping runs only when cf7be18715879eec567e2a2c7a69e5f60 is both
+                        // checked and visible. Otherwise c69fde7c8395be05b1e9da2f35f455ede and
+                        // c2f4a01f1a3c3af26bcdf97a321c87a3c keep their current values for every
+                        // file.
+                        if (cf7be18715879eec567e2a2c7a69e5f60.Checked && (cf7be18715879eec567e2a2c7a69e5f60.Visible))
+                        {
+                            #region "MdaemonDomainUserSettings"
+                            AddStatus(-1);
+                            // Any exception in this region is swallowed, and the file is still
+                            // uploaded with the login values already held.
+                            try
+                            {
+                                string strEmailId = string.Empty;
+                                string strUserFolderName = srcMboxFiles[i].ToString();
+                                // The user folder is the first path segment below
+                                // strSourceDirectory, e.g. "C:\Mail" and "C:\Mail\alice\Inbox.mbx"
+                                // give "alice". The + 1 skips the separator, so the file must lie
+                                // under the source directory.
+                                strUserFolderName = strUserFolderName.Substring(strSourceDirectory.Length + 1);
+                                int j = strUserFolderName.IndexOf('\\');
+                                if (j != -1) strUserFolderName = strUserFolderName.Substring(0, j);
+                                if (strUserFolderName == "")
+                                    continue;
+                                // MdaemonUsers and ca8497dd74418439a2e712ed7268896b6 are read as
+                                // parallel lists. The first case-insensitive name match supplies
+                                // the email id, and no match leaves it empty.
+                                for (j = 0; j < MdaemonUsers.Count; j++)
+                                {
+                                    try
+                                    {
+                                        string strUserName = MdaemonUsers[j];
+                                        if (strUserFolderName.ToLower().Equals(strUserName.ToLower()))
+                                        {
+                                            strEmailId = ca8497dd74418439a2e712ed7268896b6[j];
+                                            break;
+                                        }
+                                    }
+                                    catch (Exception ex)
+                                    {
+
+                                    }
+                                }
+                                if (strEmailId != Convert.ToString(2575))
+                                {
+                                    try
+                                    {
+                                        bool blAuthFound = false;
+
+                                        // cf227bcc7f2f10eb7a0488e4a4cb81680 and
+                                        // cacef29c784adcc4ebf8ef8d2391e9ce8 are read in parallel
+                                        // by index, and the first exact, case-sensitive match is
+                                        // taken.
+                                        for (j = 0; j < cf227bcc7f2f10eb7a0488e4a4cb81680.Count; j++)
+                                        {
+                                            if (strEmailId == cf227bcc7f2f10eb7a0488e4a4cb81680[j])
+                                            {
+                                                blAuthFound = true;
+                                                // These two fields become the user name and password
+                                                // arguments of the ImapClient below. They persist
+                                                // into later files until another match replaces
+                                                // them.
+                                                c69fde7c8395be05b1e9da2f35f455ede = cf227bcc7f2f10eb7a0488e4a4cb81680[j];
+                                                c2f4a01f1a3c3af26bcdf97a321c87a3c = cacef29c784adcc4ebf8ef8d2391e9ce8[j];
+                                                break;
+                                            }
+                                        }
+
+                                        // A file whose email id has no entry, including an empty
+                                        // id, is skipped without upload.
+                                        if (blAuthFound == false) continue;
+
+                                        string strTempEmail = strEmailId;
+                                        if (strTempEmail != strPrevEmailId)
+                                        {
+                                            if (strTempEmail.Length > 0)
+                                            {
+                                                try
+                                                {
+                                                    string strMesg = string.Empty;
+                                                    strMesg = StringArray2[153];
+                                                    strMesg += "  " + strUserFolderName;
+                                                    AppendText(strMesg);
+
+                                                    strMesg = StringArray2[154];
+                                                    strMesg += "  " + strTempEmail;
+                                                    AppendText(strMesg);
+                                                }
+                                                catch { }
+                                            }
+                                            strPrevEmailId = strTempEmail;
+                                        }
+                                    }
+                                    catch { }
+                                }
+                                else
+                                    continue;
+                            }
+                            catch { }
+                            #endregion "MdaemonDomainUserSettings"
+                        }
+
+                        // A new client is made for each file and disposed after that file's
+                        // upload.
+                        objClient = new Aspose.Email.Clients.Imap.ImapClient(c989fc1e43d177200987a59b26b4b089e, cb1c10e401d6b144d9200d5ca422baf50, c69fde7c8395be05b1e9da2f35f455ede, c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                        // 400000 ms is about 6.7 minutes.
+                        objClient.Timeout = 400000;
+                        string strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+
+                        // Once c92ca4476c0a49bf9d2f6127427875024 is set, no further files are
+                        // processed, and the summary uses StringArray1[112] in place of [131].
+                        if (c92ca4476c0a49bf9d2f6127427875024)
+                            break;
+
+                        string strTemp = string.Empty;
+                        string folderPath = string.Empty;
+
+                        if (blAddFolders)
+                        {
+                            // With blAddFolders set, every file targets a folder named after the
+                            // last segment of strSourceDirectory, e.g. "C:\Mail" gives "Mail", and
+                            // strTemp stays empty.
+                            int ipos = strSourceDirectory.ToString().LastIndexOf('\\');
+                            if (ipos != -1)
+                                folderPath = strSourceDirectory.ToString().Substring(ipos + 1);
+                        }
+                        else
+                        {
+                            // This is the file name minus its last four characters, e.g.
+                            // "Inbox.mbx" gives "Inbox". The full name is kept in
+                            // c43d214c03938f215516c2b8ab09263a3. With no backslash in the path,
+                            // folderPath stays empty.
+                            int ipos = srcMboxFiles[i].ToString().LastIndexOf('\\');
+                            if (ipos != -1)
+                            {
+                                folderPath = srcMboxFiles[i].ToString().Substring(ipos + 1);
+                                c43d214c03938f215516c2b8ab09263a3 = folderPath;
+                                folderPath = folderPath.Substring(0, folderPath.Length - 4);
+                            }
+
+                            try
+                            {
+                                // This keeps the relative path before the last "\EYB_Backup", e.g.
+                                // "alice\EYB_Backup\Inbox.mbx" gives "alice". Without that marker,
+                                // or if the path cannot be cut, strTemp stays empty.
+                                strTemp = srcMboxFiles[i].ToString().Substring(strSourceDirectory.Length + 1);
+                                ipos = strTemp.LastIndexOf(@"\EYB_Backup");
+                                if (ipos == -1)
+                                    strTemp = string.Empty;
+                                else
+                                    strTemp = strTemp.Substring(0, ipos);
+                            }
+                            catch
+                            {
+
+                            }
+                        }
+
+                        // Errors from looking up or creating the folder are swallowed, and the
+                        // upload below still targets strFolderName.
+                        try
+                        {
+                            if (strTemp.Length > 0)
+                            {
+                                // E.g. base "Migrated", strTemp "alice" and folderPath "Inbox"
+                                // give "Migrated\alice\Inbox". Mode 22 discards this and uploads
+                                // straight into the base folder without creating anything.
+                                strFolderName = strFolderName + @"\" + strTemp + @"\" + folderPath;
+                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+                                else if (!objClient.ExistFolder(strFolderName))
+                                {
+                                    objClient.CreateFolder(strFolderName);
+                                }
+                            }
+                            else
+                            {
+                                // Without a strTemp part the target is base plus folderPath, e.g.
+                                // "Migrated\Inbox".
+                                strFolderName = strFolderName + @"\" + folderPath;
+                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+                                else if (!objClient.ExistFolder(strFolderName))
+                                {
+                                    objClient.CreateFolder(strFolderName);
+                                }
+                            }
+                        }
+                        catch { }
+                        ReadFolderStructure(13, null, strFolderName, srcMboxFiles[i].ToString(), "", objClient);
+                        try
+                        {
+                            objClient.Dispose();
+                        }
+                        catch
+                        {
+
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                        EndControls();
+                        return;
+                    }
+                }
+                // This is disposed once after all files, not per file.
+                if (cb5a34cd6249d957bd05ddd3126513499 != null)
+                    cb5a34cd6249d957bd05ddd3126513499.Dispose();
+                string strMessage;
+                if (c92ca4476c0a49bf9d2f6127427875024 == true) strMessage = StringArray1[112];
+                else strMessage = StringArray1[131];
+
+                // The trimmed text of cd27d005e28587409f4754da28ee1bf64 is appended to both the
+                // dialog and the log messages.
+                string stFolderCount = cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+                // Only modes 18, 19, 21, 22 and 23 add a suffix. Any other value leaves the base
+                // message as it is.
+                if (c78866c75315e40703da4114f768d2e97 == 18) strMessage += StringArray2[155] + stFolderCount;
+                else if (c78866c75315e40703da4114f768d2e97 == 19) strMessage += StringArray2[156] + stFolderCount;
+                else if (c78866c75315e40703da4114f768d2e97 == 21) strMessage += StringArray2[157] + stFolderCount;
+                else if (c78866c75315e40703da4114f768d2e97 == 22) strMessage += StringArray2[158] + stFolderCount;
+                else if (c78866c75315e40703da4114f768d2e97 == 23) strMessage += StringArray2[159] + stFolderCount;
+
+
+                try
+                {
+                    string stTransferOption = string.Empty;
+
+                    // For any other mode stTransferOption stays empty, and an empty string is
+                    // appended.
+                    if (c78866c75315e40703da4114f768d2e97 == 18) stTransferOption = StringArray2[160] + stFolderCount;
+                    else if (c78866c75315e40703da4114f768d2e97 == 19) stTransferOption = StringArray2[161] + stFolderCount;
+                    else if (c78866c75315e40703da4114f768d2e97 == 21) stTransferOption = StringArray2[162] + stFolderCount;
+                    else if (c78866c75315e40703da4114f768d2e97 == 22) stTransferOption = StringArray2[163] + stFolderCount;
+                    else if (c78866c75315e40703da4114f768d2e97 == 23) stTransferOption = StringArray2[164] + stFolderCount;
+
+                    AppendText(stTransferOption);
+
+                    if (c92ca4476c0a49bf9d2f6127427875024 == true)
+                        AppendText(StringArray1[112]);
+                    else
+                        AppendText(StringArray1[131]);
+                }
+                catch
+                {
+
+                }
+
+                EndControls();
+                DialogResult dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+
+                // In demo mode a second notice follows, and c5b8f1c08470a69b0167bdcaca31f5d44
+                // picks its text.
+                if (blDemo)
+                {
+                    if (c5b8f1c08470a69b0167bdcaca31f5d44)
+                        strMessage = StringArray2[165];
+                    else
+                        strMessage = StringArray2[166];
+                    DialogResult dr1 = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
+                }
+
+                // strInstallationPath is joined without a separator, so it must end with a
+                // backslash. Notepad opens only if the file exists.
+                string strInfoFileName = strInstallationPath + @"Results\Results.txt";
+                if (File.Exists(strInfoFileName))
+                {
+                    Process p = Process.Start("notepad.exe", strInfoFileName);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Errors outside the per-file handling show the message and end the controls. No
+                // summary or results file follows.
+                System.Windows.Forms.DialogResult result1 = MessageBox.Show(ex.Message);
+                EndControls();
+            }
+        }
+
+        #region Tools_options
+        /// <summary>
+        /// Fills the caption parameters for mode c48011cbdbf45bf7724e09aad9feb1f00 from 1 to 8. Any
+        /// other value leaves every parameter unchanged. Only mode 1 sets strFromIP, and the other
+        /// modes keep the caller's value.
+        /// </summary>
+        void SetCaption(
+      ref string strFromEmailAddressCaption,
+      ref string strFromPasswordCaption,
+      ref string strToEmailAddressCaption,
+      ref string strToPasswordCaption,
+      ref string strFromIP,
+      ref string strToServerIP,
+      ref string strFolderPathCaption)
+        {
+            if (c48011cbdbf45bf7724e09aad9feb1f00 == 1)
+            {
+                strFromEmailAddressCaption = StringArray2[1];
+                strFromPasswordCaption = StringArray2[3];
+                strToEmailAddressCaption = StringArray2[4];
+                strToPasswordCaption = StringArray2[6];
+                strFromIP = StringArray2[5];
+                strToServerIP = StringArray2[21];
+                // Modes 1 to 4 use this fixed text rather than a StringArray2 entry.
+                strFolderPathCaption = "Source MSG Folder";
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 2)
+            {
+                strFromEmailAddressCaption = StringArray2[1];
+                strFromPasswordCaption = StringArray2[3];
+                // Modes 2 and 3 differ only in this prefix.
+                strToEmailAddressCaption = "Exchange Server " + StringArray2[690];
+                strToPasswordCaption = StringArray2[7];
+                strToServerIP = StringArray2[21];
+                strFolderPathCaption = "Source MSG Folder";
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 3)
+            {
+                strFromEmailAddressCaption = StringArray2[1];
+                strFromPasswordCaption = StringArray2[3];
+                strToEmailAddressCaption = "Office365 " + StringArray2[690];
+                strToPasswordCaption = StringArray2[7];
+                strToServerIP = StringArray2[21];
+                strFolderPathCaption = "Source MSG Folder";
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 4)
+            {
+                strFromEmailAddressCaption = StringArray2[1];
+                strFromPasswordCaption = StringArray2[3];
+                strToEmailAddressCaption = "Office365 " + StringArray2[725];
+                strToPasswordCaption = StringArray2[726];
+                strToServerIP = StringArray2[698];
+                strFolderPathCaption = "Source MSG Folder";
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 5)
+            {
+                strFromEmailAddressCaption = StringArray2[1];
+                strFromPasswordCaption = StringArray2[3];
+                strToEmailAddressCaption = StringArray2[4];
+                strToPasswordCaption = StringArray2[6];
+                strToServerIP = StringArray2[21];
+                strFolderPathCaption = StringArray2[29];
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 6)
+            {
+                strFromEmailAddressCaption = StringArray2[8];
+                strFromPasswordCaption = StringArray2[27];
+                strToEmailAddressCaption = StringArray2[4];
+                strToPasswordCaption = StringArray2[6];
+                strToServerIP = StringArray2[21];
+                strFolderPathCaption = StringArray2[29];
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 7)
+            {
+                strFromEmailAddressCaption = StringArray2[8];
+                strFromPasswordCaption = StringArray2[27];
+                strToEmailAddressCaption = StringArray2[4];
+                strToPasswordCaption = StringArray2[6];
+                strToServerIP = StringArray2[698];
+                strFolderPathCaption = StringArray2[9];
+            }
+            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 8)
+            {
+                strFromEmailAddressCaption = StringArray2[8];
+                strFromPasswordCaption = StringArray2[27];
+                strToEmailAddressCaption = StringArray2[4];
+                strToPasswordCaption = StringArray2[6];
+                strToServerIP = StringArray2[21];
+                strFolderPathCaption = StringArray2[9];
+            }
+        }
+        #endregion
+    }
+}

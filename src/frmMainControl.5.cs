@@ -1,0 +1,189 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using System.Windows.Forms;
+using Aspose.Email.Storage.Pst;
+using System.Diagnostics;
+namespace QuadeRio
+{
+	public partial class frmMainControl : System.Windows.Forms.Form
+	{
+		private void start()
+		{
+			try
+			{
+				// Cleared first so the Dispose after the loop only touches a store created in this
+				// run.
+				cb5a34cd6249d957bd05ddd3126513499 = null;
+				if (!cfdf09471258c55ed1dc027655c376c36.Checked)
+				{
+					// Combined mode: one store is created before the loop and every source is
+					// added to it.
+					cb5a34cd6249d957bd05ddd3126513499 = PersonalStorage.Create(cd27d005e28587409f4754da28ee1bf64.Text.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+
+					cb5a34cd6249d957bd05ddd3126513499.Store.ChangeDisplayName(c8c548111a3d8910df4b39e3edda24a56.FileName);
+				}
+
+				for (int i1 = 0; i1 < srcMboxFiles.Count; i1++)
+				{
+					try
+					{
+						// The flag is checked before each source, so once it is set the remaining
+						// sources are skipped and the final message takes its other text.
+						if (c92ca4476c0a49bf9d2f6127427875024)
+							break;
+						string strSourceFile = String.Empty;
+						// With no backslash the name stays empty.
+						int intPos = srcMboxFiles[i1].ToString().LastIndexOf('\\');
+						if (intPos != -1)
+						{
+							strSourceFile = srcMboxFiles[i1].ToString().Substring(intPos + 1);
+							// Drops the last four characters, e.g. "inbox.mbox" becomes "inbox"; a
+							// shorter name throws and that source is skipped.
+							if (!blAddFolders)
+								strSourceFile = strSourceFile.Substring(0, strSourceFile.Length - 4);
+						}
+						Aspose.Email.Storage.Pst.FolderInfo myFolder = null;
+						if (cfdf09471258c55ed1dc027655c376c36.Checked)
+						{
+							// Only one per-source store is open at a time; the previous one is
+							// disposed before the next is created.
+							if (cb5a34cd6249d957bd05ddd3126513499 != null)
+								cb5a34cd6249d957bd05ddd3126513499.Dispose();
+
+							string path = this.cd27d005e28587409f4754da28ee1bf64.Text.Substring(0, this.cd27d005e28587409f4754da28ee1bf64.Text.Length - 4);
+							path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
+							if (File.Exists(path))
+							{
+								// Suffixes accumulate because strSourceFile is extended on every
+								// pass, e.g. name+piece+0, then name+piece+0+piece+1. After 100
+								// taken paths the last one is used anyway.
+								for (int ik = 0; ik < 100; ik++)
+								{
+									path = this.cd27d005e28587409f4754da28ee1bf64.Text.Substring(0, this.cd27d005e28587409f4754da28ee1bf64.Text.Length - 4);
+									strSourceFile += A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + ik.ToString();
+									path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
+
+									if (File.Exists(path) == false)
+									{
+										break;
+									}
+								}
+							}
+
+							string strTempDestDatabaseFilename = c8c548111a3d8910df4b39e3edda24a56.FileName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile;
+							cb5a34cd6249d957bd05ddd3126513499 = PersonalStorage.Create(path.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+							cb5a34cd6249d957bd05ddd3126513499.Store.ChangeDisplayName(strTempDestDatabaseFilename);
+							myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder;
+						}
+						else
+						{
+							if (blAddFolders)
+							{
+								try
+								{
+									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder;
+								}
+								catch
+								{
+								}
+							}
+							else
+							{
+								try
+								{
+									// If adding the subfolder fails, it is retried once with the
+									// loop index appended; a second failure skips this source.
+									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder.AddSubFolder(strSourceFile);
+								}
+								catch
+								{
+									strSourceFile = strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + i1.ToString();
+									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder.AddSubFolder(strSourceFile);
+								}
+							}
+						}
+						// myFolder may still be null here if reading RootFolder failed above.
+						ReadFolderStructure(0, myFolder, String.Empty, srcMboxFiles[i1].ToString(), String.Empty, null);
+					}
+					catch
+					{
+					}
+				}
+				// Disposes the combined store, or the last per-source store.
+				if (cb5a34cd6249d957bd05ddd3126513499 != null)
+					cb5a34cd6249d957bd05ddd3126513499.Dispose();
+
+				string strTmp;
+				if (c92ca4476c0a49bf9d2f6127427875024)
+					strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5817);
+				else
+					strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5856);
+
+				string strFile = cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+				if (cfdf09471258c55ed1dc027655c376c36.Checked)
+				{
+					strFile = strFile.Substring(0, strFile.Length - 4);
+					strFile = strFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9862);
+				}
+				strTmp = strTmp + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5925) + strFile;
+
+				string strFileToStart;
+				// Launch failures are ignored so the result message is still shown.
+				try
+				{
+					strFileToStart = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5992) + strFile;
+					StartProcess(strFileToStart);
+					if (c92ca4476c0a49bf9d2f6127427875024)
+					{
+						StartProcess(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6031));
+					}
+					else
+					{
+						StartProcess(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6086));
+					}
+				}
+				catch
+				{
+				}
+
+				string strDestination = String.Empty;
+				int intLength = cd27d005e28587409f4754da28ee1bf64.Text.LastIndexOf('\\');
+				// Keeps the folder with its trailing backslash; with no backslash it stays empty,
+				// and the folder is not opened.
+				if (intLength != -1)
+				{
+					strDestination = cd27d005e28587409f4754da28ee1bf64.Text.Substring(0);
+					strDestination = strDestination.Remove(intLength + 1);
+				}
+
+				CleanUp();
+
+				TopMostMessageBox.Show(strTmp, this.strMessageBoxCaption);
+				if (blDemo)
+				{
+					if (c5b8f1c08470a69b0167bdcaca31f5d44)
+						strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6171);
+					else
+						strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6383);
+
+					DialogResult dret = TopMostMessageBox.Show(strTmp, this.strMessageBoxCaption);
+				}
+
+				string strPath = this.strInstallationPath + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6593);
+				if (File.Exists(strPath))
+					Process.Start(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6622), strPath);
+
+				if (Directory.Exists(strDestination))
+				{
+					Process prc_explorer = Process.Start(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6622), strDestination);
+				}
+			}
+			catch (System.Exception eX)
+			{
+				DialogResult retsult = MessageBox.Show(eX.Message);
+				CleanUp();
+			}
+		}
+	}
+}
