@@ -5,7 +5,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using SharpCompress.Common;
-using SharpCompress.Reader;
+using SharpCompress.Readers;
 using Aspose.Email.Mapi;
 using Aspose.Email.Calendar;
 using Aspose.Email;
@@ -17,9 +17,9 @@ namespace QuadeRio
         /// <summary>
         /// Builds export.ics in the temporary folder from exported calendar entries. Only iItemNo
         /// == -1 does any work; any other value just removes an earlier export.ics. When
-        /// bImportStandardCalendar is set, files are read from sExportRoot and its numbered
-        /// subfolders. Otherwise entries come from the archive at sNLSFFilePath, and those under
-        /// sExportRoot are first extracted to sTempDir. Every exception is caught inside the
+        /// openedFromFolder is set, files are read from selectedFolder and its numbered
+        /// subfolders. Otherwise entries come from the archive at sourceFilePath, and those under
+        /// selectedFolder are first extracted to sTempDir. Every exception is caught inside the
         /// method, so a failing entry is dropped and the loop goes on.
         /// </summary>
         public void CreateCalendarVcfFileNew(int iItemNo)
@@ -71,18 +71,18 @@ namespace QuadeRio
 
                         }
 
-                        if (bImportStandardCalendar && iItemNo == -1)
+                        if (openedFromFolder && iItemNo == -1)
                         {
                             int totalFileCount = 0;
-                            string tempExportDirPath = sExportRoot;
+                            string tempExportDirPath = selectedFolder;
 
-                            // Folders are visited as sExportRoot, then sExportRoot\1,
-                            // sExportRoot\2 and so on. The first number that does not exist ends
+                            // Folders are visited as selectedFolder, then selectedFolder\1,
+                            // selectedFolder\2 and so on. The first number that does not exist ends
                             // the walk, so after a gap no further folder is read.
                             for (int iDir = 0; true; iDir++)
                             {
                                 if (iDir > 0)
-                                    tempExportDirPath = sExportRoot + @"\" + iDir.ToString();
+                                    tempExportDirPath = selectedFolder + @"\" + iDir.ToString();
 
                                 if (Directory.Exists(tempExportDirPath) == false)
                                     break;
@@ -102,7 +102,7 @@ namespace QuadeRio
                                             // file looked at across all folders, even ones that
                                             // fail or yield no event.
                                             totalFileCount += 1;
-                                            SetProgress(totalFileCount);
+                                            UpdateProgressBar(totalFileCount);
 
                                             // break leaves only this folder's file loop. The
                                             // folder walk goes on, and each later folder reports
@@ -1264,13 +1264,13 @@ namespace QuadeRio
                             }
                         }
                         else
-                        using (Stream oStmNSF = File.OpenRead(sNLSFFilePath))
+                        using (Stream oStmNSF = File.OpenRead(sourceFilePath))
                         {
                             // ReaderFactory detects the archive format from the stream, and the
                             // reader moves forward only, so an entry's data can only be extracted
-                            // while it is the current entry. KeepStreamsOpen leaves closing the
+                            // while it is the current entry. LeaveStreamOpen leaves closing the
                             // file stream to the using block.
-                            IReader dearReader = ReaderFactory.Open(oStmNSF, SharpCompress.Common.Options.KeepStreamsOpen);
+                            IReader dearReader = ReaderFactory.Open(oStmNSF, new ReaderOptions { LeaveStreamOpen = true });
 
                             // bBuffer and sSrc carry the text of a .txt entry over to the entry
                             // that follows it.
@@ -1295,7 +1295,7 @@ namespace QuadeRio
                                     try
                                     {
                                         totalFileCount += 1;
-                                        SetProgress(totalFileCount);
+                                        UpdateProgressBar(totalFileCount);
 
                                         // Here break leaves the whole archive loop.
                                         if (bAbort)
@@ -1306,7 +1306,7 @@ namespace QuadeRio
                                             // .txt entries are not events. Their text is kept for
                                             // the next entry, and nothing else is done with them.
                                             // ToLower uses the current culture.
-                                            if (dearReader.Entry.FilePath.ToLower().EndsWith(@".txt"))
+                                            if (dearReader.Entry.Key.ToLower().EndsWith(@".txt"))
                                             {
                                                 // Export.tmp carries no number, so it never collides
                                                 // with the numbered Export<j>.tmp files.
@@ -1315,7 +1315,7 @@ namespace QuadeRio
                                                 if (File.Exists(sFileName))
                                                     File.Delete(sFileName);
 
-                                                dearReader.WriteEntryToFile(sFileName, ExtractOptions.Overwrite);
+                                                dearReader.WriteEntryToFile(sFileName, new ExtractionOptions { Overwrite = true });
 
                                                 if (System.IO.File.Exists(sFileName))
                                                 {
@@ -1337,7 +1337,7 @@ namespace QuadeRio
 
                                         try
                                         {
-                                            string sFileName = dearReader.Entry.FilePath;
+                                            string sFileName = dearReader.Entry.Key;
 
                                             // For the entry right after a .txt entry, the text
                                             // kept from that .txt replaces this entry's own path
@@ -1359,16 +1359,16 @@ namespace QuadeRio
                                             if (lastIndex != -1)
                                                 sFileName = sFileName.Substring(0, lastIndex);
 
-                                            string sTempExportDirPath = sExportRoot + @"\";
+                                            string sTempExportDirPath = selectedFolder + @"\";
 
                                             // && binds tighter than ||, so this reads as (not a
-                                            // directory and the folder equals sExportRoot,
-                                            // ignoring case) or (the path starts with sExportRoot
+                                            // directory and the folder equals selectedFolder,
+                                            // ignoring case) or (the path starts with selectedFolder
                                             // plus a backslash). The directory test applies to the
                                             // first alternative only. The prefix test is
                                             // case-sensitive and uses a backslash, while the
                                             // folder part above was cut at the last forward slash.
-                                            if ((!dearReader.Entry.IsDirectory) && (string.Compare(sFileName, sExportRoot, true) == 0) || sFileName.IndexOf(sTempExportDirPath, 0) == 0)
+                                            if ((!dearReader.Entry.IsDirectory) && (string.Compare(sFileName, selectedFolder, true) == 0) || sFileName.IndexOf(sTempExportDirPath, 0) == 0)
                                             {
                                                 // j only grows after a successful extraction, so a
                                                 // failed write leaves the same name for the next
@@ -1379,7 +1379,7 @@ namespace QuadeRio
                                                     File.Delete(sExportFile);
 
                                                 {
-                                                    dearReader.WriteEntryToFile(sExportFile, ExtractOptions.Overwrite);
+                                                    dearReader.WriteEntryToFile(sExportFile, new ExtractionOptions { Overwrite = true });
                                                 }
 
                                                 if (File.Exists(sExportFile))

@@ -13,22 +13,22 @@ namespace QuadeRio
         {
             try
             {
-                cc4e5f6586e26aff26d4501bdaa84969c.SelectedTab = cc4e5f6586e26aff26d4501bdaa84969c.TabPages[0];
-                if (c0080a5b3642f89cb1fa8029f73e49008.SelectedItems.Count > 0)
+                tabControlMain.SelectedTab = tabControlMain.TabPages[0];
+                if (lvItems.SelectedItems.Count > 0)
                 {
-                    int selectedIndex = c0080a5b3642f89cb1fa8029f73e49008.Items.IndexOf(c0080a5b3642f89cb1fa8029f73e49008.SelectedItems[0]);
-                    ListViewItem listViewItem = c0080a5b3642f89cb1fa8029f73e49008.Items[selectedIndex];
+                    int selectedIndex = lvItems.Items.IndexOf(lvItems.SelectedItems[0]);
+                    ListViewItem listViewItem = lvItems.Items[selectedIndex];
                     string numberText = listViewItem.SubItems[1].Text;
                     int messageIndex = Convert.ToInt32(numberText);
                     if (messageIndex - 1 >= 0)
                     {
                         messageIndex--;
-                        cf2265f2dfa1ea532eba2f98f793110d4.Text = "";
-                        cf2e40cc950cc9832889d32778d87de6f.Text = "";
-                        ce805c84537189693636d8d3f7a2f7a94.Text = "";
-                        c1c6266fab53a035b66114c5f60d050e6.Text = "";
-                        c288c0af981da216d492abe6bd0c7a531.Text = "";
-                        ce448b645e605c7842d53f052fae8eb40(messageIndex, messageIndex, selectedIndex);
+                        lblSubject.Text = "";
+                        lblFrom.Text = "";
+                        lblTo.Text = "";
+                        lblCC.Text = "";
+                        lblBCC.Text = "";
+                        HandleNumericInput(messageIndex, messageIndex, selectedIndex);
                     }
                 }
             }
@@ -39,7 +39,7 @@ namespace QuadeRio
 
         private void OnCheckImageZeroOrOne(object sender, EventArgs e)
         {
-            foreach (ListViewItem listViewItem in c0080a5b3642f89cb1fa8029f73e49008.Items)
+            foreach (ListViewItem listViewItem in lvItems.Items)
             {
                 bool uncheck;
                 if (listViewItem.ImageIndex != 0)
@@ -69,12 +69,12 @@ namespace QuadeRio
 
                 return;
             }
-            DialogResult dialogResult2 = new SearchMails(cdec72a7c09c6cf8f16888c6f89ebdad3).ShowDialog();
+            DialogResult dialogResult2 = new SearchMails(c266065cd5f0c0cb7fcfd8dbf0158de2e).ShowDialog();
         }
 
         private void OnCheckAll(object sender, EventArgs e)
         {
-            foreach (ListViewItem listViewItem in c0080a5b3642f89cb1fa8029f73e49008.Items)
+            foreach (ListViewItem listViewItem in lvItems.Items)
             {
                 listViewItem.Checked = true;
             }
@@ -82,7 +82,7 @@ namespace QuadeRio
 
         private void OnCheckImageOneOrThree(object sender, EventArgs e)
         {
-            foreach (ListViewItem listViewItem in c0080a5b3642f89cb1fa8029f73e49008.Items)
+            foreach (ListViewItem listViewItem in lvItems.Items)
             {
                 bool uncheck;
                 if (listViewItem.ImageIndex != 1)
@@ -106,7 +106,7 @@ namespace QuadeRio
 
         private void OnSelectImageOneOrThree(object sender, EventArgs e)
         {
-            foreach (ListViewItem listViewItem in c0080a5b3642f89cb1fa8029f73e49008.Items)
+            foreach (ListViewItem listViewItem in lvItems.Items)
             {
                 bool uncheck;
                 if (listViewItem.ImageIndex != 1)
@@ -156,7 +156,7 @@ namespace QuadeRio
         {
             try
             {
-                if (!(ccbae9752f8dc67d45c64a0e1fea0e01c == string.Empty))
+                if (!(sourceFilePath == string.Empty))
                 {
                     c4887551b724fc6b20925fdc5c3127464 = c5f10f23420f6f962b33580dd30680076.SelectedNode;
                     ca4d05ffde10ed8c9bec8cfdf5272c985.Clear();
@@ -171,7 +171,7 @@ namespace QuadeRio
                     {
                         string nodeName = ca4d05ffde10ed8c9bec8cfdf5272c985[index];
                         path += nodeName;
-                        if (cc91f8946371d00458ebd646d7c397f94)
+                        if (openedFromFolder)
                         {
                             storePath = path;
                         }
@@ -187,44 +187,44 @@ namespace QuadeRio
                     }
                     if (storePath.Length > 0)
                     {
-                        ccbae9752f8dc67d45c64a0e1fea0e01c = storePath;
+                        sourceFilePath = storePath;
                     }
                     else
                     {
                         return;
                     }
-                    if (cc91f8946371d00458ebd646d7c397f94)
+                    if (openedFromFolder)
                     {
                         path = c5f10f23420f6f962b33580dd30680076.SelectedNode.FullPath;
                     }
                     else
                     {
                         path = c5f10f23420f6f962b33580dd30680076.SelectedNode.FullPath;
-                        path = path.Replace(ccbae9752f8dc67d45c64a0e1fea0e01c, string.Empty);
+                        path = path.Replace(sourceFilePath, string.Empty);
                         if (path.Substring(0, 1) == ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446))
                         {
                             path = path.Remove(0, 1);
                         }
                         path = path.Replace(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6647));
                     }
-                    c3a82f5805539502ddfa922307d2aba27 = path;
-                    ca10e62d5117eb41031f6d852bef0a571 = c5f10f23420f6f962b33580dd30680076.SelectedNode.ImageIndex;
-                    if (c0080a5b3642f89cb1fa8029f73e49008 != null)
+                    selectedFolder = path;
+                    folderType = c5f10f23420f6f962b33580dd30680076.SelectedNode.ImageIndex;
+                    if (lvItems != null)
                     {
-                        c0080a5b3642f89cb1fa8029f73e49008.Columns.Clear();
-                        c0080a5b3642f89cb1fa8029f73e49008.Clear();
+                        lvItems.Columns.Clear();
+                        lvItems.Clear();
                     }
                     c50db7257ffc46da374f5783385d96206.Enabled = false;
-                    if (c3a82f5805539502ddfa922307d2aba27.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9352)) || ca10e62d5117eb41031f6d852bef0a571 == 18)
+                    if (selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9352)) || folderType == 18)
                     {
                         ShowCalendar();
 
                     }
-                    else if (c3a82f5805539502ddfa922307d2aba27.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9324)) || ca10e62d5117eb41031f6d852bef0a571 == 2)
+                    else if (selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9324)) || folderType == 2)
                     {
                         ShowCalendar();
                     }
-                    else if (c3a82f5805539502ddfa922307d2aba27.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9307)) || c3a82f5805539502ddfa922307d2aba27.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61940)) || c3a82f5805539502ddfa922307d2aba27.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61959)) || ca10e62d5117eb41031f6d852bef0a571 == 3)
+                    else if (selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9307)) || selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61940)) || selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61959)) || folderType == 3)
                     {
                         MakeContactDatatable();
                     }
@@ -247,26 +247,26 @@ namespace QuadeRio
         {
             try
             {
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader2 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820));
-                ColumnHeader columnHeader3 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850));
-                ColumnHeader columnHeader4 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865));
-                ColumnHeader columnHeader5 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882));
-                ColumnHeader columnHeader6 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942));
-                ColumnHeader columnHeader7 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996));
-                ColumnHeader columnHeader8 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023));
-                ColumnHeader columnHeader9 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
+                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820));
+                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850));
+                ColumnHeader columnHeader4 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865));
+                ColumnHeader columnHeader5 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882));
+                ColumnHeader columnHeader6 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942));
+                ColumnHeader columnHeader7 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996));
+                ColumnHeader columnHeader8 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023));
+                ColumnHeader columnHeader9 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130));
 
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[0].Width = 40;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[1].Width = 50;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[2].Width = 260;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[3].Width = 200;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[4].Width = 260;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[5].Width = 260;
+                this.lvItems.Columns[0].Width = 40;
+                this.lvItems.Columns[1].Width = 50;
+                this.lvItems.Columns[2].Width = 260;
+                this.lvItems.Columns[3].Width = 200;
+                this.lvItems.Columns[4].Width = 260;
+                this.lvItems.Columns[5].Width = 260;
             }
             catch
             {
@@ -277,14 +277,14 @@ namespace QuadeRio
         {
             try
             {
-                ColumnHeader columnHeader = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader2 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050));
-                ColumnHeader columnHeader3 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[0].Width = 40;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[1].Width = 50;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[2].Width = 250;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[3].Width = 1200;
+                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
+                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050));
+                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                this.lvItems.Columns[0].Width = 40;
+                this.lvItems.Columns[1].Width = 50;
+                this.lvItems.Columns[2].Width = 250;
+                this.lvItems.Columns[3].Width = 1200;
             }
             catch
             {
@@ -295,18 +295,18 @@ namespace QuadeRio
         {
             try
             {
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413));
-                ColumnHeader columnHeader2 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923));
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394));
-                ColumnHeader columnHeader3 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[0].Width = 40;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[1].Width = 50;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[2].Width = 150;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[3].Width = 120;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[4].Width = 120;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[5].Width = 400;
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413));
+                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394));
+                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                this.lvItems.Columns[0].Width = 40;
+                this.lvItems.Columns[1].Width = 50;
+                this.lvItems.Columns[2].Width = 150;
+                this.lvItems.Columns[3].Width = 120;
+                this.lvItems.Columns[4].Width = 120;
+                this.lvItems.Columns[5].Width = 400;
             }
             catch
             {
@@ -317,14 +317,14 @@ namespace QuadeRio
         {
             try
             {
-                c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader2 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059));
-                ColumnHeader columnHeader3 = c0080a5b3642f89cb1fa8029f73e49008.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[0].Width = 40;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[1].Width = 50;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[2].Width = 200;
-                this.c0080a5b3642f89cb1fa8029f73e49008.Columns[3].Width = 1400;
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
+                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059));
+                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                this.lvItems.Columns[0].Width = 40;
+                this.lvItems.Columns[1].Width = 50;
+                this.lvItems.Columns[2].Width = 200;
+                this.lvItems.Columns[3].Width = 1400;
             }
             catch
             {
@@ -350,9 +350,9 @@ namespace QuadeRio
                 FolderSelect.FolderSelectDialog folderSelectDialog = new FolderSelect.FolderSelectDialog();
                 if (folderSelectDialog.ShowDialog(Handle))
                 {
-                    c0080a5b3642f89cb1fa8029f73e49008.Clear();
+                    lvItems.Clear();
                     ca0459cce326036f85418456ef6736bca.Visible = true;
-                    cc91f8946371d00458ebd646d7c397f94 = false;
+                    openedFromFolder = false;
                     ca816fed14b78ed2321e2beb8ba3d3b16 = false;
                     c3ff02553aa8b10a8466e973c9128f1e2.Visible = false;
                     c5f10f23420f6f962b33580dd30680076.Nodes.Clear();
@@ -378,7 +378,7 @@ namespace QuadeRio
         {
             try
             {
-                string toolPath = c1a95d80bab5e888e67dbf2be99453132 + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210);
+                string toolPath = s_install_path + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210);
                 if (File.Exists(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210)))
                 {
                     c0963e93a169f8ce7c87165974ad2f496 = true;

@@ -3,12 +3,8 @@ using System.Windows.Forms;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using System.Net.Mail;
-using Lotus.Domino;
-using Microsoft.Identity.Client;
 using System.Security.Cryptography;
 using System.Windows.Forms.VisualStyles;
-using NReco.PdfGenerator;
-using AsposeMailAttachment = Aspose.Email.Mail.Attachment;
 namespace QuadeRio
 {
     public partial class Wizard : System.Windows.Forms.Form
@@ -19,7 +15,7 @@ namespace QuadeRio
             // fails because of the display.
             try
             {
-                if (this.c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                if (this.lvItems.InvokeRequired)
                 {
                     // Invoke blocks the worker until the UI thread reruns this method with the
                     // same value, where InvokeRequired is then false.

@@ -1,7 +1,6 @@
 namespace QuadeRio {
     using Aspose.Email.Mapi;
-    using NReco.PdfGenerator;
-    using SharpCompress.Reader;
+    using SharpCompress.Readers;
     using System;
     using System.IO;
     using System.Security.Cryptography;
@@ -10,8 +9,8 @@ namespace QuadeRio {
     public partial class Wizard : System.Windows.Forms.Form {
         /// <summary>
         /// Builds one contacts.vcf in the temporary folder, with one record per mail item. Items
-        /// come from numbered folders under _sSaveLocOrig when _bNewZipLayoutSave is set, otherwise
-        /// from the archive _sNewZipLayoutInputZip. Exceptions are caught at every level: a bad
+        /// come from numbered folders under selectedFolder when openedFromFolder is set, otherwise
+        /// from the archive sourceFilePath. Exceptions are caught at every level: a bad
         /// item, entry or key is skipped, and the method returns normally with whatever records
         /// were written.
         /// </summary>
@@ -58,15 +57,15 @@ namespace QuadeRio {
 
                     // Set: read files from numbered folders. Clear: read entries of the archive
                     // and keep only those under the save location.
-                    if (_bNewZipLayoutSave) {
+                    if (openedFromFolder) {
                         int nFileCount = 0;
-                        string sDirPath = _sSaveLocOrig;
-                        // Folder 0 is _sSaveLocOrig itself, and folder j is _sSaveLocOrig\j. The
+                        string sDirPath = selectedFolder;
+                        // Folder 0 is selectedFolder itself, and folder j is selectedFolder\j. The
                         // scan stops at the first missing number. Example: with the base, \1 and
                         // \2 present and \3 missing, a \4 is never read.
                         for (int j = 0; ; ++j) {
                             if (j > 0)
-                                sDirPath = _sSaveLocOrig + @"\" + j.ToString();
+                                sDirPath = selectedFolder + @"\" + j.ToString();
                             if (!Directory.Exists(sDirPath))
                                 break;
                             // Only files directly in each folder are read, in the order GetFiles
@@ -78,7 +77,7 @@ namespace QuadeRio {
                                     ++nFileCount;
                                     // The count goes up before the cancel check, so it includes
                                     // the file on which cancellation is noticed.
-                                    ReportStatusAsPercentComplete(nFileCount);
+                                    UpdateProgressBar(nFileCount);
                                     // break leaves only this folder's file loop. The folder loop
                                     // continues, and each further folder stops at its first file
                                     // while the flag stays set.
@@ -839,7 +838,7 @@ namespace QuadeRio {
                         }
                     } else {
                         // read the zip entries
-                        using (Stream stream = File.OpenRead(_sNewZipLayoutInputZip)) {
+                        using (Stream stream = File.OpenRead(sourceFilePath)) {
                             // Counts every entry, including .json entries, directories and entries
                             // outside the save location, so progress reflects entries seen, not
                             // records written.
@@ -847,7 +846,7 @@ namespace QuadeRio {
                             // The reader walks entries forward only, in archive order.
                             // KeepStreamsOpen leaves the file stream open after entries are read;
                             // the surrounding using closes it.
-                            SharpCompress.Reader.IReader reader = SharpCompress.Reader.ReaderFactory.Open(stream, SharpCompress.Common.Options.KeepStreamsOpen);
+                            IReader reader = ReaderFactory.Open(stream, new ReaderOptions { LeaveStreamOpen = true });
                             bool foundModsFile = false;
                             string modsHeaders = string.Empty;
                             try {
@@ -856,7 +855,7 @@ namespace QuadeRio {
                                         ++nFileCount;
                                         // The count goes up before the cancel check. Here break
                                         // leaves the entry loop completely.
-                                        ReportStatusAsPercentComplete(nFileCount);
+                                        UpdateProgressBar(nFileCount);
                                         if (_CancelProcess)
                                             break;
                                         // Check for the modsfile
@@ -864,12 +863,12 @@ namespace QuadeRio {
                                             // The extension test ignores case. Every .json entry
                                             // is treated as the mods file; none is parsed as a
                                             // mail item.
-                                            if (reader.Entry.FilePath.ToLower().EndsWith(".json")) {
+                                            if (reader.Entry.Key.ToLower().EndsWith(".json")) {
                                                 // One fixed file name serves every .json entry, so
                                                 // only the latest one's text is kept.
                                                 string destPath2 = destinationDirectory + @"\" + "modsjs.json";
                                                 if (File.Exists(destPath2)) File.Delete(destPath2);
-                                                reader.WriteEntryToFile(destPath2, SharpCompress.Common.ExtractOptions.Overwrite);
+                                                reader.WriteEntryToFile(destPath2, new SharpCompress.Common.ExtractionOptions { Overwrite = true });
                                                 if (File.Exists(destPath2)) {
                                                     foundModsFile = true;
                                                     byte[] templateBytes = System.IO.File.ReadAllBytes(destPath2);
@@ -890,7 +889,7 @@ namespace QuadeRio {
                                         }
 
                                         try {
-                                            string entryfilepath = reader.Entry.FilePath;
+                                            string entryfilepath = reader.Entry.Key;
                                             // A .json entry applies only to the entry that follows
                                             // it. The flag is cleared here before anything else,
                                             // so the next entry uses the .json text in place of
@@ -910,14 +909,14 @@ namespace QuadeRio {
                                             int nIdx = entryfilepath.LastIndexOf('/');
                                             if (nIdx != -1)
                                                 entryfilepath = entryfilepath.Substring(0, nIdx);
-                                            String entrySaveLoc = _sSaveLocOrig + @"\";
+                                            String entrySaveLoc = selectedFolder + @"\";
                                             // && binds tighter than ||, so the directory check
                                             // applies only to the exact-match case. Any entry
                                             // whose trimmed path begins with the save location
                                             // plus a backslash passes, directory or not. The
                                             // equality test ignores case; the prefix test is
                                             // case-sensitive.
-                                            if (!reader.Entry.IsDirectory && string.Compare(entryfilepath, _sSaveLocOrig, true) == 0 || entryfilepath.IndexOf(entrySaveLoc, 0) == 0) {
+                                            if (!reader.Entry.IsDirectory && string.Compare(entryfilepath, selectedFolder, true) == 0 || entryfilepath.IndexOf(entrySaveLoc, 0) == 0) {
                                                 // The counter goes up only after a successful
                                                 // extraction. The third item extracted is written as
                                                 // email-2-bin.eml, and a failed write leaves the
@@ -928,7 +927,7 @@ namespace QuadeRio {
                                                 if (File.Exists(destinationFilePath)) File.Delete(destinationFilePath);
                                                 // The entry is written out first, then read back and
                                                 // parsed like a folder file.
-                                                reader.WriteEntryToFile(destinationFilePath, SharpCompress.Common.ExtractOptions.Overwrite);
+                                                reader.WriteEntryToFile(destinationFilePath, new SharpCompress.Common.ExtractionOptions { Overwrite = true });
                                                 if (File.Exists(destinationFilePath)) {
                                                     // The file is read back from disk instead of from
                                                     // the archive stream, because the forward-only

@@ -60,7 +60,7 @@ namespace QuadeRio
                                         // in the header section, so its first occurrence anywhere
                                         // in the file is used.
                                         parts = Regex.Split(text, key);
-                                        if (parts.Length > 0)
+                                        if (parts.Length > 1)
                                         {
                                             section = parts[1];
                                             parts = Regex.Split(section, ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(18020));
@@ -481,21 +481,21 @@ namespace QuadeRio
                                         // are padded with null. For example, Count 3 and index 5
                                         // adds two nulls and puts the task at 5. This relies on
                                         // index being at least Count.
-                                        if (c1cb2054e923636b3c08b73768fe49bd9.Count != index)
+                                        if (arrTempMsgs.Count != index)
                                         {
                                             try
                                             {
-                                                while (c1cb2054e923636b3c08b73768fe49bd9.Count != index)
+                                                while (arrTempMsgs.Count != index)
                                                 {
-                                                    c1cb2054e923636b3c08b73768fe49bd9.Add(null);
+                                                    arrTempMsgs.Add(null);
                                                 }
-                                                c1cb2054e923636b3c08b73768fe49bd9.Add(task);
+                                                arrTempMsgs.Add(task);
                                             }
                                             catch { }
                                         }
                                         else
                                         {
-                                            c1cb2054e923636b3c08b73768fe49bd9.Add(task);
+                                            arrTempMsgs.Add(task);
                                         }
                                     }
                                     else
@@ -506,21 +506,21 @@ namespace QuadeRio
                                         DateTime start = Convert.ToDateTime(startDate);
                                         DateTime due = Convert.ToDateTime(dueDate);
                                         MapiTask task = new MapiTask(subject, string.Empty, start, due);
-                                        if (c1cb2054e923636b3c08b73768fe49bd9.Count != index)
+                                        if (arrTempMsgs.Count != index)
                                         {
                                             try
                                             {
-                                                while (c1cb2054e923636b3c08b73768fe49bd9.Count != index)
+                                                while (arrTempMsgs.Count != index)
                                                 {
-                                                    c1cb2054e923636b3c08b73768fe49bd9.Add(null);
+                                                    arrTempMsgs.Add(null);
                                                 }
-                                                c1cb2054e923636b3c08b73768fe49bd9.Add(task);
+                                                arrTempMsgs.Add(task);
                                             }
                                             catch { }
                                         }
                                         else
                                         {
-                                            c1cb2054e923636b3c08b73768fe49bd9.Add(task);
+                                            arrTempMsgs.Add(task);
                                         }
                                     }
                                     // Reached after a task was built on either path.
@@ -543,7 +543,7 @@ namespace QuadeRio
             {
                 // The list control's InvokeRequired decides the thread. Off the UI thread the call
                 // is re-issued through Invoke, which blocks until the UI thread has run it.
-                if (!c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                if (!lvItems.InvokeRequired)
                 {
                     // A null item is ignored without an error.
                     if (item != null)
@@ -571,7 +571,7 @@ namespace QuadeRio
                         listItem.SubItems.Add(item.Subject);
                         // Control.Invoke from the thread that owns the control runs the delegate
                         // immediately, so the item is in the list before this method returns.
-                        this.Invoke(new MethodInvoker(() => { c0080a5b3642f89cb1fa8029f73e49008.Items.Add(listItem); }));
+                        this.Invoke(new MethodInvoker(() => { lvItems.Items.Add(listItem); }));
                     }
                 }
                 else
@@ -586,7 +586,7 @@ namespace QuadeRio
         {
             try
             {
-                if (!c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                if (!lvItems.InvokeRequired)
                 {
                     if (item != null)
                     {
@@ -595,7 +595,7 @@ namespace QuadeRio
                         listItem.SubItems.Add(item.SenderName);
                         listItem.SubItems.Add(item.Subject);
                         // This code already runs on the UI thread, so the item is added directly.
-                        c0080a5b3642f89cb1fa8029f73e49008.Items.Add(listItem);
+                        lvItems.Items.Add(listItem);
                     }
                 }
                 else
@@ -610,7 +610,7 @@ namespace QuadeRio
         {
             try
             {
-                if (!c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                if (!lvItems.InvokeRequired)
                 {
                     if (item != null)
                     {
@@ -618,7 +618,7 @@ namespace QuadeRio
                         listItem.SubItems.Add(item.Serial);
                         listItem.SubItems.Add(item.StartingDate);
                         listItem.SubItems.Add(item.Subject);
-                        this.Invoke(new MethodInvoker(() => { c0080a5b3642f89cb1fa8029f73e49008.Items.Add(listItem); }));
+                        this.Invoke(new MethodInvoker(() => { lvItems.Items.Add(listItem); }));
                     }
                 }
                 else
@@ -634,7 +634,7 @@ namespace QuadeRio
         {
             try
             {
-                if (!c0080a5b3642f89cb1fa8029f73e49008.InvokeRequired)
+                if (!lvItems.InvokeRequired)
                 {
                     if (item != null)
                     {
@@ -653,7 +653,7 @@ namespace QuadeRio
                         listItem.SubItems.Add(item.BusinessFaxNo);
                         listItem.SubItems.Add(item.MobilePhoneNo);
                         listItem.SubItems.Add(item.HomeAddress);
-                        this.Invoke(new MethodInvoker(() => { c0080a5b3642f89cb1fa8029f73e49008.Items.Add(listItem); }));
+                        this.Invoke(new MethodInvoker(() => { lvItems.Items.Add(listItem); }));
                     }
                 }
                 else

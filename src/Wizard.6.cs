@@ -10,26 +10,19 @@ using System.Security.Principal;
 
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Email.Mapi.Rtf.Format;
-using Aspose.Email.Mapi.Rtf;
-using Aspose.Email.Mapi.Msg;
-using Aspose.Email.Exceptions;
-using Aspose.Email.Outlook;
 
-using Aspose.Email.Outlook.Pst;
 
-using Microsoft.Identity.Client;
-using Aspose.Email.Outlook.Ost;
 using Aspose.Email.Calendar;
 
-using Interop.Domino;
 
 using System.Security.Cryptography;
 
-using NestedA;
+using SharpCompress.Readers;
 
 namespace QuadeRio
 {
+    using NestedA;
+
     public partial class Wizard : Form
     {
         /// <summary>
@@ -64,7 +57,7 @@ namespace QuadeRio
         /// the same two exports or an archive. Every added row appends its file path to
         /// arrSortedItems and its serial i to sortedsrl, so the list view, arrSortedItems and
         /// sortedsrl grow together. Errors inside an item skip that item only, and an error
-        /// anywhere else still runs FinishLoading.
+        /// anywhere else still runs SetFormControls.
         /// </summary>
         private void LoadSortedItems()
         {
@@ -165,7 +158,7 @@ namespace QuadeRio
                                             {
                                                 i = i + 1;
                                                 CalendarClass wizVictim = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
-                                                AddCalendarRow(wizVictim, i);
+                                                AddCalendarItem(wizVictim, i);
                                                 // Every calendar row records the same export path.
                                                 // Only the serial in sortedsrl tells the rows apart.
                                                 arrSortedItems.Add(currFile);
@@ -451,7 +444,7 @@ namespace QuadeRio
                                             newContact.BusinessFaxNo = fax;
                                             newContact.MobilePhoneNo = mob;
                                             newContact.HomeAddress = haddr;
-                                            AddContactRow(newContact, i);
+                                            AddContactItem(newContact, i);
 
                                             // As with calendars, every contact row records the
                                             // shared export path.
@@ -564,7 +557,7 @@ namespace QuadeRio
                                     }
 
                                     InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject };
-                                    AddInboxRow(wizVictim, i);
+                                    AddInboxItem(wizVictim, i);
                                     // Mail rows record their own file, unlike calendar and contact
                                     // rows.
                                     arrSortedItems.Add(currFile);
@@ -646,7 +639,7 @@ namespace QuadeRio
                                             {
                                                 i = i + 1;
                                                 CalendarClass wizVictim = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
-                                                AddCalendarRow(wizVictim, i);
+                                                AddCalendarItem(wizVictim, i);
                                                 arrSortedItems.Add(currFile);
                                                 sortedsrl.Add(i);
                                                 lblTotalItems.Text = A.A_59() + lvItems.Items.Count;
@@ -909,7 +902,7 @@ namespace QuadeRio
                                             newContact.BusinessFaxNo = fax;
                                             newContact.MobilePhoneNo = mob;
                                             newContact.HomeAddress = haddr;
-                                            AddContactRow(newContact, i);
+                                            AddContactItem(newContact, i);
 
                                             arrSortedItems.Add(currFile);
                                             sortedsrl.Add(i);
@@ -974,7 +967,7 @@ namespace QuadeRio
                                 // earlier entries left behind: a name entry renames the entry
                                 // after it, and a calendar entry claims the entries that follow
                                 // it.
-                                var reader = SharpCompress.Reader.ReaderFactory.Open(stream);
+                                var reader = SharpCompress.Readers.ReaderFactory.Open(stream);
                                 var nameFileFound = false;
                                 var buff1 = string.Empty;
                                 var tmpj = 0;
@@ -1003,7 +996,7 @@ namespace QuadeRio
                                             // name entries. The progress bar follows archive
                                             // position, not the number of rows added.
                                             tmpj = tmpj + 1;
-                                            UpdateProgress(tmpj);
+                                            UpdateProgressBar(tmpj);
                                             // A stop leaves the archive loop only. Rows added so
                                             // far stay, and the finally block below still disposes
                                             // the stream.
@@ -1018,7 +1011,7 @@ namespace QuadeRio
                                                 // being listed. If the write throws, the catch at
                                                 // 905 lets the same entry fall through to the
                                                 // general handling below.
-                                                if (reader.Entry.FilePath.ToLower().EndsWith(A.A_82()))
+                                                if (reader.Entry.Key.ToLower().EndsWith(A.A_82()))
                                                 {
                                                     p12 = StoreFolder + A.A_83() + A.A_84();
                                                     if (System.IO.File.Exists(p12)) System.IO.File.Delete(p12);
@@ -1047,7 +1040,7 @@ namespace QuadeRio
                                                 // following entry. currentEncrypted keeps the fact
                                                 // for the check at 943.
                                                 var currentEncrypted = nameFileFound;
-                                                string subfolderName = reader.Entry.FilePath;
+                                                string subfolderName = reader.Entry.Key;
                                                 if (nameFileFound)
                                                 {
                                                     nameFileFound = false;
@@ -1100,7 +1093,7 @@ namespace QuadeRio
 
                                                             if (currentEncrypted == true)
                                                             {
-                                                                filename = reader.Entry.FilePath;
+                                                                filename = reader.Entry.Key;
 
                                                                 int pos11 = filename.LastIndexOf('/');
                                                                 if (pos11 != -1) filename = filename.Substring(pos11 + 1, filename.Length - pos11 - 1);
@@ -1221,11 +1214,11 @@ namespace QuadeRio
                                                         {
                                                         }
 
-                                                        // ParseCalendarEntry returns a type code and fills
+                                                        // ParseTaskFile returns a type code and fills
                                                         // sub1, to1 and from1 through ref. These values
                                                         // persist and are used by the attachment branch at
                                                         // 1102 for later entries.
-                                                        int typCont = ParseCalendarEntry(vcffile11, ref sub1, ref to1, ref from1, i);
+                                                        int typCont = ParseTaskFile(vcffile11, ref sub1, ref to1, ref from1, i);
 
                                                         if (typCont == 8)
                                                         {
@@ -1258,7 +1251,7 @@ namespace QuadeRio
                                                                 // columns. DueDate stands in as the end date.
                                                                 CalendarClass calendarClass1 = new CalendarClass { SenderName = Msg1.Subject, Serial = i.ToString(), Subject = Msg1.Subject, StartingDate = Msg1.StartDate.ToString(), EndingDate = Msg1.DueDate.ToString() };
 
-                                                                AddCalendarRow(calendarClass1, i);
+                                                                AddCalendarItem(calendarClass1, i);
 
                                                                 // For tasks the recorded path is the copied file,
                                                                 // not the archive path.
@@ -1317,7 +1310,7 @@ namespace QuadeRio
                                                                     MailMessage msg1 = new MailMessage();
                                                                     msg1.From = from1;
                                                                     // Both From and To come from from1, the sender left
-                                                                    // by the last ParseCalendarEntry call. Subject comes
+                                                                    // by the last ParseTaskFile call. Subject comes
                                                                     // from sub1.
                                                                     msg1.To = from1;
                                                                     msg1.Subject = sub1;
@@ -1383,7 +1376,7 @@ namespace QuadeRio
                                                                         }
 
                                                                         InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
-                                                                        AddInboxRow(wizVictim, i);
+                                                                        AddInboxItem(wizVictim, i);
                                                                         arrSortedItems.Add(currFile34);
                                                                         sortedsrl.Add(i);
                                                                         lblTotalItems.Text = A.A_105() + lvItems.Items.Count;
@@ -1464,7 +1457,7 @@ namespace QuadeRio
                                                             }
 
                                                             InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
-                                                            AddInboxRow(wizVictim, i);
+                                                            AddInboxItem(wizVictim, i);
                                                             arrSortedItems.Add(currFile);
                                                             sortedsrl.Add(i);
                                                             lblTotalItems.Text = A.A_111() + lvItems.Items.Count;
@@ -1500,7 +1493,7 @@ namespace QuadeRio
 
                 // Reached after any branch, including one that ended early through a stop or a
                 // caught error.
-                FinishLoading();
+                SetFormControls();
                 statuslable(null, -1);
 
             }
@@ -1510,7 +1503,7 @@ namespace QuadeRio
                 // Rows added before the failure stay in the list. The same two calls run as on the
                 // normal path, in the opposite order.
                 statuslable(null, -1);
-                FinishLoading();
+                SetFormControls();
             }
         }
     }

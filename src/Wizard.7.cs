@@ -23,16 +23,16 @@ namespace QuadeRio
                 MapiTask taskFromMapi = null;
                 bool isContactMsgCard = false;
 
-                if (isPst)
-                    taskFromMapi = pstTasks[fileIndex];
-                else if ((_filePath.ToLower().EndsWith(".ics")) || (_fileType == 2)) // For ICS files...
+                if (tasksLoaded)
+                    taskFromMapi = arrTempMsgs[fileIndex];
+                else if ((selectedFolder.ToLower().EndsWith(".ics")) || (folderType == 2)) // For ICS files...
                 {
                     bool readNow = true;
                     int counter = 0;
 
                     try
                     {
-                        byte[] fileBytes = File.ReadAllBytes(_fileNames[fileIndex]);
+                        byte[] fileBytes = File.ReadAllBytes(arrSortedItems[fileIndex]);
                         string fileContent = Encoding.UTF8.GetString(fileBytes);
 
                         while (readNow)
@@ -93,11 +93,11 @@ namespace QuadeRio
 
                     }
                 }
-                else if ((_filePath.ToLower().EndsWith(".vcf")) || (_filePath.ToLower().EndsWith(".cmc")) || (_filePath.ToLower().EndsWith(".cmn")) || (_fileType == 3)) // For VCF files...
+                else if ((selectedFolder.ToLower().EndsWith(".vcf")) || (selectedFolder.ToLower().EndsWith(".cmc")) || (selectedFolder.ToLower().EndsWith(".cmn")) || (folderType == 3)) // For VCF files...
                 {
                     string singleSectionFile = string.Empty;
 
-                    byte[] fileBytes = File.ReadAllBytes(_fileNames[fileIndex]);
+                    byte[] fileBytes = File.ReadAllBytes(arrSortedItems[fileIndex]);
                     string fileContent = Encoding.UTF8.GetString(fileBytes);
 
                     bool readNow = true;
@@ -158,7 +158,7 @@ namespace QuadeRio
                 }
                 else
                 {
-                    msgFromMailMessage = MailMessage.Load(_fileNames[fileIndex]);
+                    msgFromMailMessage = MailMessage.Load(arrSortedItems[fileIndex]);
 
                     msgFromMapi = MapiMessage.FromMailMessage(msgFromMailMessage, MapiConversionOptions.UnicodeFormat);
                 }
@@ -167,7 +167,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((_filePath.ToLower().EndsWith(".ics")) || (_fileType == 2))
+                    if ((selectedFolder.ToLower().EndsWith(".ics")) || (folderType == 2))
                     {
                         if (appFromMapi != null)
                             lblSubject.Text = "Subject: " + appFromMapi.Subject;
@@ -187,7 +187,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
                         lblTo.Text = "To: " + msgFromMapi.DisplayTo;
                 }
                 catch
@@ -197,7 +197,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
                         lblFrom.Text = "From: " + msgFromMapi.SenderEmailAddress;
                 }
                 catch
@@ -207,7 +207,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
                         lblCC.Text = "Cc: " + msgFromMapi.DisplayCc;
                 }
                 catch
@@ -217,7 +217,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
                         lblBCC.Text = "BCC: " + msgFromMapi.DisplayBcc;
                 }
                 catch
@@ -227,7 +227,7 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
                         lblSent.Text = msgFromMapi.DeliveryTime.ToLongDateString() + " " + msgFromMapi.DeliveryTime.ToLongTimeString();
                 }
                 catch
@@ -240,15 +240,15 @@ namespace QuadeRio
                     bool showAttachTable = true;
                     ListViewItem tmpItem = new ListViewItem("Attachments");
 
-                    foreach (ColumnHeader col in lstStoreFiles.Columns)
+                    foreach (ColumnHeader col in lvItems.Columns)
                     {
                         if (col.Text == "Attachments")
                             showAttachTable = false;
                     }
 
-                    ListViewItem item = lstStoreFiles.Items[listIndex];
+                    ListViewItem item = lvItems.Items[listIndex];
 
-                    if (((_filePath.ToLower().EndsWith(".ics")) || (_fileType == 2)) && (appFromMapi != null))
+                    if (((selectedFolder.ToLower().EndsWith(".ics")) || (folderType == 2)) && (appFromMapi != null))
                     {
                             lblSent.Text = item.SubItems[2].Text;
 
@@ -497,8 +497,8 @@ namespace QuadeRio
 
                 try
                 {
-                    if ((!_filePath.ToLower().EndsWith(".ics")) && (_fileType != 2) && (taskFromMapi == null))
-                        DisplayMessageAttachments(msgFromMapi);
+                    if ((!selectedFolder.ToLower().EndsWith(".ics")) && (folderType != 2) && (taskFromMapi == null))
+                        ShowAttachments(msgFromMapi);
                 }
                 catch
                 {

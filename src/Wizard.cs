@@ -346,21 +346,21 @@ namespace QuadeRio
             {
                 // With no selection, SelectedItems[0] throws and the outer catch ends the handler
                 // silently.
-                Int32 selectedindex = listViewNotesName.Items.IndexOf(listViewNotesName.SelectedItems[0]);
+                Int32 selectedindex = lvItems.Items.IndexOf(lvItems.SelectedItems[0]);
 
-                ListViewItem lvi = listViewNotesName.Items[selectedindex];
+                ListViewItem lvi = lvItems.Items[selectedindex];
 
                 string itext = lvi.SubItems[1].Text;
 
                 // Column 1 holds a 1-based number; 0 or less is ignored, and a value of 3 loads
-                // cdn_filelist[2].
+                // arrSortedItems[2].
                 Int32 data = Convert.ToInt32(itext);
 
                 if (data - 1 >= 0)
                 {
                     data--;
 
-                    Aspose.Email.MailMessage emsg = Aspose.Email.MailMessage.Load(cdn_filelist[data]);
+                    Aspose.Email.MailMessage emsg = Aspose.Email.MailMessage.Load(arrSortedItems[data]);
                     MapiMessage msg = MapiMessage.FromMailMessage(emsg);
 
                     // Nothing is created when the dialog is cancelled or the message has no
@@ -410,9 +410,9 @@ namespace QuadeRio
         {
             try
             {
-                Int32 selectedindex = listViewNotesName.Items.IndexOf(listViewNotesName.SelectedItems[0]);
+                Int32 selectedindex = lvItems.Items.IndexOf(lvItems.SelectedItems[0]);
 
-                ListViewItem lvi = listViewNotesName.Items[selectedindex];
+                ListViewItem lvi = lvItems.Items[selectedindex];
 
                 string itext = lvi.SubItems[1].Text;
 
@@ -422,7 +422,7 @@ namespace QuadeRio
                 {
                     data--;
 
-                    Aspose.Email.MailMessage emsg = Aspose.Email.MailMessage.Load(cdn_filelist[data]);
+                    Aspose.Email.MailMessage emsg = Aspose.Email.MailMessage.Load(arrSortedItems[data]);
                     MapiMessage msg = MapiMessage.FromMailMessage(emsg);
 
                     if (SaveAttachmentFolder.ShowDialog() == DialogResult.OK && msg.Attachments.Count > 0)
@@ -549,7 +549,7 @@ namespace QuadeRio
         {
             try
             {
-                if (listViewNotesName.InvokeRequired)
+                if (lvItems.InvokeRequired)
                 {
 
                     // Invoke is synchronous, so the calling worker thread waits until the controls

@@ -1,0 +1,23 @@
+using System.Windows.Forms;
+using Xunit;
+
+namespace QuadeRio.Tests
+{
+    public class WizardTests
+    {
+        [Fact]
+        public void StartsInDemoModeWithoutRegistration()
+        {
+            using (Wizard wizard = new Wizard())
+            {
+                wizard.Show();
+                Ui.Pump();
+
+                Assert.True(Ui.Get<bool>(wizard, "b_demo"));
+                Assert.Equal("61168", wizard.Text);
+                Assert.True(Ui.Get<ToolStripButton>(wizard, "toolStripButtonRegister").Enabled);
+                Assert.True(Ui.Get<ToolStripButton>(wizard, "toolStripButtonBuy").Enabled);
+            }
+        }
+    }
+}
