@@ -1,5 +1,6 @@
 // The program's own string lookups. Each returns its key as text; the strings themselves are
 // not part of this source.
+using System.Linq;
 using System.Runtime.CompilerServices;
 
 namespace A
@@ -198,5 +199,15 @@ namespace QuadeRio.Properties
         internal static string MsgExit { get { return nameof(MsgExit); } }
         internal static string PgbEqual { get { return nameof(PgbEqual); } }
         internal static string ProcessNotepad { get { return nameof(ProcessNotepad); } }
+    }
+}
+
+namespace QuadeRio
+{
+    public partial class frmMainControl
+    {
+        // Index lookups: each entry is its own index as text.
+        private static readonly string[] StringArray1 = System.Linq.Enumerable.Range(0, 1000).Select(i => i.ToString()).ToArray();
+        private static readonly string[] StringArray2 = System.Linq.Enumerable.Range(0, 1000).Select(i => i.ToString()).ToArray();
     }
 }

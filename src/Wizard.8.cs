@@ -158,5 +158,26 @@ namespace QuadeRio
         {
             return File.Exists(cd04a7661e939c92ab8cb3dc4ece86be6);
         }
+
+        /// <summary>Hands the checked source items and the Wizard's state to a new conversion window.</summary>
+        private void OnConvertChecked(object sender, EventArgs e)
+        {
+            List<string> paths = GetCheckedNodePaths(c5f10f23420f6f962b33580dd30680076.Nodes);
+            frmMainControl form = new frmMainControl
+            {
+                WizardForm = this,
+                ListSelectedPath = paths,
+                strSourceDirectory = c266065cd5f0c0cb7fcfd8dbf0158de2e,
+                blDemo = b_demo,
+                blProfessionalEd = b_pro,
+                blEnterpriseEd = b_ext,
+                strApplicationTitle = s_wiz_title,
+                strMessageBoxCaption = s_wiz_name,
+                strInstallationPath = s_install_path,
+            };
+            form.srcMboxFiles.AddRange(paths.Where(File.Exists).ToArray());
+            form.Text = s_wiz_title;
+            form.Show();
+        }
     }
 }

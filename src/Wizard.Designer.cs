@@ -216,6 +216,7 @@ namespace QuadeRio
             this.c7bff8b91cfa7a873598ae65289d94d31.Location = new System.Drawing.Point(690, 6);
             this.c7bff8b91cfa7a873598ae65289d94d31.Size = new System.Drawing.Size(80, 24);
             this.c7bff8b91cfa7a873598ae65289d94d31.Text = "Next >";
+            this.c7bff8b91cfa7a873598ae65289d94d31.Click += new System.EventHandler(this.OnConvertChecked);
             this.linkLabelOptions.Location = new System.Drawing.Point(530, 10);
             this.linkLabelOptions.Size = new System.Drawing.Size(70, 18);
             this.linkLabelOptions.Text = "Options";

@@ -27,51 +27,51 @@ namespace QuadeRio
                 // Invoke below. Controls must only be touched from the thread that created them.
                 if (!c503ed10e0485122812d15d62967b7126.InvokeRequired)
                 {
-                    cdecf6eec2d453a0fcfb84ed0fea37572.Enabled = true;
+                    btnStart.Enabled = true;
                     cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = true;
                     c0b743f4769c396e1284b84d71cf7240e.Clear();
                     bool fc = cf913b2659379ae13e0a9e66b7c736688.Focus();
                     c503ed10e0485122812d15d62967b7126.Text = string.Empty;
-                    cd27d005e28587409f4754da28ee1bf64.Text = string.Empty;
-                    c8cffb8191ac1b60a91d1d12668192159.Value = 0;
-                    c8cffb8191ac1b60a91d1d12668192159.Visible = false;
-                    c98180765d60288745afead6cad2996ed.Visible = false;
+                    txtDestinationPath.Text = string.Empty;
+                    progressBar1.Value = 0;
+                    progressBar1.Visible = false;
+                    progressBar2.Visible = false;
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = false;
-                    cd6d160ef7881621c4ebdff059d378d8f.Text = string.Empty;
+                    lblStatus.Text = string.Empty;
                     cf913b2659379ae13e0a9e66b7c736688.Text = string.Empty;
                     c25dc40ea8c5109c6788c71a140c32bbe.Text = string.Empty;
                     // This sets the default text first. The check below may replace it, so this
                     // line has to come before it.
-                    cdecf6eec2d453a0fcfb84ed0fea37572.Text = Resources.FileFindFolder;
+                    btnStart.Text = Resources.FileFindFolder;
                     cc4749ad42cb44e925ddcdc4081ba35d1.Text = Resources.BtnAboRetext;
                     c92ca4476c0a49bf9d2f6127427875024 = false;
-                    cd2b7f783045b7a7ca03cbd03e758b41f.Enabled = true;
+                    cmbSaveAs.Enabled = true;
                     if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17)
                     {
-                        if (c32336cb117bdda18ef8278d4d03d4d99.Checked)
-                            cdecf6eec2d453a0fcfb84ed0fea37572.Text = Resources.FileFindPublicFolder;
+                        if (chkGGoogle.Checked)
+                            btnStart.Text = Resources.FileFindPublicFolder;
                     }
                     // Modes 0 and 4 hide and disable this pair of controls. For modes 16 to 23 the
                     // block further down hides them again after they are shown here, so they end
                     // up hidden but enabled.
                     if (c78866c75315e40703da4114f768d2e97 == 0 || c78866c75315e40703da4114f768d2e97 == 4)
                     {
-                        cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                        cb4a49708e0aa58412177eaa5aca937f6.Enabled = false;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Enabled = false;
+                        cmbSubOption.Visible = false;
+                        lblSubOption.Visible = false;
+                        cmbSubOption.Enabled = false;
+                        lblSubOption.Enabled = false;
                     }
                     else
                     {
-                        cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
-                        cb4a49708e0aa58412177eaa5aca937f6.Enabled = true;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Enabled = true;
+                        cmbSubOption.Visible = true;
+                        lblSubOption.Visible = true;
+                        cmbSubOption.Enabled = true;
+                        lblSubOption.Enabled = true;
                     }
                     // This only ever enables the control. With one or no mbox file it keeps
                     // whatever state it already had.
                     if (srcMboxFiles.Count > 1)
-                        cfdf09471258c55ed1dc027655c376c36.Enabled = true;
+                        chkSeparateFiles.Enabled = true;
                     cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
                     c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
                     if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17 || c78866c75315e40703da4114f768d2e97 == 18 || c78866c75315e40703da4114f768d2e97 == 19 || c78866c75315e40703da4114f768d2e97 == 20 || c78866c75315e40703da4114f768d2e97 == 21 || c78866c75315e40703da4114f768d2e97 == 22 || c78866c75315e40703da4114f768d2e97 == 23)
@@ -87,40 +87,40 @@ namespace QuadeRio
                         {
                         }
                         Client = null;
-                        c7d5207fdc6e5d3e4d0b010561ac66f72 = Resources.PgbEqual;
+                        strFoundPath = Resources.PgbEqual;
                         // This overrides the visibility set above for modes 16 to 23.
-                        cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                        c12591289cfbd807d5d26bc808b19e0c4.Visible = false;
-                        cd27d005e28587409f4754da28ee1bf64.Visible = false;
-                        cde4b787dec54f5950a66e80e5f52cd13.Visible = false;
-                        cf21cd41be1be56ceadc847030d78c449.Visible = true;
-                        cbf51c2f34e515e0961f8b73889f9fe76.Visible = true;
+                        cmbSubOption.Visible = false;
+                        lblSubOption.Visible = false;
+                        lblDestPath.Visible = false;
+                        txtDestinationPath.Visible = false;
+                        btnDestPath.Visible = false;
+                        lblUserName.Visible = true;
+                        emailID.Visible = true;
                         // Mode 16 hides these two controls. Modes 17 to 23 show them.
                         if (c78866c75315e40703da4114f768d2e97 == 16)
                         {
-                            c607d56c8096a2b002dcde60cd578295c.Visible = false;
-                            c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                            lblPassword.Visible = false;
+                            password.Visible = false;
                         }
                         else
                         {
-                            c607d56c8096a2b002dcde60cd578295c.Visible = true;
-                            c6897bca69b3bbe0702bf3277bd27bb1b.Visible = true;
+                            lblPassword.Visible = true;
+                            password.Visible = true;
                         }
-                        cbf51c2f34e515e0961f8b73889f9fe76.Enabled = true;
-                        c6897bca69b3bbe0702bf3277bd27bb1b.Enabled = true;
-                        cadeeb8fd4971721c6054c2301fad76a4.Enabled = true;
-                        c58bd937a02d7b17c1bc0f3d1cd176475.Enabled = true;
+                        emailID.Enabled = true;
+                        password.Enabled = true;
+                        txtServer.Enabled = true;
+                        txtTargetPort.Enabled = true;
                     }
                     else if (c78866c75315e40703da4114f768d2e97 == 0)
-                        cfdf09471258c55ed1dc027655c376c36.Visible = true;
+                        chkSeparateFiles.Visible = true;
                     else
-                        cfdf09471258c55ed1dc027655c376c36.Visible = false;
+                        chkSeparateFiles.Visible = false;
                     c1cc54a2144143b2f8eda9bd9801ec903.Enabled = true;
                     cfc3ab860c704605b18f703a8331332d3.Enabled = true;
                     c053f956b7bb58d3ea55746992d8453e6.Enabled = true;
-                    cd27d005e28587409f4754da28ee1bf64.Enabled = true;
-                    cde4b787dec54f5950a66e80e5f52cd13.Enabled = true;
+                    txtDestinationPath.Enabled = true;
+                    btnDestPath.Enabled = true;
                     c18eedd4ec258abc43445537c00aacd5d = string.Empty;
                     ceedaa933b9eb8a33e407c716a2b9543d = 0;
                     c67cf7c1d60590d43e264ef9798d9d1bc.Clear();
@@ -130,7 +130,7 @@ namespace QuadeRio
                 else
                 {
                     // Invoke blocks until the UI thread has finished the reset.
-                    c42c061cd4bc49c8123f0d4a7a0fd7a45 a = new c42c061cd4bc49c8123f0d4a7a0fd7a45(ClearAllFields);
+                    ResetFormDelegate a = new ResetFormDelegate(ClearAllFields);
                     object d = this.Invoke(a, new object[] { });
                 }
             }
@@ -236,32 +236,32 @@ namespace QuadeRio
             if (c78866c75315e40703da4114f768d2e97 != 0)
             {
                 // The destination is cleared before the dialog opens. Cancelling leaves it empty.
-                cd27d005e28587409f4754da28ee1bf64.Text = string.Empty;
-                c17cbbcd1715162731323183d556a6e9f.SelectedPath = string.Empty;
-                if (c17cbbcd1715162731323183d556a6e9f.ShowDialog() == DialogResult.OK)
+                txtDestinationPath.Text = string.Empty;
+                folderBrowserDialog1.SelectedPath = string.Empty;
+                if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
                     // Add a subfolder named by the migration date
                     string cd = DateTime.Now.ToString("D");
-                    string newFolderName = c17cbbcd1715162731323183d556a6e9f.SelectedPath;
+                    string newFolderName = folderBrowserDialog1.SelectedPath;
                     newFolderName += Resources.BckSlsh + cd;
                     // CreateDirectory does nothing if the folder already exists. Runs on the same
                     // day with the same parent share one folder.
                     DirectoryInfo di = System.IO.Directory.CreateDirectory(newFolderName);
-                    cd27d005e28587409f4754da28ee1bf64.Text = newFolderName;
-                    c7d5207fdc6e5d3e4d0b010561ac66f72 = Resources.PgbEqual;
+                    txtDestinationPath.Text = newFolderName;
+                    strFoundPath = Resources.PgbEqual;
                 }
             }
             else if (c78866c75315e40703da4114f768d2e97 == 0)
             {
-                cd27d005e28587409f4754da28ee1bf64.Text = string.Empty;
+                txtDestinationPath.Text = string.Empty;
                 // The default file name carries the current culture's long date.
                 string dt = DateTime.Now.ToString("D");
                 string fileNameSave = Resources.FIleNameMergedStar + dt;
-                c8c548111a3d8910df4b39e3edda24a56.FileName = fileNameSave;
-                if (c8c548111a3d8910df4b39e3edda24a56.ShowDialog() == DialogResult.OK)
+                saveFileDialogOutput.FileName = fileNameSave;
+                if (saveFileDialogOutput.ShowDialog() == DialogResult.OK)
                 {
-                    cd27d005e28587409f4754da28ee1bf64.Text = c8c548111a3d8910df4b39e3edda24a56.FileName;
-                    c7d5207fdc6e5d3e4d0b010561ac66f72 = Resources.FileFindPublicFolder;
+                    txtDestinationPath.Text = saveFileDialogOutput.FileName;
+                    strFoundPath = Resources.FileFindPublicFolder;
                 }
             }
         }
@@ -314,7 +314,7 @@ namespace QuadeRio
         private void ChooseDestinationExtension(object _, EventArgs __)
         {
             // SelectedIndex is -1 when nothing is selected.
-            c9981dac7b4037f6073fd29e9420c149d = cb4a49708e0aa58412177eaa5aca937f6.SelectedIndex;
+            c9981dac7b4037f6073fd29e9420c149d = cmbSubOption.SelectedIndex;
         }
         #endregion
         #endregion

@@ -2,22 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using NReco.PdfGenerator;
 using Aspose.Email;
 using Aspose.Email.Mapi;
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
 using Aspose.Email.Clients.Imap;
-using Aspose.Email.Clients.Pop3;
-using Aspose.Email.Clients.Smtp;
-using Aspose.Email.Vcard;
-using Aspose.Email.Amp;
 using System.Net.Mail; //required for System.Net.Mime.MediaTypeNames
 using Microsoft.Identity.Client;
 using System.Runtime.InteropServices; //required for Marshal Copy of icc
 using Domino;
-using Aspose.Email.Tools;
 namespace QuadeRio
 {
     public partial class frmMainControl : Form
@@ -48,21 +42,21 @@ namespace QuadeRio
                   // Blocks on the async MSAL calls with .Result. If no account is cached,
                   // FirstOrDefault gives null, the silent acquisition throws, and the outer catch
                   // ends the method with nothing resolved.
-                  IEnumerable<IAccount> accounts = PCA.GetAccountsAsync().Result;
+                  IEnumerable<IAccount> accounts = app.GetAccountsAsync().Result;
                   // WithForceRefresh(true) skips the cached access token and asks the identity
                   // provider for a new one on every call, so each reconnect gets a fresh token.
-                  AuthenticationResult SyveTraUSAADPartiesAuthResult = PCA.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
+                  AuthenticationResult SyveTraUSAADPartiesAuthResult = app.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
                   var fetchedToken = SyveTraUSAADPartiesAuthResult.AccessToken;
 
                   //Get [OAuth] token
-                  OAuthCredential = new OAuthNetworkCredential(fetchedToken);
-                  if (OAuthCredential != null)
+                  xCred = new OAuthNetworkCredential(fetchedToken);
+                  if (xCred != null)
                   {
-                        Client = EWSClient.GetEWSClient(Source, OAuthCredential);
+                        Client = EWSClient.GetEWSClient(url, xCred);
                   }
                   else
                   {
-                        Client = EWSClient.GetEWSClient(Source, txtAccountUserName.Text, txtAccountPassword.Text);
+                        Client = EWSClient.GetEWSClient(url, emailID.Text, password.Text);
                   }
 
                   // Slash separators are the default for every folder call. Several branches turn
@@ -72,7 +66,7 @@ namespace QuadeRio
                   Client.UseSlashAsFolderSeparator = true;
                   // mailboxInfo starts as the signed-in account's mailbox. Impersonation below may
                   // replace it.
-                  mailboxInfo = Client.GetMailboxInfo(txtAccountUserName.Text);
+                  mailboxInfo = Client.GetMailboxInfo(emailID.Text);
                   //impersonate user on migration
                   if (chkOnMigration.Checked)
                   {
@@ -175,7 +169,7 @@ namespace QuadeRio
                                                 // tests below therefore use the ref-modified name,
                                                 // and the replaced MimicUser is only used by the
                                                 // root fallback.
-                                                strI18NLookup = BuildHandleI18NList(ref MimicUser);
+                                                strI18NLookup = SubExtensionCheck(ref MimicUser);
                                           }
 
                                           //copy
@@ -533,7 +527,7 @@ namespace QuadeRio
                                                 string strTransformedFolderName = string.Empty;
                                                 if (chkHandleI18N.Checked)
                                                 {
-                                                      strTransformedFolderName = BuildHandleI18NList(ref strTemp);
+                                                      strTransformedFolderName = SubExtensionCheck(ref strTemp);
                                                 }
                                                 if (strTransformedFolderName.Length > 0)
                                                 {
@@ -574,7 +568,7 @@ namespace QuadeRio
                                                 string strTransformedFolderName = string.Empty;
                                                 if (chkHandleI18N.Checked)
                                                 {
-                                                      strTransformedFolderName = BuildHandleI18NList(ref strFolder);
+                                                      strTransformedFolderName = SubExtensionCheck(ref strFolder);
                                                 }
                                                 if (strTransformedFolderName.Length > 0)
                                                 {

@@ -42,7 +42,7 @@ namespace QuadeRio
                     {
 					// Cancel is checked only between files, so the file in progress finishes
 					// first. After the break the report still runs and records the termination.
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						break;
 
 					// Cleared for each file so a name from the previous file cannot carry over
@@ -99,13 +99,13 @@ namespace QuadeRio
 							// e.g. Target\A\B\x.eml. CreateDirectory also builds missing parent
 							// folders and returns the existing folder when it is already there, so
 							// files sharing a folder do not fail.
-							tmpPath = txtTargetFolder.Text + @"\" + s1 + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s1 + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						else
 							{
 							// Flat layout: Target\x.eml, or Target\Inbox when blAddFolders is set.
-							tmpPath = txtTargetFolder.Text + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						}
@@ -123,21 +123,21 @@ namespace QuadeRio
 					i++;
 					}
 				
-				if(blTerminateThread)
+				if(c92ca4476c0a49bf9d2f6127427875024)
 					msg = "Conversion of EML Files to PST is terminated...";
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtTargetFolder.Text.Trim();
+				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
 
 
 				try
 					{
 					// Written before the status text. Both calls share one try, so a failure in
 					// the first call skips the second.
-					subFolder1 = @"Reports\EMLConversionReport_" + txtTargetFolder.Text.Trim();
+					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
 					else
 						WriteToReportFile("Conversion Complete!!");
@@ -148,8 +148,8 @@ namespace QuadeRio
 
 				// Read before ResetControls, so the folder opened at the end comes from the text
 				// box as it stood when the batch ended.
-				tmpPath = txtTargetFolder.Text;
-				ResetControls();
+				tmpPath = txtDestinationPath.Text;
+				ClearAllFields();
 				DialogResult dr;
 				dr = TopMostMessageBox.Show(msg,strMessageBoxCaption);
 					
@@ -218,7 +218,7 @@ namespace QuadeRio
 					{
                     try
                     {
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						break;
 
 
@@ -260,12 +260,12 @@ namespace QuadeRio
 					
 						if(s1.Length>0)
 							{
-							tmpPath = txtTargetFolder.Text + @"\" + s1 + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s1 + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						else
 							{
-							tmpPath = txtTargetFolder.Text + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						}
@@ -281,19 +281,19 @@ namespace QuadeRio
 					i++;
 					}
 				
-				if(blTerminateThread)
+				if(c92ca4476c0a49bf9d2f6127427875024)
 					msg = "Conversion of EML Files to PST is terminated...";
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtTargetFolder.Text.Trim();
+				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
 
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtTargetFolder.Text.Trim();
+					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
 					else
 						WriteToReportFile("Conversion Complete!!");
@@ -302,8 +302,8 @@ namespace QuadeRio
                     {
                     }
 
-				tmpPath = txtTargetFolder.Text;
-				ResetControls();
+				tmpPath = txtDestinationPath.Text;
+				ClearAllFields();
 				DialogResult dr;
 				dr = TopMostMessageBox.Show(msg,strMessageBoxCaption);
 					
@@ -360,7 +360,7 @@ namespace QuadeRio
 					{
                     try
                     {
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						break;
 
 
@@ -400,12 +400,12 @@ namespace QuadeRio
 					
 						if(s1.Length>0)
 							{
-							tmpPath = txtTargetFolder.Text + @"\" + s1 + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s1 + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						else
 							{
-							tmpPath = txtTargetFolder.Text + @"\" + s;
+							tmpPath = txtDestinationPath.Text + @"\" + s;
 							System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
 							}
 						}
@@ -421,18 +421,18 @@ namespace QuadeRio
 					i++;
 					}
 				
-				if(blTerminateThread)
+				if(c92ca4476c0a49bf9d2f6127427875024)
 					msg = "Conversion of EML Files to PST is terminated...";
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtTargetFolder.Text.Trim();
+				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
 
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtTargetFolder.Text.Trim();
+					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
 					else
 						WriteToReportFile("Conversion Complete!!");
@@ -441,8 +441,8 @@ namespace QuadeRio
                     {
                     }
 
-				tmpPath = txtTargetFolder.Text;
-				ResetControls();
+				tmpPath = txtDestinationPath.Text;
+				ClearAllFields();
 				DialogResult dr;
 				dr = TopMostMessageBox.Show(msg,strMessageBoxCaption);
 					
@@ -505,8 +505,8 @@ namespace QuadeRio
 					{
 					// A new UseOffice is made for each run; any error here is swallowed and the
 					// steps below still run.
-					uo = new UseOffice();
-					uo.Serial = @"YOUR-USEOFFICE-SERIAL";
+					useOffice = new UseOffice();
+					useOffice.Serial = @"YOUR-USEOFFICE-SERIAL";
 					}
                 catch
                 {
@@ -517,7 +517,7 @@ namespace QuadeRio
 					// Error code 4 is treated as Word missing: the notice is shown and the method
 					// returns before the loop, the report, ResetControls and the browser launch.
 					// Other codes go on to the loop, and exceptions here are swallowed.
-					int errorCode = uo.InitWord();
+					int errorCode = useOffice.InitWord();
 					switch (errorCode) 
 						{
 						case 4:
@@ -536,7 +536,7 @@ namespace QuadeRio
 					{
                     try
                     {
-                        if (blTerminateThread)
+                        if (c92ca4476c0a49bf9d2f6127427875024)
                             break;
 
 
@@ -576,12 +576,12 @@ namespace QuadeRio
 
                             if (s1.Length > 0)
                             {
-                                tmpPath = txtTargetFolder.Text + @"\" + s1 + @"\" + s;
+                                tmpPath = txtDestinationPath.Text + @"\" + s1 + @"\" + s;
                                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
                             }
                             else
                             {
-                                tmpPath = txtTargetFolder.Text + @"\" + s;
+                                tmpPath = txtDestinationPath.Text + @"\" + s;
                                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
                             }
                         }
@@ -600,25 +600,25 @@ namespace QuadeRio
 					{
 					// Reached after a normal end and after a cancel break, so Word is closed in
 					// both cases; errors are ignored.
-					uo.CloseWord();
+					useOffice.CloseWord();
 					}
                 catch
                 {
                 }
 
-				if(blTerminateThread)
+				if(c92ca4476c0a49bf9d2f6127427875024)
 					msg = "Conversion of EML Files to PST is terminated...";
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtTargetFolder.Text.Trim();
+				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
 				
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtTargetFolder.Text.Trim();
+					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
 					else
 						WriteToReportFile("Conversion Complete!!");
@@ -627,8 +627,8 @@ namespace QuadeRio
                     {
                     }
 
-				tmpPath = txtTargetFolder.Text;
-				ResetControls();
+				tmpPath = txtDestinationPath.Text;
+				ClearAllFields();
 				DialogResult dr;
 				dr = TopMostMessageBox.Show(msg,strMessageBoxCaption);
 					
@@ -690,7 +690,7 @@ namespace QuadeRio
 					{
                     try
                     {
-                        if (blTerminateThread)
+                        if (c92ca4476c0a49bf9d2f6127427875024)
                             break;
 
                         s = string.Empty;
@@ -729,12 +729,12 @@ namespace QuadeRio
 
                             if (s1.Length > 0)
                             {
-                                tmpPath = txtTargetFolder.Text + @"\" + s1 + @"\" + s;
+                                tmpPath = txtDestinationPath.Text + @"\" + s1 + @"\" + s;
                                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
                             }
                             else
                             {
-                                tmpPath = txtTargetFolder.Text + @"\" + s;
+                                tmpPath = txtDestinationPath.Text + @"\" + s;
                                 System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(tmpPath);
                             }
                         }
@@ -751,19 +751,19 @@ namespace QuadeRio
                     i++;
 					}
 
-				if(blTerminateThread)
+				if(c92ca4476c0a49bf9d2f6127427875024)
 					msg = "Conversion of EML Files to PST is terminated...";
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtTargetFolder.Text.Trim();
+				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
 				
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtTargetFolder.Text.Trim();
+					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
-					if(blTerminateThread)
+					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
 					else
 						WriteToReportFile("Conversion Complete!!");
@@ -773,8 +773,8 @@ namespace QuadeRio
                     {
                     }
 
-				tmpPath = txtTargetFolder.Text;
-				ResetControls();
+				tmpPath = txtDestinationPath.Text;
+				ClearAllFields();
 				DialogResult dr;
 				dr = TopMostMessageBox.Show(msg,strMessageBoxCaption);
 					

@@ -20,13 +20,13 @@ namespace QuadeRio
             {
                 // Creating the converter and setting its serial are both swallowed on failure.
                 // InitWord below then runs on whatever instance the field holds.
-                cbe88aaf7396167541831cfb4db398110 = new SautinSoft.UseOffice();
-                cbe88aaf7396167541831cfb4db398110.Serial = StringResource.Get(34407);
+                useOffice = new SautinSoft.UseOffice();
+                useOffice.Serial = StringResource.Get(34407);
             }
             catch { }
             try
             {
-                int intRcode = cbe88aaf7396167541831cfb4db398110.InitWord();
+                int intRcode = useOffice.InitWord();
 
                 // This return happens before any mailbox is processed. No summary is shown and no
                 // folders are opened.
@@ -94,12 +94,12 @@ namespace QuadeRio
                     {
                         if (strSubFolderName.Length > 0)
                         {
-                            strMkDirMBoxfileName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strSubFolderName + "\\" + strDisplayFolderName;
+                            strMkDirMBoxfileName = txtDestinationPath.Text + "\\" + strSubFolderName + "\\" + strDisplayFolderName;
                             Directory.CreateDirectory(strMkDirMBoxfileName);
                         }
                         else
                         {
-                            strMkDirMBoxfileName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName;
+                            strMkDirMBoxfileName = txtDestinationPath.Text + "\\" + strDisplayFolderName;
                             DirectoryInfo diINew = Directory.CreateDirectory(strMkDirMBoxfileName);
                         }
                     }
@@ -120,7 +120,7 @@ namespace QuadeRio
             try
             { 
                 // Reached after both normal completion and cancellation.
-                cbe88aaf7396167541831cfb4db398110.CloseWord(); 
+                useOffice.CloseWord(); 
             }
             catch { }
             string strMessageBoxDisplayCaption = string.Empty;
@@ -130,19 +130,19 @@ namespace QuadeRio
                 strMessageBoxDisplayCaption = StringResource.Get(5856);
 
             // The output path is appended to the caption chosen above.
-            strMessageBoxDisplayCaption += StringResource.Get(5925) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+            strMessageBoxDisplayCaption += StringResource.Get(5925) + txtDestinationPath.Text.Trim();
             try
             {
-                string appName = StringResource.Get(5992) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
-                ReportStatus(appName);
+                string appName = StringResource.Get(5992) + txtDestinationPath.Text.Trim();
+                WriteToReportFile(appName);
                 if (c92ca4476c0a49bf9d2f6127427875024)
-                    ReportStatus(StringResource.Get(6031));
+                    WriteToReportFile(StringResource.Get(6031));
                 else
-                    ReportStatus(StringResource.Get(6086));
+                    WriteToReportFile(StringResource.Get(6086));
             }
             catch { }
-            string strPSTFileName = cd27d005e28587409f4754da28ee1bf64.Text;
-            Reset_Counters();
+            string strPSTFileName = txtDestinationPath.Text;
+            ClearAllFields();
             // Order of feedback: the summary box, then the trial note in trial mode, then the
             // start page and the output folder.
             DialogResult drOut = TopMostMessageBox.Show(strMessageBoxDisplayCaption, strMessageBoxCaption);
@@ -151,7 +151,7 @@ namespace QuadeRio
             if (blDemo)
             {
                 // The trial note text depends on c5b8f1c08470a69b0167bdcaca31f5d44.
-                if (c5b8f1c08470a69b0167bdcaca31f5d44)
+                if (blRegister)
                     strMessageBoxDisplayCaption = StringResource.Get(6171);
                 else
                     strMessageBoxDisplayCaption = StringResource.Get(6383);
@@ -217,12 +217,12 @@ namespace QuadeRio
                 string strEmlFolderName = String.Empty;
                 if (strSubFolderName.Length > 0)
                 {
-                    strEmlFolderName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strSubFolderName + "\\" + strDisplayFolderName;
+                    strEmlFolderName = txtDestinationPath.Text + "\\" + strSubFolderName + "\\" + strDisplayFolderName;
                     DirectoryInfo diENew = Directory.CreateDirectory(strEmlFolderName);
                 }
                 else
                 {
-                    strEmlFolderName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName;
+                    strEmlFolderName = txtDestinationPath.Text + "\\" + strDisplayFolderName;
                     Directory.CreateDirectory(strEmlFolderName);
                 }
                 ReadFolderStructure(ConvertCallMethod.MSG, null, strEmlFolderName, srcMboxFiles[intFileLoopCounter].ToString(), "", null);                                    
@@ -234,25 +234,25 @@ namespace QuadeRio
             else
                 strMessageBoxDisplayCaption = StringResource.Get(5856);
 
-            strMessageBoxDisplayCaption += StringResource.Get(5925) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+            strMessageBoxDisplayCaption += StringResource.Get(5925) + txtDestinationPath.Text.Trim();
             try
             {
-                string appName = StringResource.Get(5992) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
-                ReportStatus(appName);
+                string appName = StringResource.Get(5992) + txtDestinationPath.Text.Trim();
+                WriteToReportFile(appName);
                 if (c92ca4476c0a49bf9d2f6127427875024)
-                    ReportStatus(StringResource.Get(6031));
+                    WriteToReportFile(StringResource.Get(6031));
                 else
-                    ReportStatus(StringResource.Get(6086));
+                    WriteToReportFile(StringResource.Get(6086));
             }
             catch { }
-            string strPSTFileName = cd27d005e28587409f4754da28ee1bf64.Text; Reset_Counters();
+            string strPSTFileName = txtDestinationPath.Text; ClearAllFields();
 
             DialogResult drOut = TopMostMessageBox.Show(strMessageBoxDisplayCaption, strMessageBoxCaption);
 
             //If the user is in DEMO MODE then display note
             if (blDemo)
             {
-                if (c5b8f1c08470a69b0167bdcaca31f5d44)
+                if (blRegister)
                     strMessageBoxDisplayCaption = StringResource.Get(6171);
                 else
                     strMessageBoxDisplayCaption = StringResource.Get(6383);
@@ -303,13 +303,13 @@ namespace QuadeRio
                         // The output folder is the display name plus the suffix from resource
                         // 22193. If no backslash is found, DirName stays empty and that empty path
                         // is passed on.
-                        DirName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName + StringResource.Get(22193);
+                        DirName = txtDestinationPath.Text + "\\" + strDisplayFolderName + StringResource.Get(22193);
                         if (!Directory.Exists(DirName))
                         {
                             Directory.CreateDirectory(DirName);
                             // When the folder is newly created, a file is also created at the same
                             // path without the suffix. The field keeps that path.
-                            c0543ba22dbfd1f2c2739199fd34ce0d9 = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName;
+                            c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
                             FileStream fs1 = File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9);
                         }
                     }
@@ -320,11 +320,11 @@ namespace QuadeRio
                     if (intBackSlashLocation != -1)
                     {
                         strDisplayFolderName = srcMboxFiles[intFileLoopCounter].ToString().Substring(intBackSlashLocation + 1);
-                        DirName = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName + StringResource.Get(22193);
+                        DirName = txtDestinationPath.Text + "\\" + strDisplayFolderName + StringResource.Get(22193);
                         if (!Directory.Exists(DirName))
                         {
                             DirectoryInfo diNew = Directory.CreateDirectory(DirName);
-                            c0543ba22dbfd1f2c2739199fd34ce0d9 = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strDisplayFolderName;
+                            c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
                             FileStream fs1 = File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9);
                         }
                     }
@@ -346,8 +346,8 @@ namespace QuadeRio
 
             // This variant uses resource 34549 instead of 5925 for the path text, and makes no
             // ReportStatus calls.
-            strMessageBoxDisplayCaption += StringResource.Get(34549) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
-            string strPSTFileName = cd27d005e28587409f4754da28ee1bf64.Text; Reset_Counters();
+            strMessageBoxDisplayCaption += StringResource.Get(34549) + txtDestinationPath.Text.Trim();
+            string strPSTFileName = txtDestinationPath.Text; ClearAllFields();
 
             DialogResult drOut = TopMostMessageBox.Show(strMessageBoxDisplayCaption, strMessageBoxCaption);
 
@@ -416,9 +416,9 @@ namespace QuadeRio
                     try
                     {
                         if (strRelativeFolder.Length > 0)
-                            strTargetFolder = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strRelativeFolder + "\\" + strFolderName;
+                            strTargetFolder = txtDestinationPath.Text + "\\" + strRelativeFolder + "\\" + strFolderName;
                         else
-                            strTargetFolder = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strFolderName;
+                            strTargetFolder = txtDestinationPath.Text + "\\" + strFolderName;
                         // One CreateDirectory call covers both layouts. If it fails, conversion is
                         // still attempted into strTargetFolder.
                         Directory.CreateDirectory(strTargetFolder);
@@ -435,22 +435,22 @@ namespace QuadeRio
             }
 
             string strResultMessage = c92ca4476c0a49bf9d2f6127427875024 ? StringResource.Get(5817) : StringResource.Get(5856);
-            strResultMessage += StringResource.Get(5925) + cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+            strResultMessage += StringResource.Get(5925) + txtDestinationPath.Text.Trim();
             try
             {
-                ReportStatus(StringResource.Get(5992) + cd27d005e28587409f4754da28ee1bf64.Text.Trim());
-                ReportStatus(c92ca4476c0a49bf9d2f6127427875024 ? StringResource.Get(6031) : StringResource.Get(6086));
+                WriteToReportFile(StringResource.Get(5992) + txtDestinationPath.Text.Trim());
+                WriteToReportFile(c92ca4476c0a49bf9d2f6127427875024 ? StringResource.Get(6031) : StringResource.Get(6086));
             }
             catch { }
-            string strOutputFolder = cd27d005e28587409f4754da28ee1bf64.Text;
-            Reset_Counters();
+            string strOutputFolder = txtDestinationPath.Text;
+            ClearAllFields();
 
             DialogResult drResult = TopMostMessageBox.Show(strResultMessage, strMessageBoxCaption);
 
             //If the user is in DEMO MODE then display note
             if (blDemo)
             {
-                strResultMessage = c5b8f1c08470a69b0167bdcaca31f5d44 ? StringResource.Get(6171) : StringResource.Get(6383);
+                strResultMessage = blRegister ? StringResource.Get(6171) : StringResource.Get(6383);
                 DialogResult drDemo = TopMostMessageBox.Show(strResultMessage, strMessageBoxCaption);
             }
             string strStartPage = strInstallationPath + "\\Start.htm";

@@ -6,7 +6,6 @@ using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
 using Aspose.Email.PersonalInfo;
-using UseOffice;
 using Aspose.Email;
 using System.Diagnostics.CodeAnalysis;
 
@@ -24,22 +23,22 @@ namespace QuadeRio
         /// </summary>
         private void Action_UpdateProgressBar(int iCount)
         {
-            if (cd6d160ef7881621c4ebdff059d378d8f.InvokeRequired == false)
+            if (lblStatus.InvokeRequired == false)
             {
-                c8cffb8191ac1b60a91d1d12668192159.Visible = true;
+                progressBar1.Visible = true;
                 if (iCount != 0)
-                    cd6d160ef7881621c4ebdff059d378d8f.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41643) + iCount;
+                    lblStatus.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41643) + iCount;
                 else
-                    cd6d160ef7881621c4ebdff059d378d8f.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41680);
+                    lblStatus.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41680);
 
                 if (iCount > 0)
-                    c8cffb8191ac1b60a91d1d12668192159.Value = iCount;
+                    progressBar1.Value = iCount;
             }
             else
             {
                 // The delegate must take a single int so that Invoke can pass iCount back into
                 // this method.
-                cc04447d9fdbb31d6450c584c9104cd14 d = new cc04447d9fdbb31d6450c584c9104cd14(Action_UpdateProgressBar);
+                UpdateProgressDelegate d = new UpdateProgressDelegate(Action_UpdateProgressBar);
                 object[] o = { iCount };
                 this.Invoke(d, o);
             }
@@ -58,7 +57,7 @@ namespace QuadeRio
                 }
                 else
                 {
-                    cd0459ba2ee8690bb2e8efa02a1e0fa02 d = new cd0459ba2ee8690bb2e8efa02a1e0fa02(Action_ExchageCount);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_ExchageCount);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -77,10 +76,10 @@ namespace QuadeRio
             {
                 if (c22a2ec3cc7ab4536599e1bf06a21195d.InvokeRequired == false)
                 {
-                    c98180765d60288745afead6cad2996ed.Visible = true;
+                    progressBar2.Visible = true;
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                     if (iCount > 0)
-                        c98180765d60288745afead6cad2996ed.Value = iCount;
+                        progressBar2.Value = iCount;
 
                     try
                     {
@@ -89,20 +88,20 @@ namespace QuadeRio
                             c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                             c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41744);
                             cf1e456fa0be77362b89ad561d199b984.Enabled = false;
-                            c7ccb7e93ab3839f1951b48383da2febc.Rows.Clear();
-                            ca8497dd74418439a2e712ed7268896b6.Clear();
-                            c54377416724a3dbd8e27418dc7c041c1.Items.Clear();
+                            dataGridView1.Rows.Clear();
+                            MdaemonUsersMapped.Clear();
+                            contextMenuStrip1.Items.Clear();
                             // The value 16 or 17 in c78866c75315e40703da4114f768d2e97 selects the
                             // same path as the directory branch below. Any other value also resets
                             // two further texts.
                             if (c78866c75315e40703da4114f768d2e97 == 16)
-                                c7ccb7e93ab3839f1951b48383da2febc.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41799);
+                                dataGridView1.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41799);
                             else if (c78866c75315e40703da4114f768d2e97 == 17)
-                                c7ccb7e93ab3839f1951b48383da2febc.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40912);
+                                dataGridView1.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40912);
                             else
                             {
-                                cfc1ee6b9ce03d810676361482a0f570b.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41832);
-                                c7ccb7e93ab3839f1951b48383da2febc.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41883);
+                                tabPageExtra.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41832);
+                                dataGridView1.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41883);
                                 cb663e8e666325cbad82bad1f7012b1dd.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41926);
                             }
                         }
@@ -118,9 +117,9 @@ namespace QuadeRio
                                 // iButtonPressed is used; the returned DialogResult is ignored.
                                 // The dialog is modal, and when this method was reached through
                                 // Invoke the worker thread stays blocked until the dialog closes.
-                                if (cc87db7e7d7aae81659d2a56aa09bff0a.Length >= 100)
+                                if (aspContacts.Length >= 100)
                                 {
-                                    SearchUsersExchange sEx = new SearchUsersExchange(cc87db7e7d7aae81659d2a56aa09bff0a, c78866c75315e40703da4114f768d2e97);
+                                    SearchUsersExchange sEx = new SearchUsersExchange(aspContacts, c78866c75315e40703da4114f768d2e97);
                                     try
                                     {
                                         sEx.strMessageBoxCaption = strMessageBoxCaption;
@@ -148,7 +147,7 @@ namespace QuadeRio
                                                 // matching loops see one format whichever path
                                                 // filled the list.
                                                 string strLVAccountName = DisplayName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22185) + EmailId + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41999);
-                                                ca8497dd74418439a2e712ed7268896b6.Add(strLVAccountName);
+                                                MdaemonUsersMapped.Add(strLVAccountName);
                                             }
                                             catch { }
                                         }
@@ -160,9 +159,9 @@ namespace QuadeRio
                                 // selection added nothing. The list is cleared only by the iCount
                                 // == 0 reset, so send 0 before 1, or entries from an earlier load
                                 // will suppress this fallback.
-                                if (ca8497dd74418439a2e712ed7268896b6.Count == 0)
+                                if (MdaemonUsersMapped.Count == 0)
                                 {
-                                    for (int i = 0; i < cc87db7e7d7aae81659d2a56aa09bff0a.Length; i++)
+                                    for (int i = 0; i < aspContacts.Length; i++)
                                     {
                                         try
                                         {
@@ -171,17 +170,17 @@ namespace QuadeRio
                                             // 0), the second address is used when there is one. An
                                             // empty address list or a non-MailAddress element
                                             // throws, and that directory entry is skipped.
-                                            string strEmailId = ((Aspose.Email.MailAddress)cc87db7e7d7aae81659d2a56aa09bff0a[i].EmailAddresses[0]).Address;
+                                            string strEmailId = ((Aspose.Email.MailAddress)aspContacts[i].EmailAddresses[0]).Address;
                                             if (strEmailId.IndexOf(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4425), 0, StringComparison.OrdinalIgnoreCase) == 0)
                                             {
-                                                if (cc87db7e7d7aae81659d2a56aa09bff0a[i].EmailAddresses.Count > 1)
-                                                    strEmailId = ((Aspose.Email.MailAddress)cc87db7e7d7aae81659d2a56aa09bff0a[i].EmailAddresses[1]).Address;
+                                                if (aspContacts[i].EmailAddresses.Count > 1)
+                                                    strEmailId = ((Aspose.Email.MailAddress)aspContacts[i].EmailAddresses[1]).Address;
                                             }
                                             string strTemp = strEmailId;
                                             ListViewItem lstitm = new ListViewItem();
                                             string[] strArr = strTemp.Split(new char[] { ',' });
-                                            string strLVAccountName = cc87db7e7d7aae81659d2a56aa09bff0a[i].DisplayName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22185) + strArr[0] + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41999);
-                                            ca8497dd74418439a2e712ed7268896b6.Add(strLVAccountName);
+                                            string strLVAccountName = aspContacts[i].DisplayName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22185) + strArr[0] + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41999);
+                                            MdaemonUsersMapped.Add(strLVAccountName);
                                         }
                                         catch { }
                                     }
@@ -191,12 +190,12 @@ namespace QuadeRio
                                 // whether or not it was already present. Insert throws if fewer
                                 // than one other page remains. Selecting index 1 afterwards brings
                                 // that page forward.
-                                c05a55b89cb361a0ce422646d9cfb3132.TabPages.Remove(cfc1ee6b9ce03d810676361482a0f570b);
-                                c05a55b89cb361a0ce422646d9cfb3132.TabPages.Insert(1, cfc1ee6b9ce03d810676361482a0f570b);
+                                tabControlMain.TabPages.Remove(tabPageExtra);
+                                tabControlMain.TabPages.Insert(1, tabPageExtra);
                                 c25a3401c7501d9d59befc6d8a5fd1103.Visible = false;
                                 c25a3401c7501d9d59befc6d8a5fd1103.Text = "";
-                                c98180765d60288745afead6cad2996ed.Visible = false;
-                                c05a55b89cb361a0ce422646d9cfb3132.SelectedIndex = 1;
+                                progressBar2.Visible = false;
+                                tabControlMain.SelectedIndex = 1;
                                 cf1e456fa0be77362b89ad561d199b984.Enabled = true;
                                 // Rows are appended with Rows.Add but then read back by loop
                                 // index, so the grid must be empty on entry. Only the iCount == 0
@@ -205,25 +204,25 @@ namespace QuadeRio
                                 {
                                     try
                                     {
-                                        int strLen = c7ccb7e93ab3839f1951b48383da2febc.Rows.Add();
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[0].Value = MdaemonUsers[iInt];
+                                        int strLen = dataGridView1.Rows.Add();
+                                        dataGridView1.Rows[iInt].Cells[0].Value = MdaemonUsers[iInt];
                                         // Each row gets default texts for the target and status
                                         // columns. The matching below overwrites the target column
                                         // only when a match is found.
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[1].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6691);
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[2].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40964);
+                                        dataGridView1.Rows[iInt].Cells[1].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6691);
+                                        dataGridView1.Rows[iInt].Cells[2].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40964);
                                     }
                                     catch { }
                                 }
                                 // Every target entry becomes a menu item, and all items share one
                                 // click handler.
                                 ToolStripMenuItem tsim = null;
-                                for (int i = 0; i < ca8497dd74418439a2e712ed7268896b6.Count; i++)
+                                for (int i = 0; i < MdaemonUsersMapped.Count; i++)
                                 {
                                     try
                                     {
-                                        tsim = ((ToolStripMenuItem)(c54377416724a3dbd8e27418dc7c041c1.Items.Add(ca8497dd74418439a2e712ed7268896b6[i])));
-                                        tsim.Click += new System.EventHandler(c48b67719a8ef9c14ce25f2ed740430ec);
+                                        tsim = ((ToolStripMenuItem)(contextMenuStrip1.Items.Add(MdaemonUsersMapped[i])));
+                                        tsim.Click += new System.EventHandler(tsmDataGridControl_Click);
                                     }
                                     catch { }
                                 }
@@ -235,15 +234,15 @@ namespace QuadeRio
                                     try
                                     {
                                         string strMDUser = MdaemonUsers[iMd];
-                                        for (int iEx = 0; iEx < ca8497dd74418439a2e712ed7268896b6.Count; iEx++)
+                                        for (int iEx = 0; iEx < MdaemonUsersMapped.Count; iEx++)
                                         {
                                             try
                                             {
-                                                string strExUser = ca8497dd74418439a2e712ed7268896b6[iEx];
+                                                string strExUser = MdaemonUsersMapped[iEx];
                                                 if (strExUser.Contains(strMDUser))
-                                                    c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strExUser;
+                                                    dataGridView1.Rows[iMd].Cells[1].Value = strExUser;
                                                 else if (strExUser.IndexOf(strMDUser, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                                                    c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strExUser;
+                                                    dataGridView1.Rows[iMd].Cells[1].Value = strExUser;
                                                 else
                                                 {
                                                     string strMD_TempName = strMDUser;
@@ -254,9 +253,9 @@ namespace QuadeRio
                                                     {
                                                         strMD_TempName = strMD_TempName.Substring(0, iAttChar);
                                                         if (strExUser.Contains(strMD_TempName))
-                                                            c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strExUser;
+                                                            dataGridView1.Rows[iMd].Cells[1].Value = strExUser;
                                                         else if (strExUser.IndexOf(strMD_TempName, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                                                            c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strExUser;
+                                                            dataGridView1.Rows[iMd].Cells[1].Value = strExUser;
                                                     }
                                                 }
                                             }
@@ -271,31 +270,31 @@ namespace QuadeRio
                                 // In this branch the page goes to index 2 instead of 1, and the
                                 // target list comes from cf227bcc7f2f10eb7a0488e4a4cb81680 rather
                                 // than the directory entries.
-                                c05a55b89cb361a0ce422646d9cfb3132.TabPages.Remove(cfc1ee6b9ce03d810676361482a0f570b);
-                                c05a55b89cb361a0ce422646d9cfb3132.TabPages.Insert(2, cfc1ee6b9ce03d810676361482a0f570b);
+                                tabControlMain.TabPages.Remove(tabPageExtra);
+                                tabControlMain.TabPages.Insert(2, tabPageExtra);
                                 c25a3401c7501d9d59befc6d8a5fd1103.Visible = false;
                                 c25a3401c7501d9d59befc6d8a5fd1103.Text = "";
-                                c98180765d60288745afead6cad2996ed.Visible = false;
-                                c05a55b89cb361a0ce422646d9cfb3132.SelectedIndex = 2;
+                                progressBar2.Visible = false;
+                                tabControlMain.SelectedIndex = 2;
                                 cf1e456fa0be77362b89ad561d199b984.Enabled = true;
                                 for (int iInt = 0; iInt < MdaemonUsers.Count; iInt++)
                                 {
                                     try
                                     {
-                                        int strLen = c7ccb7e93ab3839f1951b48383da2febc.Rows.Add();
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[0].Value = MdaemonUsers[iInt];
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[1].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6691);
-                                        c7ccb7e93ab3839f1951b48383da2febc.Rows[iInt].Cells[2].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40964);
+                                        int strLen = dataGridView1.Rows.Add();
+                                        dataGridView1.Rows[iInt].Cells[0].Value = MdaemonUsers[iInt];
+                                        dataGridView1.Rows[iInt].Cells[1].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6691);
+                                        dataGridView1.Rows[iInt].Cells[2].Value = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40964);
                                     }
                                     catch { }
                                 }
                                 ToolStripMenuItem tsim = null;
-                                for (int i = 0; i < cf227bcc7f2f10eb7a0488e4a4cb81680.Count; i++)
+                                for (int i = 0; i < strTargetEmailID.Count; i++)
                                 {
                                     try
                                     {
-                                        tsim = ((ToolStripMenuItem)(c54377416724a3dbd8e27418dc7c041c1.Items.Add(cf227bcc7f2f10eb7a0488e4a4cb81680[i])));
-                                        tsim.Click += new System.EventHandler(c48b67719a8ef9c14ce25f2ed740430ec);
+                                        tsim = ((ToolStripMenuItem)(contextMenuStrip1.Items.Add(strTargetEmailID[i])));
+                                        tsim.Click += new System.EventHandler(tsmDataGridControl_Click);
                                     }
                                     catch { }
                                 }
@@ -308,7 +307,7 @@ namespace QuadeRio
                                     try
                                     {
                                         string strMDUser = MdaemonUsers[iMd];
-                                        for (int iMbx = 0; iMbx < cf227bcc7f2f10eb7a0488e4a4cb81680.Count; iMbx++)
+                                        for (int iMbx = 0; iMbx < strTargetEmailID.Count; iMbx++)
                                         {
                                             try
                                             {
@@ -316,15 +315,15 @@ namespace QuadeRio
                                                 // the full name has to be restored before each
                                                 // target entry is tested.
                                                 strMDUser = MdaemonUsers[iMd];
-                                                string strMBUser = cf227bcc7f2f10eb7a0488e4a4cb81680[iMbx];
+                                                string strMBUser = strTargetEmailID[iMbx];
                                                 if (strMBUser.Contains(strMDUser))
                                                 {
-                                                    c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strMBUser;
+                                                    dataGridView1.Rows[iMd].Cells[1].Value = strMBUser;
                                                     break;
                                                 }
                                                 else if (strMBUser.IndexOf(strMDUser, 0, StringComparison.OrdinalIgnoreCase) != -1)
                                                 {
-                                                    c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strMBUser;
+                                                    dataGridView1.Rows[iMd].Cells[1].Value = strMBUser;
                                                     break;
                                                 }
                                                 else
@@ -334,9 +333,9 @@ namespace QuadeRio
                                                     {
                                                         strMDUser = strMDUser.Substring(0, iAttChar);
                                                         if (strMBUser.Contains(strMDUser))
-                                                            c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strMBUser;
+                                                            dataGridView1.Rows[iMd].Cells[1].Value = strMBUser;
                                                         else if (strMBUser.IndexOf(strMDUser, 0, StringComparison.OrdinalIgnoreCase) != -1)
-                                                            c7ccb7e93ab3839f1951b48383da2febc.Rows[iMd].Cells[1].Value = strMBUser;
+                                                            dataGridView1.Rows[iMd].Cells[1].Value = strMBUser;
                                                     }
                                                 }
                                             }
@@ -359,7 +358,7 @@ namespace QuadeRio
                 }
                 else
                 {
-                    c212ed10a039ecfa750aeeb59c29fcaa6 d = new c212ed10a039ecfa750aeeb59c29fcaa6(Action_UpdateExchangeUserList);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_UpdateExchangeUserList);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -379,14 +378,14 @@ namespace QuadeRio
                 if (c25dc40ea8c5109c6788c71a140c32bbe.InvokeRequired == false)
                 {
                     c25dc40ea8c5109c6788c71a140c32bbe.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42091) + iCount;
-                    c98180765d60288745afead6cad2996ed.Visible = true;
+                    progressBar2.Visible = true;
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                     if (iCount > 0)
-                        c98180765d60288745afead6cad2996ed.Value = iCount;
+                        progressBar2.Value = iCount;
                 }
                 else
                 {
-                    c69c52685bd72cfad0977660e08950b1c d = new c69c52685bd72cfad0977660e08950b1c(Action_UpdateMigrationLog);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_UpdateMigrationLog);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -396,7 +395,7 @@ namespace QuadeRio
             {
                 if (c25a3401c7501d9d59befc6d8a5fd1103.InvokeRequired == true)
                 {
-                    c69c52685bd72cfad0977660e08950b1c d = new c69c52685bd72cfad0977660e08950b1c(Action_UpdateMigrationLog);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_UpdateMigrationLog);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -444,26 +443,26 @@ namespace QuadeRio
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42374);
-                        c98180765d60288745afead6cad2996ed.Visible = false;
+                        progressBar2.Visible = false;
                     }
                     else if (iCount == -2)
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42453);
-                        c98180765d60288745afead6cad2996ed.Visible = false;
+                        progressBar2.Visible = false;
                     }
                     else
                     {
                         c25dc40ea8c5109c6788c71a140c32bbe.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42528) + iCount;
-                        c98180765d60288745afead6cad2996ed.Visible = true;
+                        progressBar2.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         if (iCount > 0)
-                            c98180765d60288745afead6cad2996ed.Value = iCount;
+                            progressBar2.Value = iCount;
                     }
                 }
                 else
                 {
-                    c8532c9a9551e1353415e0025875379dc d = new c8532c9a9551e1353415e0025875379dc(Action_MigrationStatus);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_MigrationStatus);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -473,7 +472,7 @@ namespace QuadeRio
             {
                 if (c25a3401c7501d9d59befc6d8a5fd1103.InvokeRequired == true)
                 {
-                    c8532c9a9551e1353415e0025875379dc d = new c8532c9a9551e1353415e0025875379dc(Action_MigrationStatus);
+                    UpdateProgressDelegate d = new UpdateProgressDelegate(Action_MigrationStatus);
                     object[] o = { iCount };
                     object obj = this.Invoke(d, o);
                 }
@@ -483,13 +482,13 @@ namespace QuadeRio
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42374);
-                        c98180765d60288745afead6cad2996ed.Visible = false;
+                        progressBar2.Visible = false;
                     }
                     else if (iCount == -2)
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42453);
-                        c98180765d60288745afead6cad2996ed.Visible = false;
+                        progressBar2.Visible = false;
                     }
                     else if (iCount == 0)
                     {
@@ -533,7 +532,7 @@ namespace QuadeRio
                 byte[] utf8Bytes = System.Text.Encoding.UTF8.GetBytes(studentInformationAsUTF8String);
                 MemoryStream stream = new MemoryStream(utf8Bytes);
 
-                Aspose.Email.License license = new License();
+                Aspose.Email.License license = new Aspose.Email.License();
                 license.SetLicense(stream);
             }
             catch { }

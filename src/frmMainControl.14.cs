@@ -18,16 +18,16 @@ namespace QuadeRio
             // Resets shared controls so nothing from the previous format stays. The button goes
             // back to "Convert All" and the path text is cleared, so a branch that never sets the
             // text (11, 12, or a failed calendar lookup) leaves it empty.
-            cdecf6eec2d453a0fcfb84ed0fea37572.Text = "Convert All";
-            cbde49619bc009edb367823cac2dfa1df.Visible = false;
-            cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
+            btnStart.Text = "Convert All";
+            lblServer.Visible = false;
+            txtServer.Visible = false;
             c0c7446917c5c34a49e2d317ea74566e7.Visible = false;
-            c32336cb117bdda18ef8278d4d03d4d99.Visible = false;
+            chkGGoogle.Visible = false;
             cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
             cf7be18715879eec567e2a2c7a69e5f60.Visible = false;
             c1260e8a2a14943f7f41ee7d616b55476.Visible = false;
-            cd27d005e28587409f4754da28ee1bf64.Text = "";
-            cde4b787dec54f5950a66e80e5f52cd13.Enabled = true;
+            txtDestinationPath.Text = "";
+            btnDestPath.Enabled = true;
             ca9dd66330b6898a5baa0bb457bb8b18e.Visible = false;
             c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = false;
             ce16b2b287a2e958106f8442df56a556a.Visible = false;
@@ -37,38 +37,38 @@ namespace QuadeRio
             // one, and this reset restores it on the next change.
             c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file (optional)";
             c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
-            c05a55b89cb361a0ce422646d9cfb3132.TabPages.Remove(cfc1ee6b9ce03d810676361482a0f570b);
+            tabControlMain.TabPages.Remove(tabPageExtra);
             // The selected index is kept in a field. Every branch below compares against it rather
             // than re-reading the combo box.
-            c78866c75315e40703da4114f768d2e97 = cd2b7f783045b7a7ca03cbd03e758b41f.SelectedIndex;
+            c78866c75315e40703da4114f768d2e97 = cmbSaveAs.SelectedIndex;
             if (c78866c75315e40703da4114f768d2e97 == 0)
             {
-                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
-                cd27d005e28587409f4754da28ee1bf64.Visible = true;
-                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                lblDestPath.Visible = true;
+                txtDestinationPath.Visible = true;
+                btnDestPath.Visible = true;
                 // file open dialog control parameters
-                cf21cd41be1be56ceadc847030d78c449.Visible = false;
-                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
-                c607d56c8096a2b002dcde60cd578295c.Visible = false;
-                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
-                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                lblUserName.Visible = false;
+                emailID.Visible = false;
+                lblPassword.Visible = false;
+                password.Visible = false;
+                lblServer.Visible = false;
                 c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
-                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
-                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                txtServer.Visible = false;
+                txtTargetPort.Visible = false;
 
                 // export to mbox parameters
                 cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
                 c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
 
-                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                cmbSubOption.Visible = false;
+                lblSubOption.Visible = false;
 
                 //file selection dialog window
-                cd27d005e28587409f4754da28ee1bf64.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
-                c8c548111a3d8910df4b39e3edda24a56.InitialDirectory = cd27d005e28587409f4754da28ee1bf64.Text;
+                txtDestinationPath.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+                saveFileDialogOutput.InitialDirectory = txtDestinationPath.Text;
                 // document default title
-                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
-                c8c548111a3d8910df4b39e3edda24a56.Filter = "Export MBOX Files (*.mbox) | *.mbox";
+                strFoundPath = "Lotus_Notes";
+                saveFileDialogOutput.Filter = "Export MBOX Files (*.mbox) | *.mbox";
 
                 DateTime dtTimeStamp = DateTime.Now;
                 // "hh" is a 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 both give
@@ -88,15 +88,15 @@ namespace QuadeRio
                     {
                         strSaveFile = ((String)srcMboxFiles[0]).Substring(intSaveFile + 1);
                         string strProposedFileName = strTimeStamp + "_" + strSaveFile;
-                        c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                        saveFileDialogOutput.FileName = strProposedFileName;
                         // Relies on the path text still holding the desktop folder from the line
                         // that set it above. Example: "<Desktop>\" + stamp + "_" + source file
                         // name + ".mbox".
-                        cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".mbox";
+                        txtDestinationPath.Text = txtDestinationPath.Text + "\\" + strProposedFileName + ".mbox";
                     }
 
-                    cfdf09471258c55ed1dc027655c376c36.Enabled = false;
-                    cfdf09471258c55ed1dc027655c376c36.Checked = false;
+                    chkSeparateFiles.Enabled = false;
+                    chkSeparateFiles.Checked = false;
                 }
                 else if (srcMboxFiles.Count == 1)
                 {
@@ -111,26 +111,26 @@ namespace QuadeRio
                         // characters throws, and a name of exactly four leaves it empty.
                         strSaveFile = strSaveFile.Substring(0, strSaveFile.Length - 4);
                         string strProposedFileName = strTimeStamp + "_" + strSaveFile;
-                        c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
-                        cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".mbox";
+                        saveFileDialogOutput.FileName = strProposedFileName;
+                        txtDestinationPath.Text = txtDestinationPath.Text + "\\" + strProposedFileName + ".mbox";
                     }
                 }
-                else if (cfdf09471258c55ed1dc027655c376c36.Checked == false)
+                else if (chkSeparateFiles.Checked == false)
                 {
                     // 3.7.1 - new: use export to mailbox option
                     string strProposedFileName = "Convert_Mailbox" + "_" + strTimeStamp;
-                    c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
+                    saveFileDialogOutput.FileName = strProposedFileName;
                     // InitialDirectory was set from the desktop path above, so this gives the same
                     // folder as the single-file branches.
-                    cd27d005e28587409f4754da28ee1bf64.Text = c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + "\\" + strProposedFileName + ".mbox";
+                    txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + strProposedFileName + ".mbox";
                 }
                 else
                 {
                     string strProposedFileName = strTimeStamp;
-                    c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
-                    cd27d005e28587409f4754da28ee1bf64.Text = c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + "\\" + strProposedFileName + ".mbox";
+                    saveFileDialogOutput.FileName = strProposedFileName;
+                    txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + strProposedFileName + ".mbox";
                 }
-                cfdf09471258c55ed1dc027655c376c36.Visible = true;
+                chkSeparateFiles.Visible = true;
                 return;
             }
             else
@@ -138,7 +138,7 @@ namespace QuadeRio
                 // default export parameters
                 cf8544926e20e607c5370a8e7e41c05fc.Visible = false;
                 c9925186f58e7af0ad273659cb49dbcc0.Visible = false;
-                cfdf09471258c55ed1dc027655c376c36.Visible = false;
+                chkSeparateFiles.Visible = false;
             }
 
             // Indexes 16 to 23 share one layout. The output path row is hidden and the input path
@@ -148,9 +148,9 @@ namespace QuadeRio
             {
                 if (c78866c75315e40703da4114f768d2e97 == 16)
                 {
-                    cfc1ee6b9ce03d810676361482a0f570b.Text = "Export Options - Mailbox";
+                    tabPageExtra.Text = "Export Options - Mailbox";
                     cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Attachment $\\Attach\\ Folder (optional):";
+                    lblUserName.Text = "Attachment $\\Attach\\ Folder (optional):";
                     ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
                     cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
                     c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
@@ -160,13 +160,13 @@ namespace QuadeRio
                         c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
                     else
                         c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
-                    c32336cb117bdda18ef8278d4d03d4d99.Visible = true;
+                    chkGGoogle.Visible = true;
                     c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
                     c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
                     // The start button shows "STOP" while this option is checked. The reset at the
                     // top turns it back on every change.
-                    if (c32336cb117bdda18ef8278d4d03d4d99.Checked)
-                        cdecf6eec2d453a0fcfb84ed0fea37572.Text = "STOP";
+                    if (chkGGoogle.Checked)
+                        btnStart.Text = "STOP";
                     c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
                     ce16b2b287a2e958106f8442df56a556a.Visible = true;
                     // Every selection of 16 or 17 resets these two options to checked/unchecked,
@@ -177,9 +177,9 @@ namespace QuadeRio
 
                 if (c78866c75315e40703da4114f768d2e97 == 17)
                 {
-                    cfc1ee6b9ce03d810676361482a0f570b.Text = "Export Options - Mailbox";
+                    tabPageExtra.Text = "Export Options - Mailbox";
                     cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Attachment $\\Attach\\ Folder (optional):";
+                    lblUserName.Text = "Attachment $\\Attach\\ Folder (optional):";
                     ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
                     cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
                     c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
@@ -188,11 +188,11 @@ namespace QuadeRio
                         c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
                     else
                         c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
-                    c32336cb117bdda18ef8278d4d03d4d99.Visible = true;
+                    chkGGoogle.Visible = true;
                     c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
                     c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
-                    if (c32336cb117bdda18ef8278d4d03d4d99.Checked)
-                        cdecf6eec2d453a0fcfb84ed0fea37572.Text = "STOP";
+                    if (chkGGoogle.Checked)
+                        btnStart.Text = "STOP";
                     c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
                     ce16b2b287a2e958106f8442df56a556a.Visible = true;
                     c67e60ea94ddf35aa92cec0e58ccf4b5d.Checked = true;
@@ -203,7 +203,7 @@ namespace QuadeRio
                 {
                     c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
                     c7113cf618464a46f49d52d8c6b55e607.Visible = true;
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (new file):";
+                    lblUserName.Text = "Index File Path (new file):";
                     cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
                     c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
                     c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
@@ -215,7 +215,7 @@ namespace QuadeRio
                 {
                     c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
                     c7113cf618464a46f49d52d8c6b55e607.Visible = true;
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (replace file):";
+                    lblUserName.Text = "Index File Path (replace file):";
                     cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
                     c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
                     c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
@@ -226,7 +226,7 @@ namespace QuadeRio
                 // Indexes 20, 22 and 23 only change the path label here. Index 23 gets more
                 // controls further down.
                 if (c78866c75315e40703da4114f768d2e97 == 20)
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (append to file):";
+                    lblUserName.Text = "Index File Path (append to file):";
 
                 if (c78866c75315e40703da4114f768d2e97 == 21)
                 {
@@ -234,50 +234,50 @@ namespace QuadeRio
                     c7113cf618464a46f49d52d8c6b55e607.Visible = true;
                     c7113cf618464a46f49d52d8c6b55e607.Text = "Relocating index file starting index";
                     c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Relocating index file path (optional):";
+                    lblUserName.Text = "Relocating index file path (optional):";
                 }
 
                 if (c78866c75315e40703da4114f768d2e97 == 22)
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (delete index file):";
+                    lblUserName.Text = "Index File Path (delete index file):";
 
                 if (c78866c75315e40703da4114f768d2e97 == 23)
-                    cf21cd41be1be56ceadc847030d78c449.Text = "Index File Path (query index file):";
+                    lblUserName.Text = "Index File Path (query index file):";
 
-                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
-                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                c12591289cfbd807d5d26bc808b19e0c4.Visible = false;
-                cd27d005e28587409f4754da28ee1bf64.Visible = false;
-                cde4b787dec54f5950a66e80e5f52cd13.Visible = false;
-                cf21cd41be1be56ceadc847030d78c449.Visible = true;
-                cbf51c2f34e515e0961f8b73889f9fe76.Visible = true;
+                strFoundPath = "Lotus_Notes";
+                cmbSubOption.Visible = false;
+                lblSubOption.Visible = false;
+                lblDestPath.Visible = false;
+                txtDestinationPath.Visible = false;
+                btnDestPath.Visible = false;
+                lblUserName.Visible = true;
+                emailID.Visible = true;
                 // Only index 16 hides this pair. The other indexes in 16 to 23 show it.
                 if (c78866c75315e40703da4114f768d2e97 == 16)
                 {
-                    c607d56c8096a2b002dcde60cd578295c.Visible = false;
-                    c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
+                    lblPassword.Visible = false;
+                    password.Visible = false;
                 }
                 else
                 {
-                    c607d56c8096a2b002dcde60cd578295c.Visible = true;
-                    c6897bca69b3bbe0702bf3277bd27bb1b.Visible = true;
+                    lblPassword.Visible = true;
+                    password.Visible = true;
                 }
                 DateTime dtTimeStamp = DateTime.Now;
                 string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
                 string strFile = strTimeStamp;
-                cd27d005e28587409f4754da28ee1bf64.Text = strFile;
+                txtDestinationPath.Text = strFile;
                 if (c78866c75315e40703da4114f768d2e97 == 16)
                 {
-                    c32336cb117bdda18ef8278d4d03d4d99.Enabled = true;
+                    chkGGoogle.Enabled = true;
                 }
                 else if (c78866c75315e40703da4114f768d2e97 == 17)
                 {
-                    cbde49619bc009edb367823cac2dfa1df.Visible = true;
-                    cbde49619bc009edb367823cac2dfa1df.Text = "View Depth Level of sub-folders (Default Level = 5)";
-                    cadeeb8fd4971721c6054c2301fad76a4.Visible = true;
+                    lblServer.Visible = true;
+                    lblServer.Text = "View Depth Level of sub-folders (Default Level = 5)";
+                    txtServer.Visible = true;
                     c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
-                    c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
-                    c32336cb117bdda18ef8278d4d03d4d99.Enabled = true;
+                    txtTargetPort.Visible = false;
+                    chkGGoogle.Enabled = true;
                 }
                 else
                 {
@@ -285,20 +285,20 @@ namespace QuadeRio
                     // that indexes 18 and 19 show.
                     if (c78866c75315e40703da4114f768d2e97 == 23)
                     {
-                        cbde49619bc009edb367823cac2dfa1df.Visible = true;
-                        cbde49619bc009edb367823cac2dfa1df.Text = "Maximum number of results (Default Result = 5)";
+                        lblServer.Visible = true;
+                        lblServer.Text = "Maximum number of results (Default Result = 5)";
                         c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = true;
-                        cadeeb8fd4971721c6054c2301fad76a4.Visible = true;
-                        c58bd937a02d7b17c1bc0f3d1cd176475.Visible = true;
+                        txtServer.Visible = true;
+                        txtTargetPort.Visible = true;
                         cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
                         c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
                     }
                     else
                     {
-                        cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                        lblServer.Visible = false;
                         c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
-                        cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
-                        c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                        txtServer.Visible = false;
+                        txtTargetPort.Visible = false;
                     }
                 }
             }
@@ -310,63 +310,63 @@ namespace QuadeRio
 
             else if (c78866c75315e40703da4114f768d2e97 == 14)
             {
-                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
-                cd27d005e28587409f4754da28ee1bf64.Visible = true;
-                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                lblDestPath.Visible = true;
+                txtDestinationPath.Visible = true;
+                btnDestPath.Visible = true;
                 // file open dialog control parameters
-                cf21cd41be1be56ceadc847030d78c449.Visible = false;
-                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
-                c607d56c8096a2b002dcde60cd578295c.Visible = false;
-                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
-                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                lblUserName.Visible = false;
+                emailID.Visible = false;
+                lblPassword.Visible = false;
+                password.Visible = false;
+                lblServer.Visible = false;
                 c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
-                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
-                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
-                cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                txtServer.Visible = false;
+                txtTargetPort.Visible = false;
+                cmbSubOption.Visible = false;
+                lblSubOption.Visible = false;
                 //file selection dialog window
-                cd27d005e28587409f4754da28ee1bf64.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
-                c8c548111a3d8910df4b39e3edda24a56.InitialDirectory = cd27d005e28587409f4754da28ee1bf64.Text;
+                txtDestinationPath.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
+                saveFileDialogOutput.InitialDirectory = txtDestinationPath.Text;
                 // document default title
-                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                strFoundPath = "Lotus_Notes";
 
                 DateTime dtTimeStamp = DateTime.Now;
                 string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
                 // Example: "<Desktop>\Database_" + stamp + ".csv".
                 string strProposedFileName = "Database_" + strTimeStamp;
-                c8c548111a3d8910df4b39e3edda24a56.FileName = strProposedFileName;
-                c8c548111a3d8910df4b39e3edda24a56.Filter = "Export Metadata (*.csv) | *.csv";
-                cd27d005e28587409f4754da28ee1bf64.Text = cd27d005e28587409f4754da28ee1bf64.Text + "\\" + strProposedFileName + ".csv";
+                saveFileDialogOutput.FileName = strProposedFileName;
+                saveFileDialogOutput.Filter = "Export Metadata (*.csv) | *.csv";
+                txtDestinationPath.Text = txtDestinationPath.Text + "\\" + strProposedFileName + ".csv";
             }
             else
             {
                 // Shown and enabled for every remaining format. Index 15 and index 4 hide them
                 // again below.
-                cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
-                c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
-                cb4a49708e0aa58412177eaa5aca937f6.Enabled = true;
-                c6ed75d524e16620080d1eb32cf8ce81c.Enabled = true;
+                cmbSubOption.Visible = true;
+                lblSubOption.Visible = true;
+                cmbSubOption.Enabled = true;
+                lblSubOption.Enabled = true;
 
-                c12591289cfbd807d5d26bc808b19e0c4.Visible = true;
-                cd27d005e28587409f4754da28ee1bf64.Visible = true;
-                cde4b787dec54f5950a66e80e5f52cd13.Visible = true;
+                lblDestPath.Visible = true;
+                txtDestinationPath.Visible = true;
+                btnDestPath.Visible = true;
                 // file open dialog control parameters
-                cf21cd41be1be56ceadc847030d78c449.Visible = false;
-                cbf51c2f34e515e0961f8b73889f9fe76.Visible = false;
-                c607d56c8096a2b002dcde60cd578295c.Visible = false;
-                c6897bca69b3bbe0702bf3277bd27bb1b.Visible = false;
-                cbde49619bc009edb367823cac2dfa1df.Visible = false;
+                lblUserName.Visible = false;
+                emailID.Visible = false;
+                lblPassword.Visible = false;
+                password.Visible = false;
+                lblServer.Visible = false;
                 c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
-                cadeeb8fd4971721c6054c2301fad76a4.Visible = false;
-                c58bd937a02d7b17c1bc0f3d1cd176475.Visible = false;
+                txtServer.Visible = false;
+                txtTargetPort.Visible = false;
 
                 if (c78866c75315e40703da4114f768d2e97 == 15)
                 {
                     // This flag becomes true only when a calendar file has been located. Any early
                     // return below leaves it false.
                     c05fe4a28de111e62a8c15631969a7240 = false;
-                    cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                    c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                    cmbSubOption.Visible = false;
+                    lblSubOption.Visible = false;
 
                     // 4.0 export calendar
                     string strFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
@@ -400,7 +400,7 @@ namespace QuadeRio
                     {
                     }
                     // 3.7.1
-                    c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                    strFoundPath = "Lotus_Notes";
                     DirectoryInfo dir = new DirectoryInfo(strFolder);
                     string strFoundDirectory = String.Empty;
                     // The null/empty check is what matters here. With an empty or null name the
@@ -429,7 +429,7 @@ namespace QuadeRio
                         c05fe4a28de111e62a8c15631969a7240 = true;
                         strFoundDirectory = strFoundDirectory + "\\calendar.nsf";
                         c3f5ed8ad8af4b08cfe593608d2853302 = strFoundDirectory;
-                        cd27d005e28587409f4754da28ee1bf64.Text = c3f5ed8ad8af4b08cfe593608d2853302;
+                        txtDestinationPath.Text = c3f5ed8ad8af4b08cfe593608d2853302;
                         return;
                     }
                     string strCalendarNotFound = "Your Lotus Notes Outlook Calendar synchronization mail file cannot be located. A calendar database (calendar.nsf) is required for this conversion process to select the calendar that is syncronized with Outlook Calendar.";
@@ -442,13 +442,13 @@ namespace QuadeRio
                     // Index 4 hides the pair that was just shown above. Every other remaining
                     // index keeps it visible.
                     case 4:
-                        cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                        cmbSubOption.Visible = false;
+                        lblSubOption.Visible = false;
                         break;
 
                     default:
-                        cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
-                        c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
+                        cmbSubOption.Visible = true;
+                        lblSubOption.Visible = true;
                         break;
                 }
                 DateTime dtTimeStamp = DateTime.Now;
@@ -457,9 +457,9 @@ namespace QuadeRio
                 // A folder path rather than a file: "<Desktop>\Database_" + stamp, with no
                 // extension.
                 strFile += "\\Database_" + strTimeStamp;
-                cd27d005e28587409f4754da28ee1bf64.Text = strFile;
+                txtDestinationPath.Text = strFile;
                 // document default title
-                c7d5207fdc6e5d3e4d0b010561ac66f72 = "Lotus_Notes";
+                strFoundPath = "Lotus_Notes";
             }
         }
 

@@ -11,17 +11,13 @@ using Microsoft.Win32;
 using Aspose.Email.Clients.Exchange.WebService;
 
 using Domino;
-using Aspose.Email.Mime;
 using Aspose.Email.Clients;
-using Aspose.Email.Exceptions;
 using Aspose.Email.Storage.Pst;
 using Aspose.Email.Mapi;
 using Aspose.Email;
 
-using Ionic.Zlib;
 
 using QuadeRio.Properties;
-using SimpleOutlook;
 
 using System.Diagnostics.Eventing.Reader;
 using System.Diagnostics.Eventing;
@@ -33,10 +29,8 @@ using DataTable = System.Data.DataTable;
 
 //Lotus Notes API
 
-using ADODB;
 
 using Microsoft.Identity.Client;
-using Microsoft.Identity.Client.Kerberos;
 using System.Net.Http;
 using System.Net.Http.Headers;
 
@@ -54,12 +48,12 @@ namespace QuadeRio
         {
             try
             {
-                if (cdecf6eec2d453a0fcfb84ed0fea37572.Text == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596))
+                if (btnStart.Text == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596))
                 {
 #pragma warning disable CS0618 // Type or member is obsolete
                     // The running thread is paused while the question is open, so it makes no
                     // progress while the user decides. It is resumed on both answers.
-                    if (cb2c38c885de8e171eca672d8dd039517 != null) cb2c38c885de8e171eca672d8dd039517.Suspend();
+                    if (workerThread != null) workerThread.Suspend();
 #pragma warning restore CS0618 // Type or member is obsolete
 
                     MessageBoxButtons btn = MessageBoxButtons.YesNo;
@@ -73,14 +67,14 @@ namespace QuadeRio
 #pragma warning disable CS0618 // Type or member is obsolete
                     // This resume must stay paired with the suspend above. Without it, a No answer
                     // would leave the migration thread paused for good.
-                    if (cb2c38c885de8e171eca672d8dd039517 != null) cb2c38c885de8e171eca672d8dd039517.Resume();
+                    if (workerThread != null) workerThread.Resume();
 #pragma warning restore CS0618 // Type or member is obsolete
                 }
                 else
                 {
                     // The progress maximum is set before the empty check, so with no files it
                     // becomes 0 even though the click then returns.
-                    c98180765d60288745afead6cad2996ed.Maximum = srcMboxFiles.Count;
+                    progressBar2.Maximum = srcMboxFiles.Count;
                     if (srcMboxFiles.Count == 0)
                     {
                         MessageBoxButtons btn = MessageBoxButtons.OK;
@@ -93,62 +87,62 @@ namespace QuadeRio
                     // These checks apply only when c14c78f86c20d6bc67ae6cde74f620228 is checked.
                     // Each checked option needs its text box to be non-empty. The first empty one
                     // shows a warning and returns before anything is installed or started.
-                    if (c14c78f86c20d6bc67ae6cde74f620228.Checked)
+                    if (ckbFilter.Checked)
                     {
-                        if (c23540ef3409be539b4c3aad9b270ab12.Checked)
+                        if (chkExpireModifiedAfter.Checked)
                         {
-                            if (c0bba8d5960cde00f3733643216b265e7.Text.Length == 0)
+                            if (txtExpireModifiedAfter.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47705), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
                         }
-                        if (c65bc7144a330bdc6d307c28b021e3b4c.Checked)
+                        if (chkExchangeMailbox.Checked)
                         {
-                            if (c2deed2fbae8096ae47064b4233a4c7ea.Text.Length == 0)
+                            if (txtExchangeMailbox.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47780), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
                         }
-                        if (c93773a4ce70354a334ade8f662ae19ef.Checked)
+                        if (chkExpireOnDate.Checked)
                         {
-                            if (c1865b30891092480ca8abdb8ddbdc829.Text.Length == 0)
+                            if (txtExpireOnDate.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47849), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
                         }
-                        if (c46f8b2e2c48b4518771daa8cb459b750.Checked)
+                        if (chkCopyAllItemsInAPeriod.Checked)
                         {
-                            if (cf9c07df822a0b2f1ada3192f176add4b.Text.Length == 0)
+                            if (txtCopyAllItemsInAPeriod.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47914), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
                         }
-                        if (cfcd1e06be217093c8961aed076eb36c9.Checked)
+                        if (chkCopyAllItemsFromDate.Checked)
                         {
-                            if (c30308af0a3fc7a11c4d642631dc095d3.Text.Length == 0)
+                            if (txtCopyAllItemsFromDate.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48005), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
                         }
-                        if (cc21eb1f931b9ec896a41549a0b0aaf33.Checked)
+                        if (chkCopyItemsModifiedBefore.Checked)
                         {
-                            if (c57da83b153bea4908fbe66a4bb5ec5f0.Text.Length == 0)
+                            if (txtCopyItemsModifiedBefore.Text.Length == 0)
                             {
                                 MessageBoxButtons btn = MessageBoxButtons.OK;
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48094), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
-                            cccca7d01e6424da1c7b7a72c92502ac1 = c57da83b153bea4908fbe66a4bb5ec5f0.Text;
+                            cccca7d01e6424da1c7b7a72c92502ac1 = txtCopyItemsModifiedBefore.Text;
                         }
                     }
                     c0c901ea6abad76a3975ddcb7b2a68cea.Visible = true;
@@ -161,8 +155,8 @@ namespace QuadeRio
 
                         if (File.Exists(strAsposeLicenseLocation))
                         {
-                            installFiles("");
-                            installFiles("");
+                            WriteToReportFile("");
+                            WriteToReportFile("");
                         }
 
                         string strMigrationInstallationTime = DateTime.Now.ToString(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5410));
@@ -173,68 +167,68 @@ namespace QuadeRio
 
                         // The order is part of the sequence: the same argument is installed both
                         // before and after the timestamped migration path.
-                        installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48228));
-                        installFiles(strMigrationPath);
-                        installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48228));
+                        WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48228));
+                        WriteToReportFile(strMigrationPath);
+                        WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48228));
 
                         // Each value from 0 to 23 installs one matching argument. Any other value
                         // installs nothing more here.
                         if (c1cc54a2144143b2f8eda9bd9801ec903.Checked)
                         {
                             if (c78866c75315e40703da4114f768d2e97 == 0)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48386));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48386));
                             else if (c78866c75315e40703da4114f768d2e97 == 1)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48421));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48421));
                             else if (c78866c75315e40703da4114f768d2e97 == 2)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48456));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48456));
                             else if (c78866c75315e40703da4114f768d2e97 == 3)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48491));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48491));
                             else if (c78866c75315e40703da4114f768d2e97 == 4)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48528));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48528));
                             else if (c78866c75315e40703da4114f768d2e97 == 5)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48565));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48565));
                             else if (c78866c75315e40703da4114f768d2e97 == 6)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48602));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48602));
                             else if (c78866c75315e40703da4114f768d2e97 == 7)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48637));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48637));
                             else if (c78866c75315e40703da4114f768d2e97 == 8)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48672));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48672));
                             else if (c78866c75315e40703da4114f768d2e97 == 9)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48707));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48707));
                             else if (c78866c75315e40703da4114f768d2e97 == 10)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48742));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48742));
                             else if (c78866c75315e40703da4114f768d2e97 == 11)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48805));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48805));
                             else if (c78866c75315e40703da4114f768d2e97 == 12)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48844));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48844));
                             else if (c78866c75315e40703da4114f768d2e97 == 13)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48879));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48879));
                             else if (c78866c75315e40703da4114f768d2e97 == 14)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48914));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48914));
                             else if (c78866c75315e40703da4114f768d2e97 == 15)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48949));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48949));
                             else if (c78866c75315e40703da4114f768d2e97 == 16)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49000));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49000));
                             else if (c78866c75315e40703da4114f768d2e97 == 17)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49049));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49049));
                             else if (c78866c75315e40703da4114f768d2e97 == 18)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49108));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49108));
                             else if (c78866c75315e40703da4114f768d2e97 == 19)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49147));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49147));
                             else if (c78866c75315e40703da4114f768d2e97 == 20)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49190));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49190));
                             else if (c78866c75315e40703da4114f768d2e97 == 21)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49241));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49241));
                             else if (c78866c75315e40703da4114f768d2e97 == 22)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49280));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49280));
                             else if (c78866c75315e40703da4114f768d2e97 == 23)
-                                installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49329));
+                                WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49329));
 
                         }
                         else if (cfc3ab860c704605b18f703a8331332d3.Checked)
-                            installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49366));
+                            WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49366));
                         else
-                            installFiles(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48844));
+                            WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48844));
                     }
                     catch
                     {
@@ -267,7 +261,7 @@ namespace QuadeRio
                         // This overwrites whatever the user typed in
                         // cd27d005e28587409f4754da28ee1bf64 with the default date on every start
                         // in this branch.
-                        cd27d005e28587409f4754da28ee1bf64.Text = strDefaultDate;
+                        txtDestinationPath.Text = strDefaultDate;
 
                         // The source and target choices, the start button and the two text boxes
                         // are locked before the worker starts, so their values cannot change
@@ -275,10 +269,10 @@ namespace QuadeRio
                         c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
                         cfc3ab860c704605b18f703a8331332d3.Enabled = false;
                         c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
-                        cdecf6eec2d453a0fcfb84ed0fea37572.Enabled = false;
+                        btnStart.Enabled = false;
 
-                        cbf51c2f34e515e0961f8b73889f9fe76.Enabled = false;
-                        c6897bca69b3bbe0702bf3277bd27bb1b.Enabled = false;
+                        emailID.Enabled = false;
+                        password.Enabled = false;
 
                         // Client is reset to null before every run that goes through this branch.
                         Client = null;
@@ -289,8 +283,8 @@ namespace QuadeRio
                             // The trim runs after the boxes are disabled and before
                             // RunWorkerAsync, so the worker reads values without leading or
                             // trailing spaces.
-                            cbf51c2f34e515e0961f8b73889f9fe76.Text = cbf51c2f34e515e0961f8b73889f9fe76.Text.Trim();
-                            c6897bca69b3bbe0702bf3277bd27bb1b.Text = c6897bca69b3bbe0702bf3277bd27bb1b.Text.Trim();
+                            emailID.Text = emailID.Text.Trim();
+                            password.Text = password.Text.Trim();
                         }
                         catch
                         {
@@ -298,13 +292,13 @@ namespace QuadeRio
 
                         // RunWorkerAsync throws InvalidOperationException if the worker is still
                         // busy. The outer catch shows that as a message box.
-                        cde7bf6847fbc3cd7889a9635b0f9f07c.RunWorkerAsync();
+                        backgroundWorker1.RunWorkerAsync();
                     }
                     else
                     {
                         // All values outside 16 to 23 need a non-empty path. A path made only of
                         // spaces counts as empty.
-                        if (cd27d005e28587409f4754da28ee1bf64.Text.Trim() == string.Empty)
+                        if (txtDestinationPath.Text.Trim() == string.Empty)
                         {
                             MessageBoxButtons btn = MessageBoxButtons.OK;
                             DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49431), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
@@ -319,52 +313,52 @@ namespace QuadeRio
                             {
                                 // Directory.CreateDirectory also creates any missing parent
                                 // folders. It does nothing if the folder already exists.
-                                if (!Directory.Exists(cd27d005e28587409f4754da28ee1bf64.Text))
+                                if (!Directory.Exists(txtDestinationPath.Text))
                                 {
-                                    DirectoryInfo di = Directory.CreateDirectory(cd27d005e28587409f4754da28ee1bf64.Text);
+                                    DirectoryInfo di = Directory.CreateDirectory(txtDestinationPath.Text);
                                 }
-                                cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_Message);
+                                workerThread = new Thread(Start_Message);
 
-                                if (cb2c38c885de8e171eca672d8dd039517 != null)
+                                if (workerThread != null)
                                 {
-                                    cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
+                                    btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
                                     cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
-                                    cde4b787dec54f5950a66e80e5f52cd13.Enabled = false;
+                                    btnDestPath.Enabled = false;
                                     c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
                                     cfc3ab860c704605b18f703a8331332d3.Enabled = false;
                                     c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
-                                    cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                                    c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                                    cd2b7f783045b7a7ca03cbd03e758b41f.Enabled = false;
+                                    cmbSubOption.Visible = false;
+                                    lblSubOption.Visible = false;
+                                    cmbSaveAs.Enabled = false;
                                 }
-                                cb2c38c885de8e171eca672d8dd039517.Start();
+                                workerThread.Start();
                             }
-                            else if (c7d5207fdc6e5d3e4d0b010561ac66f72 == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45506))
+                            else if (strFoundPath == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45506))
                             {
-                                if (!Directory.Exists(cd27d005e28587409f4754da28ee1bf64.Text))
+                                if (!Directory.Exists(txtDestinationPath.Text))
                                 {
-                                    DirectoryInfo di = Directory.CreateDirectory(cd27d005e28587409f4754da28ee1bf64.Text);
+                                    DirectoryInfo di = Directory.CreateDirectory(txtDestinationPath.Text);
                                 }
 
                                 // In this branch, values 1 to 9 choose the thread start method
                                 // here. Values 2 and 3 share Start_Message, and values 5 and 6
                                 // share Start_MSGMessage.
-                                if (c78866c75315e40703da4114f768d2e97 == 2 || c78866c75315e40703da4114f768d2e97 == 3) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_Message);
-                                else if (c78866c75315e40703da4114f768d2e97 == 1) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_EMLMessage);
-                                else if (c78866c75315e40703da4114f768d2e97 == 4) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_PSTMessage);
-                                else if (c78866c75315e40703da4114f768d2e97 == 5 || c78866c75315e40703da4114f768d2e97 == 6) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_MSGMessage);
-                                else if (c78866c75315e40703da4114f768d2e97 == 7) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_NSFMessage);
-                                else if (c78866c75315e40703da4114f768d2e97 == 8) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_OutlookMessage);
-                                else if (c78866c75315e40703da4114f768d2e97 == 9) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_LotusNotesMessage);
+                                if (c78866c75315e40703da4114f768d2e97 == 2 || c78866c75315e40703da4114f768d2e97 == 3) workerThread = new Thread(Start_Message);
+                                else if (c78866c75315e40703da4114f768d2e97 == 1) workerThread = new Thread(Start_EMLMessage);
+                                else if (c78866c75315e40703da4114f768d2e97 == 4) workerThread = new Thread(Start_PSTMessage);
+                                else if (c78866c75315e40703da4114f768d2e97 == 5 || c78866c75315e40703da4114f768d2e97 == 6) workerThread = new Thread(Start_MSGMessage);
+                                else if (c78866c75315e40703da4114f768d2e97 == 7) workerThread = new Thread(Start_NSFMessage);
+                                else if (c78866c75315e40703da4114f768d2e97 == 8) workerThread = new Thread(Start_OutlookMessage);
+                                else if (c78866c75315e40703da4114f768d2e97 == 9) workerThread = new Thread(Start_LotusNotesMessage);
 
                                 // This chain is separate from the one above, but its values (10,
                                 // 13 and 15) do not overlap with it.
-                                if (c78866c75315e40703da4114f768d2e97 == 10) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_Message);
-                                else if (c78866c75315e40703da4114f768d2e97 == 13) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_AAMessage);
+                                if (c78866c75315e40703da4114f768d2e97 == 10) workerThread = new Thread(Start_Message);
+                                else if (c78866c75315e40703da4114f768d2e97 == 13) workerThread = new Thread(Start_AAMessage);
                                 else if (c78866c75315e40703da4114f768d2e97 == 15)
                                 {
-                                    cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                                    c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
+                                    cmbSubOption.Visible = false;
+                                    lblSubOption.Visible = false;
 
                                     string strCurDateTimeID = c095e5ac0e8abde2f04ee95da371308f6;
 
@@ -379,47 +373,47 @@ namespace QuadeRio
                                     // The path box is replaced with the new folder. This happens
                                     // before Start_EXCHANGE is created, so the run uses that
                                     // folder and not the path the user entered.
-                                    cd27d005e28587409f4754da28ee1bf64.Text = c0543ba22dbfd1f2c2739199fd34ce0d9;
+                                    txtDestinationPath.Text = c0543ba22dbfd1f2c2739199fd34ce0d9;
 
-                                    cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_EXCHANGE);
+                                    workerThread = new Thread(Start_EXCHANGE);
                                 }
 
-                                if (cb2c38c885de8e171eca672d8dd039517 != null)
+                                if (workerThread != null)
                                 {
-                                    cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
+                                    btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
                                     cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
-                                    cde4b787dec54f5950a66e80e5f52cd13.Enabled = false;
+                                    btnDestPath.Enabled = false;
                                     c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
                                     cfc3ab860c704605b18f703a8331332d3.Enabled = false;
                                     c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
-                                    cb4a49708e0aa58412177eaa5aca937f6.Enabled = false;
-                                    cd2b7f783045b7a7ca03cbd03e758b41f.Enabled = false;
+                                    cmbSubOption.Enabled = false;
+                                    cmbSaveAs.Enabled = false;
                                 }
-                                cb2c38c885de8e171eca672d8dd039517.Start();
+                                workerThread.Start();
                             }
-                            else if (c7d5207fdc6e5d3e4d0b010561ac66f72 == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397))
+                            else if (strFoundPath == A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397))
                             {
                                 // In this branch, only value 0 (Start_LotusDominoMessage) and
                                 // value 14 (Start_LotusDominoCSV) create a thread.
-                                if (c78866c75315e40703da4114f768d2e97 == 0) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_LotusDominoMessage); else if (c78866c75315e40703da4114f768d2e97 == 14) cb2c38c885de8e171eca672d8dd039517 = new Thread(Start_LotusDominoCSV);
+                                if (c78866c75315e40703da4114f768d2e97 == 0) workerThread = new Thread(Start_LotusDominoMessage); else if (c78866c75315e40703da4114f768d2e97 == 14) workerThread = new Thread(Start_LotusDominoCSV);
 
-                                if (cb2c38c885de8e171eca672d8dd039517 != null)
+                                if (workerThread != null)
                                 {
                                     // This branch also disables three more controls that the other
                                     // start branches leave enabled.
-                                    cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
+                                    btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
                                     cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
                                     c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
                                     cfc3ab860c704605b18f703a8331332d3.Enabled = false;
                                     c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
-                                    cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                                    c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                                    cd2b7f783045b7a7ca03cbd03e758b41f.Enabled = false;
-                                    cfdf09471258c55ed1dc027655c376c36.Enabled = false;
+                                    cmbSubOption.Visible = false;
+                                    lblSubOption.Visible = false;
+                                    cmbSaveAs.Enabled = false;
+                                    chkSeparateFiles.Enabled = false;
                                     cf8544926e20e607c5370a8e7e41c05fc.Enabled = false;
                                     c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
                                 }
-                                cb2c38c885de8e171eca672d8dd039517.Start();
+                                workerThread.Start();
                             }
                         }
 

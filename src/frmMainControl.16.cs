@@ -21,7 +21,7 @@ namespace QuadeRio
             {
                 // Clearing the box first means that cancelling the dialog leaves the destination
                 // empty, not the previous path.
-                destPath.Text = "";
+                txtDestinationPath.Text = "";
                 folderBrowserDialog1.SelectedPath = "";
 
                 if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
@@ -34,7 +34,7 @@ namespace QuadeRio
                     // The folder is created as soon as it is picked, even if no export is ever
                     // started. An existing folder is not an error.
                     Directory.CreateDirectory(resultPath);
-                    destPath.Text = resultPath;
+                    txtDestinationPath.Text = resultPath;
                     // "None" marks a folder destination. The file-based branches set "default"
                     // instead.
                     destMailFile = "None";
@@ -47,9 +47,9 @@ namespace QuadeRio
 
                 // Indexes 0 and 14 write to a single chosen file and use the save dialog below.
                 // All other indexes take a folder.
-                if (oldComboIndex1 != 0 && oldComboIndex1 != 14)
+                if (c78866c75315e40703da4114f768d2e97 != 0 && c78866c75315e40703da4114f768d2e97 != 14)
                 {
-                    destPath.Text = "";
+                    txtDestinationPath.Text = "";
                     folderBrowserDialog1.SelectedPath = "";
 
                     if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
@@ -61,23 +61,23 @@ namespace QuadeRio
 
                         // Index 15 uses the picked folder as it is. No timestamped subfolder is
                         // created, and the path is also kept as the base import path.
-                        if (oldComboIndex1 != 15)
+                        if (c78866c75315e40703da4114f768d2e97 != 15)
                         {
                             DirectoryInfo result = Directory.CreateDirectory(resultPath);
-                            destPath.Text = resultPath;
+                            txtDestinationPath.Text = resultPath;
                             destMailFile = "None";
                         }
                         else
                         {
                             resultPath = folderBrowserDialog1.SelectedPath;
-                            destPath.Text = resultPath;
+                            txtDestinationPath.Text = resultPath;
                             strBaseImportPath = resultPath;
 
                         }
 
                     }
                 }
-                else if (oldComboIndex1 == 0)
+                else if (c78866c75315e40703da4114f768d2e97 == 0)
                 {
                     string strResultFile = "";
 
@@ -102,61 +102,61 @@ namespace QuadeRio
                                 tmpFilePath = tmpFilePath.Substring(0, tmpFilePath.Length - 4);
 
                             strResultFile = curdate + "_" + tmpFilePath;
-                            saveFileDialog1.FileName = strResultFile;
+                            saveFileDialogOutput.FileName = strResultFile;
 
                         }
                     }
                     else
                     {
-                        if (ckbPuredownload.Checked)
+                        if (chkSeparateFiles.Checked)
                         {
                             strResultFile = curdate;
-                            saveFileDialog1.FileName = strResultFile;
+                            saveFileDialogOutput.FileName = strResultFile;
                         }
                         else
                         {
                             // The leading backslash is part of the suggested name.
                             strResultFile = "\\Archives_" + curdate;
-                            saveFileDialog1.FileName = strResultFile;
+                            saveFileDialogOutput.FileName = strResultFile;
                         }
                     }
 
 
-                    saveFileDialog1.Filter = "PST Files (*.pst)|*.pst";
+                    saveFileDialogOutput.Filter = "PST Files (*.pst)|*.pst";
 
                     // Cancelling here returns before the destination changes, unlike the folder
                     // branches above.
-                    if (saveFileDialog1.ShowDialog() != DialogResult.OK)
+                    if (saveFileDialogOutput.ShowDialog() != DialogResult.OK)
                         return;
 
 
-                    int index = saveFileDialog1.FileName.ToString().LastIndexOf('\\');
+                    int index = saveFileDialogOutput.FileName.ToString().LastIndexOf('\\');
                     if (index != -1)
                     {
                         // The next save dialog opens in the folder the user just chose.
-                        string tmpstr = saveFileDialog1.FileName.Substring(0, index);
-                        saveFileDialog1.InitialDirectory = tmpstr;
+                        string tmpstr = saveFileDialogOutput.FileName.Substring(0, index);
+                        saveFileDialogOutput.InitialDirectory = tmpstr;
                     }
 
-                    destPath.Text = saveFileDialog1.FileName;
+                    txtDestinationPath.Text = saveFileDialogOutput.FileName;
                     // The dialog goes back to the suggested name, so reopening it does not offer
                     // the full path chosen last time.
-                    saveFileDialog1.FileName = strResultFile;
+                    saveFileDialogOutput.FileName = strResultFile;
                     destMailFile = "default";
                 }
-                else if (oldComboIndex1 == 14)
+                else if (c78866c75315e40703da4114f768d2e97 == 14)
                 {
                     string curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
                     string defaultFile = "\\Archives_" + curdate;
-                    saveFileDialog1.FileName = defaultFile;
+                    saveFileDialogOutput.FileName = defaultFile;
 
                     // FilterIndex 1 to 4 follows this order. Both CSV entries share the *.csv
                     // pattern and differ only by index.
-                    saveFileDialog1.Filter = "Office365 CSV Files (*.csv)|*.csv|Google CSV Files (*.csv)|*.csv|Box (*.tgz)|*.tgz|Folder|.";
+                    saveFileDialogOutput.Filter = "Office365 CSV Files (*.csv)|*.csv|Google CSV Files (*.csv)|*.csv|Box (*.tgz)|*.tgz|Folder|.";
 
-                    if (saveFileDialog1.ShowDialog() == DialogResult.OK)
+                    if (saveFileDialogOutput.ShowDialog() == DialogResult.OK)
                     {
-                        destPath.Text = saveFileDialog1.FileName;
+                        txtDestinationPath.Text = saveFileDialogOutput.FileName;
                         destMailFile = "default";
                     }
                 }
@@ -167,21 +167,21 @@ namespace QuadeRio
         {
             string curdate;
 
-            if (ckbPuredownload.Checked == false)
+            if (chkSeparateFiles.Checked == false)
             {
                 curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
                 String defaultFile = "\\Archives_" + curdate;
-                saveFileDialog1.FileName = defaultFile;
+                saveFileDialogOutput.FileName = defaultFile;
                 // This text is for display only. Because of the " (See created folder)" suffix it
                 // is not a usable path.
-                destPath.Text = saveFileDialog1.InitialDirectory + "\\" + defaultFile + " (See created folder)";
+                txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + defaultFile + " (See created folder)";
             }
             else
             {
                 curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
                 String defaultFile = curdate;
-                saveFileDialog1.FileName = defaultFile;
-                destPath.Text = saveFileDialog1.InitialDirectory + "\\" + defaultFile + " (See created folder)";
+                saveFileDialogOutput.FileName = defaultFile;
+                txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + defaultFile + " (See created folder)";
             }
 
 
@@ -196,25 +196,25 @@ namespace QuadeRio
             {
                 // The row index is stored on the menu so that tsmDataGridControl_Click can unbox
                 // it as Int32 and write to that row.
-                tsmDataGridControl.Tag = e.RowIndex;
-                tsmDataGridControl.Show(Cursor.Position);
+                contextMenuStrip1.Tag = e.RowIndex;
+                contextMenuStrip1.Show(Cursor.Position);
             }
         }
 
         private void optExportPst_Click(object sender, EventArgs e)
         {
-            cmbExportFormat.Visible = true;
-            cmbExportFormat.Enabled = true;
+            cmbSaveAs.Visible = true;
+            cmbSaveAs.Enabled = true;
             cmbImportType.Visible = false;
-            cmbExportFormat.SelectedIndex = 0;
-            tabControlMain.TabPages.Remove(tabPageOptions);
+            cmbSaveAs.SelectedIndex = 0;
+            tabControlMain.TabPages.Remove(tabPageExtra);
             lblDestPath.Visible = true;
-            destPath.Visible = true;
+            txtDestinationPath.Visible = true;
             btnDestPath.Visible = true;
             lblUserName.Visible = false;
-            txtUserName.Visible = false;
+            emailID.Visible = false;
             lblPassword.Visible = false;
-            txtPassword.Visible = false;
+            password.Visible = false;
             lblDomain.Visible = false;
             lblServer.Visible = false;
             txtServer.Visible = false;
@@ -223,10 +223,10 @@ namespace QuadeRio
             cmbMboxImport.Visible = true;
             cmbMailbox.Visible = false;
             lblMailbox.Visible = false;
-            destPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-            saveFileDialog1.InitialDirectory = destPath.Text;
+            txtDestinationPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+            saveFileDialogOutput.InitialDirectory = txtDestinationPath.Text;
             destMailFile = "default";
-            saveFileDialog1.Filter = "PST Files (*.pst)|*.pst";
+            saveFileDialogOutput.Filter = "PST Files (*.pst)|*.pst";
 
             string curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
 
@@ -240,12 +240,12 @@ namespace QuadeRio
                 {
                     folderName = srcMboxFiles[0].ToString().Substring(index + 1);
                     string resultFile = curdate + "_" + folderName;
-                    saveFileDialog1.FileName = resultFile;
-                    destPath.Text = destPath.Text + "\\" + resultFile + " (See created folder)";
+                    saveFileDialogOutput.FileName = resultFile;
+                    txtDestinationPath.Text = txtDestinationPath.Text + "\\" + resultFile + " (See created folder)";
                 }
                 // This option is switched off and cleared whenever folders are added.
-                ckbPuredownload.Enabled = false;
-                ckbPuredownload.Checked = false;
+                chkSeparateFiles.Enabled = false;
+                chkSeparateFiles.Checked = false;
             }
             else if (srcMboxFiles.Count == 1)
             {
@@ -257,47 +257,47 @@ namespace QuadeRio
                     // Same four-character extension strip as in btnDestPath_Click.
                     fileName = fileName.Substring(0, fileName.Length - 4);
                     string resultFile = curdate + "_" + fileName;
-                    saveFileDialog1.FileName = resultFile;
-                    destPath.Text = destPath.Text + "\\" + resultFile + " (See created folder)";
+                    saveFileDialogOutput.FileName = resultFile;
+                    txtDestinationPath.Text = txtDestinationPath.Text + "\\" + resultFile + " (See created folder)";
                 }
             }
-            else if (!ckbPuredownload.Checked)
+            else if (!chkSeparateFiles.Checked)
             {
                 string defaultFile = "\\Archives_" + curdate;
-                saveFileDialog1.FileName = defaultFile;
-                destPath.Text = saveFileDialog1.InitialDirectory + "\\" + defaultFile + " (See created folder)";
+                saveFileDialogOutput.FileName = defaultFile;
+                txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + defaultFile + " (See created folder)";
             }
             else
             {
                 string defaultFile = curdate;
-                saveFileDialog1.FileName = defaultFile;
-                destPath.Text = saveFileDialog1.InitialDirectory + "\\" + defaultFile + " (See created folder)";
+                saveFileDialogOutput.FileName = defaultFile;
+                txtDestinationPath.Text = saveFileDialogOutput.InitialDirectory + "\\" + defaultFile + " (See created folder)";
             }
             // After this export choice the option is always visible, whichever branch above ran.
-            ckbPuredownload.Visible = true;
+            chkSeparateFiles.Visible = true;
         }
 
         private void optImportMailbox_Click(object sender, EventArgs e)
         {
-            tabControlMain.TabPages.Remove(tabPageOptions);
+            tabControlMain.TabPages.Remove(tabPageExtra);
             btnStart.Text = "";
             lblFilter.Visible = false;
             ckbFilter.Visible = false;
-            cmbExportFormat.Visible = false;
+            cmbSaveAs.Visible = false;
             lblServer.Visible = false;
             lblDomain.Visible = false;
             txtDomain.Visible = false;
             txtServer.Visible = false;
             lblDestPath.Visible = true;
-            destPath.Visible = true;
+            txtDestinationPath.Visible = true;
             btnDestPath.Visible = true;
             lblUserName.Visible = false;
-            txtUserName.Visible = false;
+            emailID.Visible = false;
             lblPassword.Visible = false;
-            txtPassword.Visible = false;
+            password.Visible = false;
             ckbMboxImport.Visible = false;
             cmbMboxImport.Visible = false;
-            ckbPuredownload.Visible = false;
+            chkSeparateFiles.Visible = false;
             cmbMailbox.Visible = false;
             lblMailbox.Visible = false;
             cmbImportType.Visible = true;
@@ -315,31 +315,31 @@ namespace QuadeRio
             string curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
             string resultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             resultPath += "\\zMigrator_" + curdate;
-            destPath.Text = resultPath;
+            txtDestinationPath.Text = resultPath;
             destMailFile = "None";
         }
 
         private void optImportSingle_Click(object sender, EventArgs e)
         {
-            tabControlMain.TabPages.Remove(tabPageOptions);
+            tabControlMain.TabPages.Remove(tabPageExtra);
             btnStart.Text = "";
             lblFilter.Visible = false;
             ckbFilter.Visible = false;
-            cmbExportFormat.Visible = false;
+            cmbSaveAs.Visible = false;
             lblServer.Visible = false;
             lblDomain.Visible = false;
             txtDomain.Visible = false;
             txtServer.Visible = false;
             lblDestPath.Visible = true;
-            destPath.Visible = true;
+            txtDestinationPath.Visible = true;
             btnDestPath.Visible = true;
             lblUserName.Visible = false;
-            txtUserName.Visible = false;
+            emailID.Visible = false;
             lblPassword.Visible = false;
-            txtPassword.Visible = false;
+            password.Visible = false;
             ckbMboxImport.Visible = false;
             cmbMboxImport.Visible = false;
-            ckbPuredownload.Visible = false;
+            chkSeparateFiles.Visible = false;
             cmbMailbox.Visible = false;
             lblMailbox.Visible = false;
             cmbImportType.Items.Clear();
@@ -351,7 +351,7 @@ namespace QuadeRio
             string curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
             string resultPath = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             resultPath += "\\zMigrator_" + curdate;
-            destPath.Text = resultPath;
+            txtDestinationPath.Text = resultPath;
             destMailFile = "None";
         }
 
@@ -387,12 +387,12 @@ namespace QuadeRio
                 // into that cell.
                 if (item.Text == "None")
                 {
-                    tblCollectionView.Rows[((Int32)tsmDataGridControl.Tag)].Cells[1].Value = "";
+                    dataGridView1.Rows[((Int32)contextMenuStrip1.Tag)].Cells[1].Value = "";
                     return;
                 }
                 else
                 {
-                    tblCollectionView.Rows[((Int32)tsmDataGridControl.Tag)].Cells[1].Value = item.Text;
+                    dataGridView1.Rows[((Int32)contextMenuStrip1.Tag)].Cells[1].Value = item.Text;
                 }
             }
         }
@@ -406,27 +406,27 @@ namespace QuadeRio
                 if (!lblStatus.InvokeRequired)
                 {
                     btnStart.Enabled = true;
-                    this.exportThread = new Thread(new ThreadStart(importMailbox));
-                    if (exportThread != null)
+                    this.workerThread = new Thread(new ThreadStart(startMigrationMbox));
+                    if (workerThread != null)
                     {
                         btnStart.Text = "";
                         btnBrowseSource.Enabled = false;
                         btnDestPath.Enabled = false;
-                        txtUserName.Enabled = false;
-                        txtPassword.Enabled = false;
+                        emailID.Enabled = false;
+                        password.Enabled = false;
                     }
-                    exportThread.Start();
+                    workerThread.Start();
                 }
                 else
                 {
                     // Invoke blocks until the UI thread has run this method.
-                    StartImportCallback callback = new StartImportCallback(startImportThread);
+                    DisableButtonsDelegate callback = new DisableButtonsDelegate(startImportThread);
                     this.Invoke(callback, new object[0]);
                 }
             }
             catch
             {
-                handleImportStartFailure();
+                ClearAllFields();
             }
         }
 

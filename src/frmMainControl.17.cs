@@ -23,22 +23,22 @@ namespace QuadeRio
             {
                 // The field c6897bca69b3bbe0702bf3277bd27bb1b is checked trimmed but passed to
                 // GetEWSClient untrimmed, as the password.
-                if ((this.cbf51c2f34e515e0961f8b73889f9fe76.Text.Trim() == string.Empty) || (this.c6897bca69b3bbe0702bf3277bd27bb1b.Text.Trim() == string.Empty) || (this.cadeeb8fd4971721c6054c2301fad76a4.Text.Trim() == string.Empty))
+                if ((this.emailID.Text.Trim() == string.Empty) || (this.password.Text.Trim() == string.Empty) || (this.txtServer.Text.Trim() == string.Empty))
                 {
                     MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49716), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    this.c00022b35c430518065be217f13d1f074();
+                    this.ClearAllFields();
                 }
                 else
                 {
                     try
                     {
-                        if (this.c32336cb117bdda18ef8278d4d03d4d99.Checked)
+                        if (this.chkGGoogle.Checked)
                         {
-                            this.c29dbe4d7a040ba7bef58f06f7b7356df(0);
+                            this.Action_UpdateExchangeUserList(0);
                         }
                         else
                         {
-                            this.cd40e7f414c9d606615054191f1d866a1(-1);
+                            this.Action_MigrationStatus(-1);
                         }
                         SecurityProtocolType securityProtocol = ServicePointManager.SecurityProtocol;
                         try
@@ -56,25 +56,25 @@ namespace QuadeRio
                         }
                         // The server field is placed between two fixed pieces to form the service
                         // address, which is the first argument of GetEWSClient.
-                        string email = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49854) + this.cadeeb8fd4971721c6054c2301fad76a4.Text + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49871);
+                        string email = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49854) + this.txtServer.Text + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49871);
                         // The account text is split at the first of one separator, falling back to
                         // a second one. For "X<sep>Y", the domain is X and the username is Y. With
                         // no separator, the whole text is the username and the domain is empty.
-                        int index = this.cbf51c2f34e515e0961f8b73889f9fe76.Text.IndexOf(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446));
+                        int index = this.emailID.Text.IndexOf(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446));
                         if (index == -1)
                         {
-                            index = this.cbf51c2f34e515e0961f8b73889f9fe76.Text.IndexOf(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6647));
+                            index = this.emailID.Text.IndexOf(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6647));
                         }
                         string username = string.Empty;
                         string domain = string.Empty;
                         if (index != -1)
                         {
-                            domain = this.cbf51c2f34e515e0961f8b73889f9fe76.Text.Substring(0, index);
-                            username = this.cbf51c2f34e515e0961f8b73889f9fe76.Text.Substring(index + 1);
+                            domain = this.emailID.Text.Substring(0, index);
+                            username = this.emailID.Text.Substring(index + 1);
                         }
                         else
                         {
-                            username = this.cbf51c2f34e515e0961f8b73889f9fe76.Text;
+                            username = this.emailID.Text;
                         }
                         try
                         {
@@ -84,28 +84,28 @@ namespace QuadeRio
                         catch
                         {
                         }
-                        this.Client = EWSClient.GetEWSClient(email, username, this.c6897bca69b3bbe0702bf3277bd27bb1b.Text, domain);
+                        this.Client = EWSClient.GetEWSClient(email, username, this.password.Text, domain);
                         // With this setting, folder paths on this client use '/' between levels.
                         this.Client.UseSlashAsFolderSeparator = true;
-                        this.ccfa37c2ca6681fdd9cab522a8b7440b3 = this.Client.GetMailboxInfo();
+                        this.mailbox = this.Client.GetMailboxInfo();
                         if (this.Client == null)
                         {
                             MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49908), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                            this.c00022b35c430518065be217f13d1f074();
+                            this.ClearAllFields();
                             return;
                         }
-                        this.ce1bb2a99d4e50a9ab040adc86932c51a = this.ccfa37c2ca6681fdd9cab522a8b7440b3;
+                        this.exchangeCurrentMailboxInfo = this.mailbox;
                         // When this box is checked, the mailbox list is loaded and
                         // c29dbe4d7a040ba7bef58f06f7b7356df(1) runs instead of the transfer
                         // thread. If GetMailboxes throws, the error is swallowed and the transfer
                         // thread starts.
-                        if (this.c32336cb117bdda18ef8278d4d03d4d99.Checked)
+                        if (this.chkGGoogle.Checked)
                         {
                             try
                             {
-                                this.cc87db7e7d7aae81659d2a56aa09bff0a = this.Client.GetMailboxes();
-                                this.c3f7324251a5c2bf935459b55853baed9 = true;
-                                this.c29dbe4d7a040ba7bef58f06f7b7356df(1);
+                                this.aspContacts = this.Client.GetMailboxes();
+                                this.bollGetmailbox = true;
+                                this.Action_UpdateExchangeUserList(1);
                                 return;
                             }
                             catch
@@ -114,7 +114,7 @@ namespace QuadeRio
                         }
                         else
                         {
-                            this.c3f7324251a5c2bf935459b55853baed9 = false;
+                            this.bollGetmailbox = false;
                         }
                     }
                     catch (Exception)
@@ -124,7 +124,7 @@ namespace QuadeRio
                         if (this.Client == null)
                         {
                             MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49908), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                            this.c00022b35c430518065be217f13d1f074();
+                            this.ClearAllFields();
                             return;
                         }
                     }
@@ -134,7 +134,7 @@ namespace QuadeRio
             catch (Exception)
             {
                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50025), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.c00022b35c430518065be217f13d1f074();
+                this.ClearAllFields();
             }
         }
 
@@ -149,27 +149,27 @@ namespace QuadeRio
             {
                 if (!this.c22a2ec3cc7ab4536599e1bf06a21195d.InvokeRequired)
                 {
-                    this.cdecf6eec2d453a0fcfb84ed0fea37572.Enabled = true;
-                    this.cb2c38c885de8e171eca672d8dd039517 = new Thread(new ThreadStart(this.cac7a8d05638f606457a74a423d4e03c8));
-                    if (this.cb2c38c885de8e171eca672d8dd039517 != null)
+                    this.btnStart.Enabled = true;
+                    this.workerThread = new Thread(new ThreadStart(this.cac7a8d05638f606457a74a423d4e03c8));
+                    if (this.workerThread != null)
                     {
-                        this.cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
+                        this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
                         this.cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
-                        this.cde4b787dec54f5950a66e80e5f52cd13.Enabled = false;
-                        this.cbf51c2f34e515e0961f8b73889f9fe76.Enabled = false;
-                        this.c6897bca69b3bbe0702bf3277bd27bb1b.Enabled = false;
+                        this.btnDestPath.Enabled = false;
+                        this.emailID.Enabled = false;
+                        this.password.Enabled = false;
                     }
-                    this.cb2c38c885de8e171eca672d8dd039517.Start();
+                    this.workerThread.Start();
                 }
                 else
                 {
-                    c83db856ae2706a199fd4cb12e987f87c method = new c83db856ae2706a199fd4cb12e987f87c(this.StartExchangeThread);
+                    DisableButtonsDelegate method = new DisableButtonsDelegate(this.StartExchangeThread);
                     this.Invoke(method, new object[0]);
                 }
             }
             catch
             {
-                this.c00022b35c430518065be217f13d1f074();
+                this.ClearAllFields();
             }
         }
 
@@ -183,7 +183,7 @@ namespace QuadeRio
             ImapClient client = null;
             try
             {
-                if ((this.cbf51c2f34e515e0961f8b73889f9fe76.Text.Trim() == string.Empty) || (this.c6897bca69b3bbe0702bf3277bd27bb1b.Text.Trim() == string.Empty))
+                if ((this.emailID.Text.Trim() == string.Empty) || (this.password.Text.Trim() == string.Empty))
                 {
                     string strMessageBoxText = string.Empty;
                     // A mode with no matching branch shows an empty message.
@@ -211,50 +211,50 @@ namespace QuadeRio
                     // Every IMAP failure path clears this checkbox before calling
                     // c00022b35c430518065be217f13d1f074.
                     this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
-                    this.c00022b35c430518065be217f13d1f074();
+                    this.ClearAllFields();
                 }
                 else
                 {
-                    string fileName = this.cd27d005e28587409f4754da28ee1bf64.Text;
+                    string fileName = this.txtDestinationPath.Text;
                     // The two replacements on the folder name apply only to mode 0x16.
                     if (this.c78866c75315e40703da4114f768d2e97 == 0x16)
                     {
-                        fileName = this.cd27d005e28587409f4754da28ee1bf64.Text;
+                        fileName = this.txtDestinationPath.Text;
                         fileName = fileName.Replace(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461), A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443));
                         fileName = fileName.Replace(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443));
                     }
                     try
                     {
-                        this.cd40e7f414c9d606615054191f1d866a1(-1);
+                        this.Action_MigrationStatus(-1);
                         string emailSuffix = string.Empty;
                         if ((this.c78866c75315e40703da4114f768d2e97 == 0x12) || (this.c78866c75315e40703da4114f768d2e97 == 0x13))
                         {
                             emailSuffix = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50587);
-                            this.c989fc1e43d177200987a59b26b4b089e = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50608);
+                            this.strMdaemonServerName = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50608);
                             // 0x3e1 is 993, the standard port for IMAP over TLS. Only mode 0x17
                             // takes the host and port from the user instead.
-                            this.cb1c10e401d6b144d9200d5ca422baf50 = 0x3e1;
+                            this._iPort = 0x3e1;
                         }
                         else if (this.c78866c75315e40703da4114f768d2e97 == 0x15)
                         {
                             emailSuffix = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50637);
-                            this.c989fc1e43d177200987a59b26b4b089e = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50658);
-                            this.cb1c10e401d6b144d9200d5ca422baf50 = 0x3e1;
+                            this.strMdaemonServerName = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50658);
+                            this._iPort = 0x3e1;
                         }
                         else if (this.c78866c75315e40703da4114f768d2e97 == 0x16)
                         {
                             emailSuffix = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50697);
-                            this.c989fc1e43d177200987a59b26b4b089e = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50734);
-                            this.cb1c10e401d6b144d9200d5ca422baf50 = 0x3e1;
+                            this.strMdaemonServerName = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50734);
+                            this._iPort = 0x3e1;
                         }
                         else if (this.c78866c75315e40703da4114f768d2e97 == 0x17)
                         {
                             // Mode 0x17 also needs the host and port fields. An empty host is
                             // reported before an empty port.
-                            if ((this.cadeeb8fd4971721c6054c2301fad76a4.Text.Trim() == string.Empty) || (this.c58bd937a02d7b17c1bc0f3d1cd176475.Text.Trim() == string.Empty))
+                            if ((this.txtServer.Text.Trim() == string.Empty) || (this.txtTargetPort.Text.Trim() == string.Empty))
                             {
                                 string message = string.Empty;
-                                if (this.cadeeb8fd4971721c6054c2301fad76a4.Text.Trim() == string.Empty)
+                                if (this.txtServer.Text.Trim() == string.Empty)
                                 {
                                     message = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50779);
                                 }
@@ -264,28 +264,28 @@ namespace QuadeRio
                                 }
                                 MessageBox.Show(message, this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                                 this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
-                                this.c00022b35c430518065be217f13d1f074();
+                                this.ClearAllFields();
                                 return;
                             }
                             emailSuffix = "";
-                            this.c989fc1e43d177200987a59b26b4b089e = this.cadeeb8fd4971721c6054c2301fad76a4.Text;
+                            this.strMdaemonServerName = this.txtServer.Text;
                             // A port that is not a number fails TryParse, which sets the field to
                             // 0.
-                            int.TryParse(this.c58bd937a02d7b17c1bc0f3d1cd176475.Text, out this.cb1c10e401d6b144d9200d5ca422baf50);
+                            int.TryParse(this.txtTargetPort.Text, out this._iPort);
                         }
-                        this.c69fde7c8395be05b1e9da2f35f455ede = this.cbf51c2f34e515e0961f8b73889f9fe76.Text;
-                        this.c2f4a01f1a3c3af26bcdf97a321c87a3c = this.c6897bca69b3bbe0702bf3277bd27bb1b.Text;
-                        string email = this.c69fde7c8395be05b1e9da2f35f455ede;
+                        this.strEmailUserId = this.emailID.Text;
+                        this.c2f4a01f1a3c3af26bcdf97a321c87a3c = this.password.Text;
+                        string email = this.strEmailUserId;
                         // The suffix is appended only when the lowercased, trimmed name does not
                         // already contain it. In mode 0x17 the suffix is "", and Contains("") is
                         // always true, so the typed name is used exactly as entered.
-                        if (this.c69fde7c8395be05b1e9da2f35f455ede.ToLower().Trim().Contains(emailSuffix))
+                        if (this.strEmailUserId.ToLower().Trim().Contains(emailSuffix))
                         {
-                            client = new ImapClient(this.c989fc1e43d177200987a59b26b4b089e, this.cb1c10e401d6b144d9200d5ca422baf50, email, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
                         }
                         else
                         {
-                            client = new ImapClient(this.c989fc1e43d177200987a59b26b4b089e, this.cb1c10e401d6b144d9200d5ca422baf50, email + emailSuffix, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email + emailSuffix, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
                             email = email + emailSuffix;
                         }
                         // 0x3a98 is 15000 ms, so each IMAP call waits at most 15 seconds.
@@ -303,7 +303,7 @@ namespace QuadeRio
                         // The field takes the suffixed address only after the first attempt
                         // succeeds. The retry below therefore signs in with the name as typed,
                         // without the suffix.
-                        this.c69fde7c8395be05b1e9da2f35f455ede = email;
+                        this.strEmailUserId = email;
                     }
                     catch
                     {
@@ -312,7 +312,7 @@ namespace QuadeRio
                             // If the first attempt failed before a client was created, this call
                             // throws and control goes straight to the error branch below.
                             client.Dispose();
-                            client = new ImapClient(this.c989fc1e43d177200987a59b26b4b089e, this.cb1c10e401d6b144d9200d5ca422baf50, this.c69fde7c8395be05b1e9da2f35f455ede, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, this.strEmailUserId, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
                             client.Timeout = 0x3a98;
                             ImapFolderInfo info2 = client.GetFolderInfo(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9249));
                             if ((this.c78866c75315e40703da4114f768d2e97 != 0x16) && !client.ExistFolder(fileName))
@@ -336,7 +336,7 @@ namespace QuadeRio
                                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(51847), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
                             this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
-                            this.c00022b35c430518065be217f13d1f074();
+                            this.ClearAllFields();
                             return;
                         }
                     }
@@ -344,8 +344,8 @@ namespace QuadeRio
                     // thread. They happen only when the box is both checked and visible.
                     if (this.cf7be18715879eec567e2a2c7a69e5f60.Checked && this.cf7be18715879eec567e2a2c7a69e5f60.Visible)
                     {
-                        this.c29dbe4d7a040ba7bef58f06f7b7356df(0);
-                        this.c29dbe4d7a040ba7bef58f06f7b7356df(1);
+                        this.Action_UpdateExchangeUserList(0);
+                        this.Action_UpdateExchangeUserList(1);
                     }
                     else
                     {
@@ -356,7 +356,7 @@ namespace QuadeRio
             catch
             {
                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50025), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.c00022b35c430518065be217f13d1f074();
+                this.ClearAllFields();
             }
         }
 
@@ -368,31 +368,31 @@ namespace QuadeRio
         {
             try
             {
-                if (!this.cd6d160ef7881621c4ebdff059d378d8f.InvokeRequired)
+                if (!this.lblStatus.InvokeRequired)
                 {
-                    this.cdecf6eec2d453a0fcfb84ed0fea37572.Enabled = true;
-                    this.cb2c38c885de8e171eca672d8dd039517 = new Thread(new ThreadStart(this.cb6db04b91ba81db0bad15220f5a29685));
-                    if (this.cb2c38c885de8e171eca672d8dd039517 != null)
+                    this.btnStart.Enabled = true;
+                    this.workerThread = new Thread(new ThreadStart(this.startMigrationMbox));
+                    if (this.workerThread != null)
                     {
-                        this.cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
+                        this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
                         this.cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
-                        this.cde4b787dec54f5950a66e80e5f52cd13.Enabled = false;
-                        this.cbf51c2f34e515e0961f8b73889f9fe76.Enabled = false;
-                        this.c6897bca69b3bbe0702bf3277bd27bb1b.Enabled = false;
-                        this.cadeeb8fd4971721c6054c2301fad76a4.Enabled = false;
-                        this.c58bd937a02d7b17c1bc0f3d1cd176475.Enabled = false;
+                        this.btnDestPath.Enabled = false;
+                        this.emailID.Enabled = false;
+                        this.password.Enabled = false;
+                        this.txtServer.Enabled = false;
+                        this.txtTargetPort.Enabled = false;
                     }
-                    this.cb2c38c885de8e171eca672d8dd039517.Start();
+                    this.workerThread.Start();
                 }
                 else
                 {
-                    c16661ec76f0c587c541dcc9fb8880a64 method = new c16661ec76f0c587c541dcc9fb8880a64(this.StartImapThread);
+                    DisableButtonsDelegate method = new DisableButtonsDelegate(this.StartImapThread);
                     this.Invoke(method, new object[0]);
                 }
             }
             catch
             {
-                this.c00022b35c430518065be217f13d1f074();
+                this.ClearAllFields();
             }
         }
 
@@ -432,23 +432,23 @@ namespace QuadeRio
         {
             // SelectedIndex is set to 0 and then read back, so the mode always becomes 0 here. On
             // an empty list this assignment throws.
-            this.cd2b7f783045b7a7ca03cbd03e758b41f.SelectedIndex = 0;
-            this.cd2b7f783045b7a7ca03cbd03e758b41f.Visible = true;
-            this.cd2b7f783045b7a7ca03cbd03e758b41f.Enabled = true;
-            this.cb4a49708e0aa58412177eaa5aca937f6.Visible = true;
-            this.c6ed75d524e16620080d1eb32cf8ce81c.Visible = true;
+            this.cmbSaveAs.SelectedIndex = 0;
+            this.cmbSaveAs.Visible = true;
+            this.cmbSaveAs.Enabled = true;
+            this.cmbSubOption.Visible = true;
+            this.lblSubOption.Visible = true;
             this.cd31893a287407eb5d5ebd876c39a165b.Visible = false;
             this.cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
             this.c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
-            this.cfdf09471258c55ed1dc027655c376c36.Visible = true;
-            this.c78866c75315e40703da4114f768d2e97 = this.cd2b7f783045b7a7ca03cbd03e758b41f.SelectedIndex;
+            this.chkSeparateFiles.Visible = true;
+            this.c78866c75315e40703da4114f768d2e97 = this.cmbSaveAs.SelectedIndex;
             if (this.c78866c75315e40703da4114f768d2e97 == 0)
             {
-                this.cb4a49708e0aa58412177eaa5aca937f6.Visible = false;
-                this.c6ed75d524e16620080d1eb32cf8ce81c.Visible = false;
-                this.cd27d005e28587409f4754da28ee1bf64.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-                this.c8c548111a3d8910df4b39e3edda24a56.InitialDirectory = this.cd27d005e28587409f4754da28ee1bf64.Text;
-                this.c7d5207fdc6e5d3e4d0b010561ac66f72 = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397);
+                this.cmbSubOption.Visible = false;
+                this.lblSubOption.Visible = false;
+                this.txtDestinationPath.Text = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                this.saveFileDialogOutput.InitialDirectory = this.txtDestinationPath.Text;
+                this.strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397);
                 string timeStamp = DateTime.Now.ToString(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5410));
                 // For a single source file, the output name is the timestamp, a fixed separator
                 // and the file name after the last backslash. A path without a backslash leaves
@@ -467,17 +467,17 @@ namespace QuadeRio
                             mboxName = mboxName.Substring(0, mboxName.Length - 4);
                         }
                         string outputName = timeStamp + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443) + mboxName;
-                        this.c8c548111a3d8910df4b39e3edda24a56.FileName = outputName;
-                        this.cd27d005e28587409f4754da28ee1bf64.Text = this.cd27d005e28587409f4754da28ee1bf64.Text + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
+                        this.saveFileDialogOutput.FileName = outputName;
+                        this.txtDestinationPath.Text = this.txtDestinationPath.Text + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
                     }
                 }
-                else if (!this.cfdf09471258c55ed1dc027655c376c36.Checked)
+                else if (!this.chkSeparateFiles.Checked)
                 {
                     string outputName = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45567) + timeStamp;
-                    this.c8c548111a3d8910df4b39e3edda24a56.FileName = outputName;
+                    this.saveFileDialogOutput.FileName = outputName;
                     // InitialDirectory was set to the Desktop path above, so this matches the base
                     // used in the single-file branch.
-                    this.cd27d005e28587409f4754da28ee1bf64.Text = this.c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
+                    this.txtDestinationPath.Text = this.saveFileDialogOutput.InitialDirectory + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
                 }
                 else
                 {
@@ -485,10 +485,10 @@ namespace QuadeRio
                     // Concat of a one-element array returns that element, so this is the timestamp
                     // itself.
                     string outputName = string.Concat(parts);
-                    this.c8c548111a3d8910df4b39e3edda24a56.FileName = outputName;
-                    this.cd27d005e28587409f4754da28ee1bf64.Text = this.c8c548111a3d8910df4b39e3edda24a56.InitialDirectory + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
+                    this.saveFileDialogOutput.FileName = outputName;
+                    this.txtDestinationPath.Text = this.saveFileDialogOutput.InitialDirectory + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + outputName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
                 }
-                this.cfdf09471258c55ed1dc027655c376c36.Visible = true;
+                this.chkSeparateFiles.Visible = true;
             }
         }
 
@@ -558,13 +558,13 @@ namespace QuadeRio
         {
             // The button caption follows the checkbox, matching the two paths in
             // ExchangeServerOption.
-            if (this.c32336cb117bdda18ef8278d4d03d4d99.Checked)
+            if (this.chkGGoogle.Checked)
             {
-                this.cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45489);
+                this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45489);
             }
             else
             {
-                this.cdecf6eec2d453a0fcfb84ed0fea37572.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4965);
+                this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4965);
             }
         }
     }

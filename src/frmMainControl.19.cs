@@ -5,7 +5,6 @@ using Aspose.Email.Clients.Exchange.WebService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Microsoft.Identity.Client;
-using NReco.PdfGenerator;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -17,7 +16,6 @@ using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Windows.Forms;
-using UseOffice;
 
 namespace QuadeRio
 {
@@ -305,21 +303,21 @@ namespace QuadeRio
         {
             if (chkFreeEmail.Checked == true & chkFreeEmail.Visible == true)
             {
-                txtEmailsSource.Visible = false;
-                txtEmailsourcePassword.Visible = false;
-                lblEmailsSource.Visible = false;
-                lblEmailsourcePassword.Visible = false;
+                emailID.Visible = false;
+                password.Visible = false;
+                lblUserName.Visible = false;
+                lblPassword.Visible = false;
                 // Source 23 also takes the target host and port from the batch dialog, so its
                 // server fields are hidden too.
-                if (intSourceCode == 23)
+                if (c78866c75315e40703da4114f768d2e97 == 23)
                 {
-                    txtTargetServer.Visible = false;
+                    txtServer.Visible = false;
                     txtTargetPort.Visible = false;
                     chkTargetSSL.Visible = false;
                     chkTargetTLS.Visible = false;
                 }
                 // The current source code decides which fields the batch dialog asks for.
-                BatchModeTarget obj = new BatchModeTarget(intSourceCode);
+                BatchModeTarget obj = new BatchModeTarget(c78866c75315e40703da4114f768d2e97);
                 try
                 {
                     obj.strMessageBoxCaption = strMessageBoxCaption;
@@ -335,29 +333,29 @@ namespace QuadeRio
                     chkFreeEmail.Checked = false;
                     return;
                 }
-                if (intSourceCode == 23)
+                if (c78866c75315e40703da4114f768d2e97 == 23)
                 {
-                    txtTargetServer.Text = obj.strHost;
+                    txtServer.Text = obj.strHost;
                     txtTargetPort.Text = obj.strPortNo;
                 }
                 strTargetEmailID = obj.strSourceEmailID;
                 strTargetPassword = obj.strSourcePwd;
                 // Only the first batch account is shown in the text boxes; this throws if the
                 // dialog returned empty lists.
-                txtEmailsSource.Text = strTargetEmailID[0];
-                txtEmailsourcePassword.Text = strTargetPassword[0];
+                emailID.Text = strTargetEmailID[0];
+                password.Text = strTargetPassword[0];
                 // Re-runs the account-mode handler so the form reflects the batch selection.
                 rdbEmailIDs_CheckedChanged(sender, e);
             }
             else
             {
-                txtEmailsSource.Visible = true;
-                txtEmailsourcePassword.Visible = true;
-                lblEmailsSource.Visible = true;
-                lblEmailsourcePassword.Visible = true;
-                if (intSourceCode == 23)
+                emailID.Visible = true;
+                password.Visible = true;
+                lblUserName.Visible = true;
+                lblPassword.Visible = true;
+                if (c78866c75315e40703da4114f768d2e97 == 23)
                 {
-                    txtTargetServer.Visible = true;
+                    txtServer.Visible = true;
                     txtTargetPort.Visible = true;
                     chkTargetSSL.Visible = true;
                     chkTargetTLS.Visible = true;
@@ -373,12 +371,12 @@ namespace QuadeRio
         /// </summary>
         private void lnkGuide_Click(System.Object sender, System.EventArgs e)
         {
-            if (intSourceCode == 21)
+            if (c78866c75315e40703da4114f768d2e97 == 21)
             {
                 Process.Start(new ProcessStartInfo("https://guide.example/source-21"));
                 return;
             }
-            if (intSourceCode == 18 || intSourceCode == 19)
+            if (c78866c75315e40703da4114f768d2e97 == 18 || c78866c75315e40703da4114f768d2e97 == 19)
             {
                 Process objProcess = Process.Start(new ProcessStartInfo("https://guide.example/source-18"));
             }
@@ -396,31 +394,31 @@ namespace QuadeRio
         }
         #endregion
 
-        #region --- Start button Click Event ---
-        private async void btnStart_Click(System.Object sender, System.EventArgs e)
+        #region --- Office 365 connect step (Office365Option) ---
+        private async void Office365Option()
         {
-            if (intSourceCode == 16)
+            if (c78866c75315e40703da4114f768d2e97 == 16)
             {
                 // Source 16 needs only the address because it signs in with OAuth; every other
                 // source also needs a password.
-                if (txtEmailsSource.Text.Trim() == string.Empty)
+                if (emailID.Text.Trim() == string.Empty)
                 {
                     String strTemp = "Please include Email Addresses to validat Access Credentials before starting Migration!";
                     MessageBoxButtons buttons = MessageBoxButtons.OK;
                     DialogResult result = MessageBox.Show(strTemp, strMessageBoxCaption, buttons, MessageBoxIcon.Exclamation);
-                    btnAllowfolders();
+                    ClearAllFields();
                     return;
                 }
             }
 
-            if (intSourceCode != 16)
+            if (c78866c75315e40703da4114f768d2e97 != 16)
             {
-                if (txtEmailsSource.Text.Trim() == string.Empty || txtEmailsourcePassword.Text.Trim() == string.Empty)
+                if (emailID.Text.Trim() == string.Empty || password.Text.Trim() == string.Empty)
                 {
                     String strTemp = "Please include Email Addresses and Password to validate Access Credentials before starting Migration!";
                     MessageBoxButtons buttons = MessageBoxButtons.OK;
                     DialogResult result = MessageBox.Show(strTemp, strMessageBoxCaption, buttons, MessageBoxIcon.Exclamation);
-                    btnAllowfolders();
+                    ClearAllFields();
                     return;
                 }
             }
@@ -432,12 +430,12 @@ namespace QuadeRio
                     // CustomMode(0) runs before the connection attempt and CustomMode(1) after the
                     // mailbox list loads; StandardMode(-1) is the path otherwise.
                     if (chkGGoogle.Checked)
-                        CustomMode(0);
+                        Action_UpdateExchangeUserList(0);
                     else
-                        StandardMode(-1);
+                        Action_MigrationStatus(-1);
 
                     NetworkCredential credential = null;
-                    if (intSourceCode == 16)
+                    if (c78866c75315e40703da4114f768d2e97 == 16)
                     {
                         // ServicePointManager is process-wide, so any nonzero setting is replaced
                         // by TLS 1.2 alone for every later connection. A zero value is left as it
@@ -448,7 +446,7 @@ namespace QuadeRio
                         // Source 16 signs in with an interactive OAuth prompt instead of a
                         // password, which is why its validation above needs only the address.
                         IPublicClientApplication objToken = PublicClientApplicationBuilder
-                         .Create(gmailclientid)
+                         .Create(strClientId)
                          .WithRedirectUri("http://localhost")
                          .WithAuthority(AzureCloudInstance.AzurePublic, "TENANT_ID", true)
                          .Build();
@@ -466,15 +464,15 @@ namespace QuadeRio
 
                         // The token credential and the client application are kept in fields so
                         // later calls can reuse them.
-                        ccCredentialvalue = new OAuthNetworkCredential(accessToken);
-                        objGetToken = objToken;
+                        xCred = new OAuthNetworkCredential(accessToken);
+                        app = objToken;
                     }
                     else
                     {
-                        String strEmail = txtEmailsSource.Text;
+                        String strEmail = emailID.Text;
                         // The empty third argument is the domain; the address itself is the user
                         // name.
-                        credential = new System.Net.NetworkCredential(strEmail, txtEmailsourcePassword.Text, "");
+                        credential = new System.Net.NetworkCredential(strEmail, password.Text, "");
                     }
 
                     List<string> strUrlList = new List<string>();
@@ -492,12 +490,12 @@ namespace QuadeRio
                     {
                         try
                         {
-                            if (intSourceCode == 16)
-                                Client = EWSClient.GetEWSClient(strUrlList[intC], ccCredentialvalue);
+                            if (c78866c75315e40703da4114f768d2e97 == 16)
+                                Client = EWSClient.GetEWSClient(strUrlList[intC], xCred);
                             else
                                 Client = EWSClient.GetEWSClient(strUrlList[intC], credential);
 
-                            strEWSUrl = strUrlList[intC];
+                            url = strUrlList[intC];
                             break;
                         }
                         catch
@@ -508,16 +506,16 @@ namespace QuadeRio
                     // If no endpoint connected and Client is still null, this throws and the inner
                     // catch shows the connection message.
                     Client.UseSlashAsFolderSeparator = true;
-                    objMailboxInfo = Client.GetMailboxInfo(txtEmailsSource.Text);
+                    mailbox = Client.GetMailboxInfo(emailID.Text);
                     if (Client == null)
                     {
                         String strTemp = "Unable to connect to the mail server, please check the Email Address and Password!";
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
                         MessageBox.Show(strTemp, strMessageBoxCaption, buttons, MessageBoxIcon.Exclamation);
-                        btnAllowfolders();
+                        ClearAllFields();
                         return;
                     }
-                    mailboxInfos = objMailboxInfo;
+                    exchangeCurrentMailboxInfo = mailbox;
                     if (chkGGoogle.Checked == true)
                     {
                         // On success with chkGGoogle checked, the handler returns before
@@ -525,9 +523,9 @@ namespace QuadeRio
                         // starts anyway.
                         try
                         {
-                            mailboxes = Client.GetMailboxes();
+                            aspContacts = Client.GetMailboxes();
                             bollGetmailbox = true;
-                            CustomMode(1);
+                            Action_UpdateExchangeUserList(1);
                             return;
                         }
                         catch
@@ -546,16 +544,16 @@ namespace QuadeRio
                         String strTemp = "Unable to connect to the mail server, please check the Email Address and Password!";
                         MessageBoxButtons buttons = MessageBoxButtons.OK;
                         DialogResult objConnect = MessageBox.Show(strTemp, strMessageBoxCaption, buttons, MessageBoxIcon.Exclamation);
-                        btnAllowfolders();
+                        ClearAllFields();
                         return;
                     }
                 }
-                StartExport();
+                StartExchangeThread();
             }
             catch (Exception)
             {
                 DialogResult result = MessageBox.Show("Email id/password is incorrect in picture!", strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                btnAllowfolders();
+                ClearAllFields();
             }
         }
         #endregion

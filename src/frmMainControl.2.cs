@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using Microsoft.Win32;
 using System.Diagnostics;
-using UseOffice;
-using NReco.PdfGenerator;
 using System.Security.Cryptography.X509Certificates;
 
 
@@ -42,14 +40,14 @@ namespace QuadeRio
                     // First Initialize Lotus Notes Session Variables
                     //------------------------------------------------------------------
 
-                    ndsLotusNotesSession = new Domino.NotesSessionClass();
+                    oNotesSession = new Domino.NotesSessionClass();
 
-                    ndsLotusNotesSession.Initialize("");
+                    oNotesSession.Initialize("");
 
                     // The NotesVersion text is reduced to digits for the template URL below. For
                     // example, "8.5.3" becomes "8.5" and then "85", and "9.0.1" becomes "9.0" and
                     // then "9".
-                    strLotusNotesVersion = ndsLotusNotesSession.NotesVersion;
+                    strLotusNotesVersion = oNotesSession.NotesVersion;
                     strLotusNotesVersion = strLotusNotesVersion.Replace(FileImportMain.strLANGSTR313, ""); 
                     // Text shorter than three characters throws here and lands in the catch below,
                     // which aborts the whole import.
@@ -64,7 +62,7 @@ namespace QuadeRio
                 {
                     strErrMsg = "Unable to initialize the Lotus Notes session.";
                     TopMostMessageBox.Show(strErrMsg, strMessageBoxCaption, MessageBoxButtons.OK);
-                    EnableControls();
+                    ClearAllFields();
                     return;
                 }
 
@@ -79,7 +77,7 @@ namespace QuadeRio
                     {
                         // Cancel is checked only between files, so a file already being imported
                         // runs to the end.
-                        if (blCancel == true)
+                        if (c92ca4476c0a49bf9d2f6127427875024 == true)
                         {
                             break;
                         }
@@ -138,11 +136,11 @@ namespace QuadeRio
                             {
                                 // strNotesDBURL is a field set here with a ".box.nsf" suffix; the
                                 // database actually created is at xstrNotesFileName.
-                                strNotesDBURL = txtDestinationFileName.Text + "\\" + strSourceFolderName + "\\" + strDestinationFolderName + ".box.nsf";
-                                xstrNotesFileName = txtDestinationFileName.Text + "\\" + strSourceFolderName + "\\" + strDestinationFolderName + ".nsf";
+                                strNotesDBURL = txtDestinationPath.Text + "\\" + strSourceFolderName + "\\" + strDestinationFolderName + ".box.nsf";
+                                xstrNotesFileName = txtDestinationPath.Text + "\\" + strSourceFolderName + "\\" + strDestinationFolderName + ".nsf";
 
                                 strNotesMailDatabaseURL = "notes://" + xstrLotusNotesMajorVersion + "/" + FileImportMain.strLANGSTR314 + ".nsf";
-                                dbTemp = ndsLotusNotesSession.GetDatabase("", strNotesMailDatabaseURL, true);
+                                dbTemp = oNotesSession.GetDatabase("", strNotesMailDatabaseURL, true);
                                 // Inheritance from the template is on (third argument true).
                                 ndsMailDatabase = dbTemp.CreateFromTemplate("", xstrNotesFileName, true, 0);
                                 ndsMailDatabase.GrantAccess(FileImportMain.strLANGSTR319, Domino.ACLLEVEL.ACLLEVEL_READER);
@@ -150,10 +148,10 @@ namespace QuadeRio
                             }
                             else
                             {
-                                strNotesDBURL = txtDestinationFileName.Text + "\\" + strDestinationFolderName + ".box.nsf";
-                                xstrNotesFileName = txtDestinationFileName.Text + "\\" + strDestinationFolderName + ".nsf";
+                                strNotesDBURL = txtDestinationPath.Text + "\\" + strDestinationFolderName + ".box.nsf";
+                                xstrNotesFileName = txtDestinationPath.Text + "\\" + strDestinationFolderName + ".nsf";
                                 strNotesMailDatabaseURL = "notes://" + xstrLotusNotesMajorVersion + "/" + FileImportMain.strLANGSTR314 + ".nsf";
-                                dbTemp = ndsLotusNotesSession.GetDatabase("", strNotesMailDatabaseURL, true);
+                                dbTemp = oNotesSession.GetDatabase("", strNotesMailDatabaseURL, true);
                                 ndsMailDatabase = dbTemp.CreateFromTemplate("", xstrNotesFileName, true, 0);
                                 ndsMailDatabase.GrantAccess(FileImportMain.strLANGSTR319, Domino.ACLLEVEL.ACLLEVEL_READER);
                             }
@@ -183,7 +181,7 @@ namespace QuadeRio
                 }
                 try
                 {
-                    ndsLotusNotesSession = null;
+                    oNotesSession = null;
                 }
                 catch
                 {
@@ -192,24 +190,24 @@ namespace QuadeRio
                 string strMessage;
                 
                 // The summary text depends on whether the loop ended through cancel.
-                if (blCancel == true)
+                if (c92ca4476c0a49bf9d2f6127427875024 == true)
                     strMessage = FileImportMain.strLANGSTR539;
                 else
                     strMessage = FileImportMain.strLANGSTR540;
-                strMessage = strMessage + FileImportMain.strLANGSTR309 + txtDestinationFileName.Text.Trim();
+                strMessage = strMessage + FileImportMain.strLANGSTR309 + txtDestinationPath.Text.Trim();
        
                 try
                 {
                     string strMsg;
-                    strMsg = FileImportMain.strLANGSTR489 + txtDestinationFileName.Text.Trim();
-                    CreateLogFile(strMsg);
-                    if (blCancel == true)
+                    strMsg = FileImportMain.strLANGSTR489 + txtDestinationPath.Text.Trim();
+                    WriteToReportFile(strMsg);
+                    if (c92ca4476c0a49bf9d2f6127427875024 == true)
                     {
-                        CreateLogFile(FileImportMain.strLANGSTR490);
+                        WriteToReportFile(FileImportMain.strLANGSTR490);
                     }
                     else
                     {
-                        CreateLogFile(FileImportMain.strLANGSTR491);
+                        WriteToReportFile(FileImportMain.strLANGSTR491);
                     }
                 }
                 catch
@@ -218,10 +216,10 @@ namespace QuadeRio
                 }
                 
                 string sPath;
-                string strSelectedDirectoryName = txtDestinationFileName.Text;
+                string strSelectedDirectoryName = txtDestinationPath.Text;
                 // Controls are re-enabled before the blocking message box, so the form is usable
                 // once it closes.
-                EnableControls();
+                ClearAllFields();
                 System.Windows.Forms.DialogResult result = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
                 if (blDemo == true)
                 {
@@ -245,7 +243,7 @@ namespace QuadeRio
 			catch(System.Exception e)
 			{
                 MessageBox.Show(e.Message);
-                EnableControls();
+                ClearAllFields();
             }
         }
 

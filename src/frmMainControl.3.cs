@@ -26,7 +26,7 @@ namespace QuadeRio
 					{
 						// Abort is checked only between files, so the file in progress always
 						// finishes.
-						if (this.blAbort == true)
+						if (this.c92ca4476c0a49bf9d2f6127427875024 == true)
 						{
 							break;
 						}
@@ -84,7 +84,7 @@ namespace QuadeRio
 						string strFldName = "";
 						if (strSelectedFolder.Length > 0)
 						{
-							strFldName = this.txtDestFolder.Text.ToString()
+							strFldName = this.txtDestinationPath.Text.ToString()
 								+ Constants.standard_backslash
 								+ strSelectedFolder
 								+ Constants.standard_backslash
@@ -92,7 +92,7 @@ namespace QuadeRio
 						}
 						else
 						{
-							strFldName = this.txtDestFolder.Text.ToString() + Constants.standard_backslash + strDstFolder;
+							strFldName = this.txtDestinationPath.Text.ToString() + Constants.standard_backslash + strDstFolder;
 						}
 						this.strCurrentDestinationFolder = strFldName;
 
@@ -107,7 +107,7 @@ namespace QuadeRio
 							{
 								// objMailboxInfo must already be set, or the resulting exception
 								// ends the run.
-								strRoot = this.objMailboxInfo.RootUri;
+								strRoot = this.mailbox.RootUri;
 							}
 							else
 							{
@@ -119,12 +119,12 @@ namespace QuadeRio
 							if (this.chkOverwrite.Checked)
 							{
 								// get the folder and not create it if it does not exist
-								this.objFolderInfo = objClient.GetFolderInfo(strRoot);
+								this.destinationFolderInfo = objClient.GetFolderInfo(strRoot);
 							}
 							else
 							{
 								// get folder if it exists or create one if it does not exist
-								this.objFolderInfo = objClient.CreateFolder(strRoot, strFldName);
+								this.destinationFolderInfo = objClient.CreateFolder(strRoot, strFldName);
 
 							}
 						}
@@ -212,7 +212,7 @@ namespace QuadeRio
 										// This replaces the shared mailbox info so that the
 										// public-folder root below is taken from the impersonated
 										// mailbox.
-										objMailboxInfo = objMboxInfo;
+										mailbox = objMboxInfo;
 
 										// if new mailbox then write status
 										string strCurrentMailbox = strAdminUsername;
@@ -225,9 +225,9 @@ namespace QuadeRio
 													string strLogText = string.Empty;
 													strLogText = Constants.strLogItemCreatingPstWithExtension + strMboxname;
 
-													this.ExceptionLogger(strLogText);
+													this.WriteToReportFile(strLogText);
 													strLogText = Constants.strLogSourceOfPst + strCurrentMailbox;
-													this.ExceptionLogger(strLogText);
+													this.WriteToReportFile(strLogText);
 
 												}
 												catch
@@ -257,7 +257,7 @@ namespace QuadeRio
 								string strRoot = string.Empty;
 								if (this.chkPublicFolders.Checked)
 								{
-									strRoot = this.objMailboxInfo.RootUri;
+									strRoot = this.mailbox.RootUri;
 								}
 								else
 								{
@@ -266,14 +266,14 @@ namespace QuadeRio
 
 								if (this.chkOverwrite.Checked)
 								{
-									this.objFolderInfo = objClient.GetFolderInfo(strRoot);
+									this.destinationFolderInfo = objClient.GetFolderInfo(strRoot);
 								}
 								else
 								{
 									// FolderExists returns the folder through the out parameter,
 									// and the folder is created only when none was found.
-									objClient.FolderExists(strRoot, strFldName, out this.objFolderInfo);
-									if (this.objFolderInfo == null) this.objFolderInfo = objClient.CreateFolder(strRoot, strFldName);
+									objClient.FolderExists(strRoot, strFldName, out this.destinationFolderInfo);
+									if (this.destinationFolderInfo == null) this.destinationFolderInfo = objClient.CreateFolder(strRoot, strFldName);
 								}
 							}
 							catch
@@ -290,19 +290,19 @@ namespace QuadeRio
 						// dispose or report follows.
 						System.Windows.Forms.MessageBox.Show(ex.Message);
 
-						this.HideLoaderControl();
+						this.ClearAllFields();
 
 						return;
 					}
 				}
 
 				// The PST object is released only after all files have been processed.
-				if (this.objPst != null) this.objPst.Dispose();
+				if (this.pst != null) this.pst.Dispose();
 
 				// write completion message
 				string strFolderMigrationCompleteMessage;
 				string strDestination;
-				if (this.blAbort)
+				if (this.c92ca4476c0a49bf9d2f6127427875024)
 				{
 					strFolderMigrationCompleteMessage = Constants.FolderMigrationCompleteMessageOverWritable;
 				}
@@ -311,7 +311,7 @@ namespace QuadeRio
 					strFolderMigrationCompleteMessage = Constants.FolderMigrationCompleteMessage;
 				}
 
-				strDestination = txtDestFolder.Text.Trim();
+				strDestination = txtDestinationPath.Text.Trim();
 				// Overwrite imports into the root, so the destination name is left out of the
 				// message and the log.
 				if (this.chkOverwrite.Checked)
@@ -324,21 +324,21 @@ namespace QuadeRio
 				try
 				{
 					string strLogText = Constants.logEnd + strDestination;
-					this.ExceptionLogger(strLogText);
-					if (this.blAbort)
+					this.WriteToReportFile(strLogText);
+					if (this.c92ca4476c0a49bf9d2f6127427875024)
 					{
-						this.ExceptionLogger(Constants.strLogMigrationAbortedText);
+						this.WriteToReportFile(Constants.strLogMigrationAbortedText);
 					}
 					else
 					{
-						this.ExceptionLogger(Constants.strLogMigrationCompleteText);
+						this.WriteToReportFile(Constants.strLogMigrationCompleteText);
 					}
 				}
 				catch
 				{
 				}
 				// migration finished, hide page loader
-				HideLoaderControl();
+				ClearAllFields();
 				DialogResult intMsgBoxResult = TopMostMessageBox.Show(strFolderMigrationCompleteMessage, this.strMessageBoxCaption);
 
 				// Trial licenses get a second notice after the completion dialog.
@@ -365,7 +365,7 @@ namespace QuadeRio
 			catch (System.Exception ex)
 			{
 				System.Windows.Forms.MessageBox.Show(ex.Message);
-				this.HideLoaderControl();
+				this.ClearAllFields();
 			}
 		}
 		/// <summary>
@@ -385,7 +385,7 @@ namespace QuadeRio
 				{
 					try
 					{
-						if (this.blAbort == true)
+						if (this.c92ca4476c0a49bf9d2f6127427875024 == true)
 						{
 							break;
 						}
@@ -433,7 +433,7 @@ namespace QuadeRio
 						string strFldName = "";
 						if (strSelectedFolder.Length > 0)
 						{
-							strFldName = this.txtDestFolder.Text.ToString()
+							strFldName = this.txtDestinationPath.Text.ToString()
 								+ Constants.standard_backslash
 								+ strSelectedFolder
 								+ Constants.standard_backslash
@@ -441,7 +441,7 @@ namespace QuadeRio
 						}
 						else
 						{
-							strFldName = this.txtDestFolder.Text.ToString() + Constants.standard_backslash + strDstFolder;
+							strFldName = this.txtDestinationPath.Text.ToString() + Constants.standard_backslash + strDstFolder;
 						}
 						this.strCurrentDestinationFolder = strFldName;
 
@@ -452,7 +452,7 @@ namespace QuadeRio
 							string strRoot = string.Empty;
 							if (this.chkPublicFolders.Checked)
 							{
-								strRoot = this.objMailboxInfo.RootUri;
+								strRoot = this.mailbox.RootUri;
 							}
 							else
 							{
@@ -462,12 +462,12 @@ namespace QuadeRio
 							if (this.chkOverwrite.Checked)
 							{
 								// get the folder and not create it if it does not exist
-								this.objFolderInfo = objClient.GetFolderInfo(strRoot);
+								this.destinationFolderInfo = objClient.GetFolderInfo(strRoot);
 							}
 							else
 							{
 								// get folder if it exists or create one if it does not exist
-								this.objFolderInfo = objClient.CreateFolder(strRoot, strFldName);
+								this.destinationFolderInfo = objClient.CreateFolder(strRoot, strFldName);
 
 							}
 						}
@@ -531,7 +531,7 @@ namespace QuadeRio
 
 										// get the destination mailbox info
 										Aspose.Email.Clients.Exchange.ExchangeMailboxInfo objMboxInfo = this.Client.GetMailboxInfo(strAdminUsername);
-										objMailboxInfo = objMboxInfo;
+										mailbox = objMboxInfo;
 
 										// if new mailbox then write status
 										string strCurrentMailbox = strAdminUsername;
@@ -543,9 +543,9 @@ namespace QuadeRio
 												{
 													string strLogText = string.Empty;
 													strLogText = Constants.strLogItemCreatingPstWithExtension + strMboxname;
-													this.ExceptionLogger(strLogText);
+													this.WriteToReportFile(strLogText);
 													strLogText = Constants.strLogSourceOfPst + strCurrentMailbox;
-													this.ExceptionLogger(strLogText);
+													this.WriteToReportFile(strLogText);
 												}
 												catch
 												{
@@ -573,7 +573,7 @@ namespace QuadeRio
 								string strRoot = string.Empty;
 								if (this.chkPublicFolders.Checked)
 								{
-									strRoot = this.objMailboxInfo.RootUri;
+									strRoot = this.mailbox.RootUri;
 								}
 								else
 								{
@@ -582,14 +582,14 @@ namespace QuadeRio
 
 								if (this.chkOverwrite.Checked)
 								{
-									this.objFolderInfo = objClient.GetFolderInfo(strRoot);
+									this.destinationFolderInfo = objClient.GetFolderInfo(strRoot);
 								}
 								else
 								{
 									// FolderExists returns the folder through the out parameter,
 									// and the folder is created only when none was found.
-									objClient.FolderExists(strRoot, strFldName, out this.objFolderInfo);
-									if (this.objFolderInfo == null) this.objFolderInfo = objClient.CreateFolder(strRoot, strFldName);
+									objClient.FolderExists(strRoot, strFldName, out this.destinationFolderInfo);
+									if (this.destinationFolderInfo == null) this.destinationFolderInfo = objClient.CreateFolder(strRoot, strFldName);
 								}
 							}
 							catch
@@ -606,18 +606,18 @@ namespace QuadeRio
 						// dispose or report follows.
 						System.Windows.Forms.MessageBox.Show(ex.Message);
 
-						this.HideLoaderControl();
+						this.ClearAllFields();
 
 						return;
 					}
 				}
 
-				if (this.objPst != null) this.objPst.Dispose();
+				if (this.pst != null) this.pst.Dispose();
 
 				// write completion message
 				string strFolderMigrationCompleteMessage;
 				string strDestination;
-				if (this.blAbort)
+				if (this.c92ca4476c0a49bf9d2f6127427875024)
 				{
 					strFolderMigrationCompleteMessage = Constants.FolderMigrationCompleteMessageOverWritable;
 				}
@@ -626,7 +626,7 @@ namespace QuadeRio
 					strFolderMigrationCompleteMessage = Constants.FolderMigrationCompleteMessage;
 				}
 
-				strDestination = txtDestFolder.Text.Trim();
+				strDestination = txtDestinationPath.Text.Trim();
 				// Overwrite imports into the root, so the destination name is left out of the
 				// message and the log.
 				if (this.chkOverwrite.Checked)
@@ -639,21 +639,21 @@ namespace QuadeRio
 				try
 				{
 					string strLogText = Constants.logEnd + strDestination;
-					this.ExceptionLogger(strLogText);
-					if (this.blAbort)
+					this.WriteToReportFile(strLogText);
+					if (this.c92ca4476c0a49bf9d2f6127427875024)
 					{
-						this.ExceptionLogger(Constants.strLogMigrationAbortedText);
+						this.WriteToReportFile(Constants.strLogMigrationAbortedText);
 					}
 					else
 					{
-						this.ExceptionLogger(Constants.strLogMigrationCompleteText);
+						this.WriteToReportFile(Constants.strLogMigrationCompleteText);
 					}
 				}
 				catch
 				{
 				}
 
-				HideLoaderControl();
+				ClearAllFields();
 				DialogResult intResult = TopMostMessageBox.Show(strFolderMigrationCompleteMessage, this.strMessageBoxCaption);
 
 				if (this.blDemo == true)
@@ -680,7 +680,7 @@ namespace QuadeRio
 			{
 				System.Windows.Forms.DialogResult intResult = System.Windows.Forms.MessageBox.Show(ex.Message);
 
-				this.HideLoaderControl();
+				this.ClearAllFields();
 			}
 		}
 	}

@@ -5,23 +5,18 @@ using System.Windows.Forms;
 
 using Aspose.Email;
 using Aspose.Email.Storage.Pst;
-using Aspose.Email.PdfExtensions;
 using Aspose.Email.Mapi;
 using Aspose.Email.Clients;
 using Aspose.Email.Clients.Imap;
 using Aspose.Email.Clients.Exchange;
 using Aspose.Email.Clients.Exchange.WebService;
-using Aspose.Email.Tools.Converters;
 using System.Security.Cryptography.X509Certificates;
-using NReco.PdfGenerator;
 
 using iTextSharp.text.pdf;
 using System.Diagnostics;
 
 using Microsoft.Identity.Client;
 
-using Interop.Domino;
-using UseOffice;
 using SharpCompress.Archives;
 using SharpCompress.Common;
 
@@ -57,7 +52,7 @@ namespace QuadeRio
                         if (cf7be18715879eec567e2a2c7a69e5f60.Checked && (cf7be18715879eec567e2a2c7a69e5f60.Visible))
                         {
                             #region "MdaemonDomainUserSettings"
-                            AddStatus(-1);
+                            Action_MigrationStatus(-1);
                             // Any exception in this region is swallowed, and the file is still
                             // uploaded with the login values already held.
                             try
@@ -83,7 +78,7 @@ namespace QuadeRio
                                         string strUserName = MdaemonUsers[j];
                                         if (strUserFolderName.ToLower().Equals(strUserName.ToLower()))
                                         {
-                                            strEmailId = ca8497dd74418439a2e712ed7268896b6[j];
+                                            strEmailId = MdaemonUsersMapped[j];
                                             break;
                                         }
                                     }
@@ -102,17 +97,17 @@ namespace QuadeRio
                                         // cacef29c784adcc4ebf8ef8d2391e9ce8 are read in parallel
                                         // by index, and the first exact, case-sensitive match is
                                         // taken.
-                                        for (j = 0; j < cf227bcc7f2f10eb7a0488e4a4cb81680.Count; j++)
+                                        for (j = 0; j < strTargetEmailID.Count; j++)
                                         {
-                                            if (strEmailId == cf227bcc7f2f10eb7a0488e4a4cb81680[j])
+                                            if (strEmailId == strTargetEmailID[j])
                                             {
                                                 blAuthFound = true;
                                                 // These two fields become the user name and password
                                                 // arguments of the ImapClient below. They persist
                                                 // into later files until another match replaces
                                                 // them.
-                                                c69fde7c8395be05b1e9da2f35f455ede = cf227bcc7f2f10eb7a0488e4a4cb81680[j];
-                                                c2f4a01f1a3c3af26bcdf97a321c87a3c = cacef29c784adcc4ebf8ef8d2391e9ce8[j];
+                                                strEmailUserId = strTargetEmailID[j];
+                                                c2f4a01f1a3c3af26bcdf97a321c87a3c = strTargetPassword[j];
                                                 break;
                                             }
                                         }
@@ -131,11 +126,11 @@ namespace QuadeRio
                                                     string strMesg = string.Empty;
                                                     strMesg = StringArray2[153];
                                                     strMesg += "  " + strUserFolderName;
-                                                    AppendText(strMesg);
+                                                    WriteToReportFile(strMesg);
 
                                                     strMesg = StringArray2[154];
                                                     strMesg += "  " + strTempEmail;
-                                                    AppendText(strMesg);
+                                                    WriteToReportFile(strMesg);
                                                 }
                                                 catch { }
                                             }
@@ -153,10 +148,10 @@ namespace QuadeRio
 
                         // A new client is made for each file and disposed after that file's
                         // upload.
-                        objClient = new Aspose.Email.Clients.Imap.ImapClient(c989fc1e43d177200987a59b26b4b089e, cb1c10e401d6b144d9200d5ca422baf50, c69fde7c8395be05b1e9da2f35f455ede, c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                        objClient = new Aspose.Email.Clients.Imap.ImapClient(strMdaemonServerName, _iPort, strEmailUserId, c2f4a01f1a3c3af26bcdf97a321c87a3c);
                         // 400000 ms is about 6.7 minutes.
                         objClient.Timeout = 400000;
-                        string strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+                        string strFolderName = txtDestinationPath.Text.ToString();
 
                         // Once c92ca4476c0a49bf9d2f6127427875024 is set, no further files are
                         // processed, and the summary uses StringArray1[112] in place of [131].
@@ -217,7 +212,7 @@ namespace QuadeRio
                                 // give "Migrated\alice\Inbox". Mode 22 discards this and uploads
                                 // straight into the base folder without creating anything.
                                 strFolderName = strFolderName + @"\" + strTemp + @"\" + folderPath;
-                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = txtDestinationPath.Text.ToString();
                                 else if (!objClient.ExistFolder(strFolderName))
                                 {
                                     objClient.CreateFolder(strFolderName);
@@ -228,7 +223,7 @@ namespace QuadeRio
                                 // Without a strTemp part the target is base plus folderPath, e.g.
                                 // "Migrated\Inbox".
                                 strFolderName = strFolderName + @"\" + folderPath;
-                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = cd27d005e28587409f4754da28ee1bf64.Text.ToString();
+                                if (c78866c75315e40703da4114f768d2e97 == 22) strFolderName = txtDestinationPath.Text.ToString();
                                 else if (!objClient.ExistFolder(strFolderName))
                                 {
                                     objClient.CreateFolder(strFolderName);
@@ -249,20 +244,20 @@ namespace QuadeRio
                     catch (Exception ex)
                     {
                         MessageBox.Show(ex.Message);
-                        EndControls();
+                        ClearAllFields();
                         return;
                     }
                 }
                 // This is disposed once after all files, not per file.
-                if (cb5a34cd6249d957bd05ddd3126513499 != null)
-                    cb5a34cd6249d957bd05ddd3126513499.Dispose();
+                if (pst != null)
+                    pst.Dispose();
                 string strMessage;
                 if (c92ca4476c0a49bf9d2f6127427875024 == true) strMessage = StringArray1[112];
                 else strMessage = StringArray1[131];
 
                 // The trimmed text of cd27d005e28587409f4754da28ee1bf64 is appended to both the
                 // dialog and the log messages.
-                string stFolderCount = cd27d005e28587409f4754da28ee1bf64.Text.Trim();
+                string stFolderCount = txtDestinationPath.Text.Trim();
                 // Only modes 18, 19, 21, 22 and 23 add a suffix. Any other value leaves the base
                 // message as it is.
                 if (c78866c75315e40703da4114f768d2e97 == 18) strMessage += StringArray2[155] + stFolderCount;
@@ -284,26 +279,26 @@ namespace QuadeRio
                     else if (c78866c75315e40703da4114f768d2e97 == 22) stTransferOption = StringArray2[163] + stFolderCount;
                     else if (c78866c75315e40703da4114f768d2e97 == 23) stTransferOption = StringArray2[164] + stFolderCount;
 
-                    AppendText(stTransferOption);
+                    WriteToReportFile(stTransferOption);
 
                     if (c92ca4476c0a49bf9d2f6127427875024 == true)
-                        AppendText(StringArray1[112]);
+                        WriteToReportFile(StringArray1[112]);
                     else
-                        AppendText(StringArray1[131]);
+                        WriteToReportFile(StringArray1[131]);
                 }
                 catch
                 {
 
                 }
 
-                EndControls();
+                ClearAllFields();
                 DialogResult dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
                 // In demo mode a second notice follows, and c5b8f1c08470a69b0167bdcaca31f5d44
                 // picks its text.
                 if (blDemo)
                 {
-                    if (c5b8f1c08470a69b0167bdcaca31f5d44)
+                    if (blRegister)
                         strMessage = StringArray2[165];
                     else
                         strMessage = StringArray2[166];
@@ -323,7 +318,7 @@ namespace QuadeRio
                 // Errors outside the per-file handling show the message and end the controls. No
                 // summary or results file follows.
                 System.Windows.Forms.DialogResult result1 = MessageBox.Show(ex.Message);
-                EndControls();
+                ClearAllFields();
             }
         }
 

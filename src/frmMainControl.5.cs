@@ -14,14 +14,14 @@ namespace QuadeRio
 			{
 				// Cleared first so the Dispose after the loop only touches a store created in this
 				// run.
-				cb5a34cd6249d957bd05ddd3126513499 = null;
-				if (!cfdf09471258c55ed1dc027655c376c36.Checked)
+				pst = null;
+				if (!chkSeparateFiles.Checked)
 				{
 					// Combined mode: one store is created before the loop and every source is
 					// added to it.
-					cb5a34cd6249d957bd05ddd3126513499 = PersonalStorage.Create(cd27d005e28587409f4754da28ee1bf64.Text.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+					pst = PersonalStorage.Create(txtDestinationPath.Text.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
 
-					cb5a34cd6249d957bd05ddd3126513499.Store.ChangeDisplayName(c8c548111a3d8910df4b39e3edda24a56.FileName);
+					pst.Store.ChangeDisplayName(saveFileDialogOutput.FileName);
 				}
 
 				for (int i1 = 0; i1 < srcMboxFiles.Count; i1++)
@@ -44,14 +44,14 @@ namespace QuadeRio
 								strSourceFile = strSourceFile.Substring(0, strSourceFile.Length - 4);
 						}
 						Aspose.Email.Storage.Pst.FolderInfo myFolder = null;
-						if (cfdf09471258c55ed1dc027655c376c36.Checked)
+						if (chkSeparateFiles.Checked)
 						{
 							// Only one per-source store is open at a time; the previous one is
 							// disposed before the next is created.
-							if (cb5a34cd6249d957bd05ddd3126513499 != null)
-								cb5a34cd6249d957bd05ddd3126513499.Dispose();
+							if (pst != null)
+								pst.Dispose();
 
-							string path = this.cd27d005e28587409f4754da28ee1bf64.Text.Substring(0, this.cd27d005e28587409f4754da28ee1bf64.Text.Length - 4);
+							string path = this.txtDestinationPath.Text.Substring(0, this.txtDestinationPath.Text.Length - 4);
 							path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
 							if (File.Exists(path))
 							{
@@ -60,7 +60,7 @@ namespace QuadeRio
 								// taken paths the last one is used anyway.
 								for (int ik = 0; ik < 100; ik++)
 								{
-									path = this.cd27d005e28587409f4754da28ee1bf64.Text.Substring(0, this.cd27d005e28587409f4754da28ee1bf64.Text.Length - 4);
+									path = this.txtDestinationPath.Text.Substring(0, this.txtDestinationPath.Text.Length - 4);
 									strSourceFile += A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + ik.ToString();
 									path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
 
@@ -71,10 +71,10 @@ namespace QuadeRio
 								}
 							}
 
-							string strTempDestDatabaseFilename = c8c548111a3d8910df4b39e3edda24a56.FileName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile;
-							cb5a34cd6249d957bd05ddd3126513499 = PersonalStorage.Create(path.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
-							cb5a34cd6249d957bd05ddd3126513499.Store.ChangeDisplayName(strTempDestDatabaseFilename);
-							myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder;
+							string strTempDestDatabaseFilename = saveFileDialogOutput.FileName + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile;
+							pst = PersonalStorage.Create(path.Trim(), Aspose.Email.Storage.Pst.FileFormatVersion.Unicode);
+							pst.Store.ChangeDisplayName(strTempDestDatabaseFilename);
+							myFolder = pst.RootFolder;
 						}
 						else
 						{
@@ -82,7 +82,7 @@ namespace QuadeRio
 							{
 								try
 								{
-									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder;
+									myFolder = pst.RootFolder;
 								}
 								catch
 								{
@@ -94,12 +94,12 @@ namespace QuadeRio
 								{
 									// If adding the subfolder fails, it is retried once with the
 									// loop index appended; a second failure skips this source.
-									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder.AddSubFolder(strSourceFile);
+									myFolder = pst.RootFolder.AddSubFolder(strSourceFile);
 								}
 								catch
 								{
 									strSourceFile = strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + i1.ToString();
-									myFolder = cb5a34cd6249d957bd05ddd3126513499.RootFolder.AddSubFolder(strSourceFile);
+									myFolder = pst.RootFolder.AddSubFolder(strSourceFile);
 								}
 							}
 						}
@@ -111,8 +111,8 @@ namespace QuadeRio
 					}
 				}
 				// Disposes the combined store, or the last per-source store.
-				if (cb5a34cd6249d957bd05ddd3126513499 != null)
-					cb5a34cd6249d957bd05ddd3126513499.Dispose();
+				if (pst != null)
+					pst.Dispose();
 
 				string strTmp;
 				if (c92ca4476c0a49bf9d2f6127427875024)
@@ -120,8 +120,8 @@ namespace QuadeRio
 				else
 					strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5856);
 
-				string strFile = cd27d005e28587409f4754da28ee1bf64.Text.Trim();
-				if (cfdf09471258c55ed1dc027655c376c36.Checked)
+				string strFile = txtDestinationPath.Text.Trim();
+				if (chkSeparateFiles.Checked)
 				{
 					strFile = strFile.Substring(0, strFile.Length - 4);
 					strFile = strFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9862);
@@ -133,14 +133,14 @@ namespace QuadeRio
 				try
 				{
 					strFileToStart = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5992) + strFile;
-					StartProcess(strFileToStart);
+					WriteToReportFile(strFileToStart);
 					if (c92ca4476c0a49bf9d2f6127427875024)
 					{
-						StartProcess(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6031));
+						WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6031));
 					}
 					else
 					{
-						StartProcess(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6086));
+						WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6086));
 					}
 				}
 				catch
@@ -148,21 +148,21 @@ namespace QuadeRio
 				}
 
 				string strDestination = String.Empty;
-				int intLength = cd27d005e28587409f4754da28ee1bf64.Text.LastIndexOf('\\');
+				int intLength = txtDestinationPath.Text.LastIndexOf('\\');
 				// Keeps the folder with its trailing backslash; with no backslash it stays empty,
 				// and the folder is not opened.
 				if (intLength != -1)
 				{
-					strDestination = cd27d005e28587409f4754da28ee1bf64.Text.Substring(0);
+					strDestination = txtDestinationPath.Text.Substring(0);
 					strDestination = strDestination.Remove(intLength + 1);
 				}
 
-				CleanUp();
+				ClearAllFields();
 
 				TopMostMessageBox.Show(strTmp, this.strMessageBoxCaption);
 				if (blDemo)
 				{
-					if (c5b8f1c08470a69b0167bdcaca31f5d44)
+					if (blRegister)
 						strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6171);
 					else
 						strTmp = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6383);
@@ -182,7 +182,7 @@ namespace QuadeRio
 			catch (System.Exception eX)
 			{
 				DialogResult retsult = MessageBox.Show(eX.Message);
-				CleanUp();
+				ClearAllFields();
 			}
 		}
 	}

@@ -683,14 +683,14 @@ namespace QuadeRio
                                                     taskItem.Status = MapiTaskStatus.NotStarted;
                                                     break;
                                                 case "AZ_WAITING":
-                                                    taskItem.Status = MapiTaskStatus.WaitingOnOther;
+                                                    taskItem.Status = MapiTaskStatus.Waiting;
                                                     break;
                                             }
                                         }
 
                                         // The task is added whether or not the optional fields
                                         // above could be set.
-                                        listTaskItem.Add(taskItem);
+                                        mapiTaskCollection.Add(taskItem);
 
 
                                     }
@@ -699,7 +699,7 @@ namespace QuadeRio
                                         DateTime StartDtTmp = Convert.ToDateTime(sDtStart);
                                         DateTime EndDtTmp = Convert.ToDateTime(sDtEnd);
                                         MapiTask taskItem = new MapiTask(subject, string.Empty, StartDtTmp, EndDtTmp);
-                                        listTaskItem.Add(taskItem);
+                                        mapiTaskCollection.Add(taskItem);
                                     }
 
                                     // 15 is returned after a task has been added; any failure

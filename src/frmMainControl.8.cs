@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Web;
 using Aspose.Email;
 using Aspose.Email.Mapi;
-using Aspose.Email.Mime;
 using Aspose.Email.Storage.Pst;
 namespace QuadeRio
 {

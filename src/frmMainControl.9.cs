@@ -18,7 +18,6 @@ namespace QuadeRio
         private TextBox emailID;
         private string url;
 
-        public IEWSClient Client { get; set; }
 
         private void refreshToken()
         {

@@ -350,7 +350,7 @@ namespace QuadeRio
             cmbSaveAs.SelectedIndex = 0;
             // This mirrors cmbSaveAs.SelectedIndex. It is set before the edition trimming below,
             // which leaves index 0 untouched.
-            iSaveAsIndex = 0;
+            c78866c75315e40703da4114f768d2e97 = 0;
 
             cmbSubOption.Visible = false;
             lblSubOption.Visible = false;

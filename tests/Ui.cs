@@ -43,5 +43,27 @@ namespace QuadeRio.Tests
             for (int i = 0; i < 20; i++)
                 Application.DoEvents();
         }
+
+        /// <summary>Lets the message loop run until the condition holds or the time is up.</summary>
+        public static bool Until(Func<bool> condition, int seconds = 30)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end)
+                    return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
+        /// <summary>A folder under the temp folder that is new and empty.</summary>
+        public static string NewFolder()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "quaderio-test-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            System.IO.Directory.CreateDirectory(path);
+            return path;
+        }
     }
 }

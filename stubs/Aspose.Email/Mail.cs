@@ -95,6 +95,12 @@ namespace Aspose.Email
         internal string MediaType { get; }
     }
 
+    public class SaveOptions
+    {
+        /// <summary>An Outlook message file (.msg), written through MsgKit.</summary>
+        public static SaveOptions DefaultMsgUnicode { get; } = new SaveOptions();
+    }
+
     public class MailMessage
     {
         public MailMessage()
@@ -204,6 +210,17 @@ namespace Aspose.Email
         public void Save(Stream stream)
         {
             ToMime().WriteTo(stream);
+        }
+
+        public void Save(string path, SaveOptions options)
+        {
+            using (MemoryStream eml = new MemoryStream())
+            using (FileStream msg = File.Create(path))
+            {
+                Save(eml);
+                eml.Position = 0;
+                MsgKit.Converter.ConvertEmlToMsg(eml, msg);
+            }
         }
     }
 }

@@ -40,7 +40,7 @@ namespace Aspose.Email.Mapi
 
     public class MapiMessage : IMapiMessageItem
     {
-        private MailMessage source;
+        internal MailMessage Source { get; private set; }
 
         public string Subject { get; private set; }
         public string Body { get; private set; }
@@ -63,7 +63,7 @@ namespace Aspose.Email.Mapi
         {
             MapiMessage mapi = new MapiMessage
             {
-                source = message,
+                Source = message,
                 Subject = message.Subject,
                 Body = message.Body,
                 BodyHtml = message.HtmlBody,
@@ -87,7 +87,7 @@ namespace Aspose.Email.Mapi
         /// <summary>A message carrying a calendar part is that calendar item; any other stays a message.</summary>
         public IMapiMessageItem ToMapiMessageItem()
         {
-            AlternateView calendar = source.AlternateViews.FirstOrDefault(v => v.MediaType == "text/calendar");
+            AlternateView calendar = Source.AlternateViews.FirstOrDefault(v => v.MediaType == "text/calendar");
             if (calendar == null)
                 return this;
             return new MapiCalendar(Appointment.Parse(calendar.Text));

@@ -1,0 +1,2 @@
+// The forms share one display: tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
