@@ -1199,29 +1199,24 @@ namespace QuadeRio
                                                                         if (sTemp10.Length > 0)
                                                                         {
                                                                             icsOutputFile.Write(@"UID:", 6);
-                                                                            // sTemp10 is the format string of the same overload,
-                                                                            // so a brace in the title or in any participant part
-                                                                            // throws a FormatException. The catch around this
-                                                                            // block absorbs it, and the item ends after the
-                                                                            // lines already written.
-                                                                            icsOutputFile.Write(sTemp10, sTemp10.Length);
+                                                                            icsOutputFile.Write(sTemp10);
                                                                             icsOutputFile.Write("\r\n", 2);
                                                                         }
 
                                                                         icsOutputFile.Write(@"SUMMARY:", 9);
                                                                         if (sTemp4.Length > 0)
-                                                                            icsOutputFile.Write(sTemp4, sTemp4.Length);
+                                                                            icsOutputFile.Write(sTemp4);
                                                                         icsOutputFile.Write("\r\n", 2);
 
                                                                         {
                                                                             String sBuffer = @"BEGIN";
-                                                                            icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                            icsOutputFile.Write(sBuffer);
                                                                             icsOutputFile.Write("\r\n", 2);
                                                                         }
 
                                                                         {
                                                                             String sBuffer = @"PRODID:";
-                                                                            icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                            icsOutputFile.Write(sBuffer);
                                                                             sBuffer = "\"";
                                                                             icsOutputFile.Write(sBuffer.ToString(), 1);
                                                                             // Because of the format overload, all seven
@@ -1235,7 +1230,7 @@ namespace QuadeRio
                                                                         }
 
                                                                         icsOutputFile.Write("\r\n", 2);
-                                                                        icsOutputFile.Write(sCSV, sCSV.Length);
+                                                                        icsOutputFile.Write(sCSV);
                                                                         icsOutputFile.Write("\r\n", 2);
 
                                                                         itemCount++;
@@ -1537,25 +1532,25 @@ namespace QuadeRio
                                                                 if (sPreviousRemoveStream.Length > 0)
                                                                 {
                                                                     icsOutputFile.Write(@"UID:", 6);
-                                                                    icsOutputFile.Write(sPreviousRemoveStream, sPreviousRemoveStream.Length);
+                                                                    icsOutputFile.Write(sPreviousRemoveStream);
                                                                     icsOutputFile.Write("\r\n", 2);
                                                                 }
 
                                                                 icsOutputFile.Write(@"SUMMARY:", 9);
                                                                 if (sPreviousRemoveMessage.Length > 0)
-                                                                    icsOutputFile.Write(sPreviousRemoveMessage, sPreviousRemoveMessage.Length);
+                                                                    icsOutputFile.Write(sPreviousRemoveMessage);
 
                                                                 icsOutputFile.Write("\r\n", 2);
 
                                                                 {
                                                                     String sBuffer = @"BEGIN";
-                                                                    icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                    icsOutputFile.Write(sBuffer);
                                                                     icsOutputFile.Write("\r\n", 2);
                                                                 }
 
                                                                 {
                                                                     String sBuffer = @"PRODID:";
-                                                                    icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                    icsOutputFile.Write(sBuffer);
                                                                     sBuffer = "\"";
                                                                     icsOutputFile.Write(sBuffer.ToString(), 1);
                                                                     icsOutputFile.Write("ProdID:", 5);
@@ -1564,9 +1559,7 @@ namespace QuadeRio
                                                                 }
 
                                                                 icsOutputFile.Write("\r\n", 2);
-                                                                // The saved calendar text is the format string of
-                                                                // this call too.
-                                                                icsOutputFile.Write(sBody, sBody.Length);
+                                                                icsOutputFile.Write(sBody);
                                                                 icsOutputFile.Write("\r\n", 2);
 
                                                                 itemCount++;
@@ -2443,24 +2436,24 @@ namespace QuadeRio
                                                                             if (sTemp10.Length > 0)
                                                                             {
                                                                                 icsOutputFile.Write(@"UID:", 6);
-                                                                                icsOutputFile.Write(sTemp10, sTemp10.Length);
+                                                                                icsOutputFile.Write(sTemp10);
                                                                                 icsOutputFile.Write("\r\n", 2);
                                                                             }
 
                                                                             icsOutputFile.Write(@"SUMMARY:", 9);
                                                                             if (sTemp4.Length > 0)
-                                                                                icsOutputFile.Write(sTemp4, sTemp4.Length);
+                                                                                icsOutputFile.Write(sTemp4);
                                                                             icsOutputFile.Write("\r\n", 2);
 
                                                                             {
                                                                                 String sBuffer = @"BEGIN";
-                                                                                icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                                icsOutputFile.Write(sBuffer);
                                                                                 icsOutputFile.Write("\r\n", 2);
                                                                             }
 
                                                                             {
                                                                                 String sBuffer = @"PRODID:";
-                                                                                icsOutputFile.Write(sBuffer, sBuffer.Length);
+                                                                                icsOutputFile.Write(sBuffer);
                                                                                 sBuffer = "\"";
                                                                                 icsOutputFile.Write(sBuffer.ToString(), 1);
                                                                                 icsOutputFile.Write(@"ProdID:", 5);
@@ -2469,7 +2462,7 @@ namespace QuadeRio
                                                                             }
 
                                                                             icsOutputFile.Write("\r\n", 2);
-                                                                            icsOutputFile.Write(sCSV, sCSV.Length);
+                                                                            icsOutputFile.Write(sCSV);
                                                                             icsOutputFile.Write("\r\n", 2);
 
                                                                             itemCount++;

@@ -405,7 +405,7 @@ namespace QuadeRio {
                                                             mbody = lines[jj + 1].Substring(0, StoreNumber);
                                                             foundMbody = true;
                                                         }
-                                                    } else if (lines[jj].IndexOf("Body", 0) == 0 && !foundBody) {
+                                                    } else if (lines[jj].IndexOf("Body", 0) == 0 && lines[jj].IndexOf("Bodyfile", 0) != 0 && !foundBody) {
                                                         occuranceFlag = true;
                                                         string storeNumberString = lines[jj].Replace("Body", "");
                                                         int StoreNumber = 0;
@@ -570,7 +570,7 @@ namespace QuadeRio {
                                                             // starting array.
                                                             foundSplitkeys = true;
                                                             todoString = lines[jj + 1].Substring(0, StoreNumber);
-                                                            splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, "|||");
+                                                            splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, @"\|\|\|");
                                                         }
                                                     } else if (lines[jj].IndexOf("Uid", 0) == 0 && !foundUid) {
                                                         occuranceFlag = true;
@@ -1234,7 +1234,7 @@ namespace QuadeRio {
                                                                         mbody = lines[jj + 1].Substring(0, StoreNumber);
                                                                         foundMbody = true;
                                                                     }
-                                                                } else if (lines[jj].IndexOf("Body", 0) == 0 && !foundBody) {
+                                                                } else if (lines[jj].IndexOf("Body", 0) == 0 && lines[jj].IndexOf("Bodyfile", 0) != 0 && !foundBody) {
                                                                     occuranceFlag = true;
                                                                     string storeNumberString = lines[jj].Replace("Body", "");
                                                                     int StoreNumber = 0;
@@ -1386,7 +1386,7 @@ namespace QuadeRio {
                                                                         // splitkeys keeps its starting array.
                                                                         foundSplitkeys = true;
                                                                         todoString = lines[jj + 1].Substring(0, StoreNumber);
-                                                                        splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, "|||");
+                                                                        splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, @"\|\|\|");
                                                                     }
                                                                 } else if (lines[jj].IndexOf("Uid", 0) == 0 && !foundUid) {
                                                                     occuranceFlag = true;

@@ -369,8 +369,9 @@ namespace QuadeRio
                     {
                         // A timestamped subfolder keeps repeated saves from overwriting each
                         // other.
-                        string s_date = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                        string s_date = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                         string s_out_dir = SaveAttachmentFolder.SelectedPath;
+                        SaveOutputPath(s_out_dir);
                         s_out_dir = s_out_dir + "\\" + s_date + "\\";
 
                         if (!(Directory.Exists(s_out_dir)))
@@ -427,8 +428,9 @@ namespace QuadeRio
 
                     if (SaveAttachmentFolder.ShowDialog() == DialogResult.OK && msg.Attachments.Count > 0)
                     {
-                        string s_date = DateTime.Now.ToString("yyyyMMdd_hhmmss");
+                        string s_date = DateTime.Now.ToString("yyyyMMdd_HHmmss");
                         string s_out_dir = SaveAttachmentFolder.SelectedPath;
+                        SaveOutputPath(s_out_dir);
                         s_out_dir = s_out_dir + "\\" + s_date + "\\";
 
                         if (!(Directory.Exists(s_out_dir)))

@@ -17,6 +17,11 @@ namespace QuadeRio.Tests
                 Assert.Equal("61168", wizard.Text);
                 Assert.True(Ui.Get<ToolStripButton>(wizard, "toolStripButtonRegister").Enabled);
                 Assert.True(Ui.Get<ToolStripButton>(wizard, "toolStripButtonBuy").Enabled);
+
+                // Registering again reads the same registry: no registration, still demo.
+                Ui.Get<ToolStripButton>(wizard, "toolStripButtonRegister").PerformClick();
+                Assert.True(Ui.Get<bool>(wizard, "b_demo"));
+                Assert.Equal("61168", wizard.Text);
             }
         }
     }
