@@ -639,10 +639,10 @@ namespace QuadeRio
                                           string strExchangeFolderPath = strExchangeFolderName.Replace(@"\", "/");
                                           string strCheckFolderPath = strDestinationRootFolder + "/" + strExchangeFolderPath;
                                           Client.UseSlashAsFolderSeparator = false;
-                                          _ = Client.FolderExists(mailboxInfo.CalendarUri, strCheckFolderPath, out DstFolder);
+                                          _ = Client.FolderExists(mailboxInfo.TasksUri, strCheckFolderPath, out DstFolder);
                                           if (DstFolder is null)
                                           {
-                                                DstFolder = Client.CreateFolder(mailboxInfo.CalendarUri, strCheckFolderPath, ExchangeFolderType.Task);
+                                                DstFolder = Client.CreateFolder(mailboxInfo.TasksUri, strCheckFolderPath, ExchangeFolderType.Task);
                                           }
                                           Client.UseSlashAsFolderSeparator = true;
                                     }

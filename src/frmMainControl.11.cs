@@ -25,6 +25,7 @@ namespace QuadeRio
 		/// </summary>
 		private void StartConversionEML2PST()
 			{
+			DateTime dtStart = DateTime.Now;
 			try
 				{
 				int i=0;
@@ -128,7 +129,7 @@ namespace QuadeRio
 				else
 					msg = "Conversion of EML Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
+				msg = msg + Environment.NewLine + @"Total Time Taken:  " + (DateTime.Now - dtStart).ToString(@"hh\:mm\:ss");
 
 
 				try
@@ -202,10 +203,11 @@ namespace QuadeRio
 		#region To Convert MSG File to PST
 		/// <summary>
 		/// Same flow as the EML conversion; only the first argument to ReadFolderStructure differs.
-		/// The notice and report use the same texts as the EML conversion.
+		/// The notice and report name MSG files.
 		/// </summary>
 		private void StartConversionMSG2PST()
 			{
+			DateTime dtStart = DateTime.Now;
 			try
 				{
 				int i=0;
@@ -282,15 +284,15 @@ namespace QuadeRio
 					}
 				
 				if(c92ca4476c0a49bf9d2f6127427875024)
-					msg = "Conversion of EML Files to PST is terminated...";
+					msg = "Conversion of MSG Files to PST is terminated...";
 				else
-					msg = "Conversion of EML Files to PST is complete...";
+					msg = "Conversion of MSG Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
+				msg = msg + Environment.NewLine + @"Total Time Taken:  " + (DateTime.Now - dtStart).ToString(@"hh\:mm\:ss");
 
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
+					subFolder1 = @"Reports\MSGConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
 					if(c92ca4476c0a49bf9d2f6127427875024)
@@ -347,6 +349,7 @@ namespace QuadeRio
 		/// </summary>
 		private void StartConversionNSF2PST()
 			{
+			DateTime dtStart = DateTime.Now;
 			try
 				{
 
@@ -422,15 +425,15 @@ namespace QuadeRio
 					}
 				
 				if(c92ca4476c0a49bf9d2f6127427875024)
-					msg = "Conversion of EML Files to PST is terminated...";
+					msg = "Conversion of NSF Files to PST is terminated...";
 				else
-					msg = "Conversion of EML Files to PST is complete...";
+					msg = "Conversion of NSF Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
+				msg = msg + Environment.NewLine + @"Total Time Taken:  " + (DateTime.Now - dtStart).ToString(@"hh\:mm\:ss");
 
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
+					subFolder1 = @"Reports\NSFConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 					if(c92ca4476c0a49bf9d2f6127427875024)
 						WriteToReportFile("Conversion Terminated!!");
@@ -492,6 +495,7 @@ namespace QuadeRio
 		/// </summary>
 		private void StartConversionDOC2PST()
 			{
+			DateTime dtStart = DateTime.Now;
 			try
 				{
 
@@ -607,15 +611,15 @@ namespace QuadeRio
                 }
 
 				if(c92ca4476c0a49bf9d2f6127427875024)
-					msg = "Conversion of EML Files to PST is terminated...";
+					msg = "Conversion of DOC Files to PST is terminated...";
 				else
-					msg = "Conversion of EML Files to PST is complete...";
+					msg = "Conversion of DOC Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
+				msg = msg + Environment.NewLine + @"Total Time Taken:  " + (DateTime.Now - dtStart).ToString(@"hh\:mm\:ss");
 				
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
+					subFolder1 = @"Reports\DOCConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
 					if(c92ca4476c0a49bf9d2f6127427875024)
@@ -678,6 +682,7 @@ namespace QuadeRio
 		/// </summary>
 		private void StartConversionXPS2PST()
 			{
+			DateTime dtStart = DateTime.Now;
 			try
 				{
 				int i = 0;
@@ -752,15 +757,15 @@ namespace QuadeRio
 					}
 
 				if(c92ca4476c0a49bf9d2f6127427875024)
-					msg = "Conversion of EML Files to PST is terminated...";
+					msg = "Conversion of XPS Files to PST is terminated...";
 				else
-					msg = "Conversion of EML Files to PST is complete...";
+					msg = "Conversion of XPS Files to PST is complete...";
 
-				msg = msg + @"Total Time Taken:  "+ txtDestinationPath.Text.Trim();
+				msg = msg + Environment.NewLine + @"Total Time Taken:  " + (DateTime.Now - dtStart).ToString(@"hh\:mm\:ss");
 				
 				try
 					{
-					subFolder1 = @"Reports\EMLConversionReport_" + txtDestinationPath.Text.Trim();
+					subFolder1 = @"Reports\XPSConversionReport_" + txtDestinationPath.Text.Trim();
 					WriteToReportFile(subFolder1);
 
 					if(c92ca4476c0a49bf9d2f6127427875024)

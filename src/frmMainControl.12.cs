@@ -310,7 +310,7 @@ namespace QuadeRio
                             // When the folder is newly created, a file is also created at the same
                             // path without the suffix. The field keeps that path.
                             c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
-                            FileStream fs1 = File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9);
+                            File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
                         }
                     }
                 }
@@ -325,7 +325,7 @@ namespace QuadeRio
                         {
                             DirectoryInfo diNew = Directory.CreateDirectory(DirName);
                             c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
-                            FileStream fs1 = File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9);
+                            File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
                         }
                     }
 

@@ -67,7 +67,7 @@ namespace QuadeRio
                 txtDestinationPath.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
                 saveFileDialogOutput.InitialDirectory = txtDestinationPath.Text;
                 // document default title
-                strFoundPath = "Lotus_Notes";
+                strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397);
                 saveFileDialogOutput.Filter = "Export MBOX Files (*.mbox) | *.mbox";
 
                 DateTime dtTimeStamp = DateTime.Now;
@@ -328,7 +328,7 @@ namespace QuadeRio
                 txtDestinationPath.Text = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
                 saveFileDialogOutput.InitialDirectory = txtDestinationPath.Text;
                 // document default title
-                strFoundPath = "Lotus_Notes";
+                strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397);
 
                 DateTime dtTimeStamp = DateTime.Now;
                 string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
@@ -400,7 +400,7 @@ namespace QuadeRio
                     {
                     }
                     // 3.7.1
-                    strFoundPath = "Lotus_Notes";
+                    strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45506);
                     DirectoryInfo dir = new DirectoryInfo(strFolder);
                     string strFoundDirectory = String.Empty;
                     // The null/empty check is what matters here. With an empty or null name the
@@ -414,7 +414,7 @@ namespace QuadeRio
                     {
                         foreach (DirectoryInfo subDirectory in dir.EnumerateDirectories())
                         {
-                            if (subDirectory.Name.EndsWith("\\mail"))
+                            if (subDirectory.Name.EndsWith("mail"))
                             {
                                 strFoundDirectory = subDirectory.FullName;
                                 break;
@@ -459,7 +459,7 @@ namespace QuadeRio
                 strFile += "\\Database_" + strTimeStamp;
                 txtDestinationPath.Text = strFile;
                 // document default title
-                strFoundPath = "Lotus_Notes";
+                strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(45506);
             }
         }
 

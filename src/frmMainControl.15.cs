@@ -366,7 +366,7 @@ namespace QuadeRio
                                     // timestamp ID. Then a folder is built from the same base path
                                     // with an extra suffix.
                                     c0543ba22dbfd1f2c2739199fd34ce0d9 = c3f5ed8ad8af4b08cfe593608d2853302 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID;
-                                    File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9);
+                                    File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
 
                                     c0543ba22dbfd1f2c2739199fd34ce0d9 = c3f5ed8ad8af4b08cfe593608d2853302 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22193);
                                     DirectoryInfo di = Directory.CreateDirectory(c0543ba22dbfd1f2c2739199fd34ce0d9);

@@ -218,7 +218,8 @@ namespace QuadeRio
                     {
                         WriteToReportFile(sourceFile + ": " + mapi.Subject + ": " + ex.Message);
                     }
-                    Action_UpdateProgressBar(iCount);
+                    // The bar runs over again after each hundred mails.
+                    Action_UpdateProgressBar(iCount % 100);
                     Action_ExchageCount(iCount);
                 }
             }

@@ -87,7 +87,7 @@ namespace QuadeRio
 
                                     }
                                 }
-                                if (strEmailId != Convert.ToString(2575))
+                                if (strEmailId != A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(2575))
                                 {
                                     try
                                     {
