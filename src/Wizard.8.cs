@@ -175,7 +175,10 @@ namespace QuadeRio
                 strMessageBoxCaption = s_wiz_name,
                 strInstallationPath = s_install_path,
             };
-            form.srcMboxFiles.AddRange(paths.Where(File.Exists).ToArray());
+            string[] files = paths.Where(File.Exists).ToArray();
+            form.srcMboxFiles.AddRange(files);
+            // The source users, for mapping: each file's first folder under the source.
+            form.MdaemonUsers.AddRange(files.Select(f => f.Substring(c266065cd5f0c0cb7fcfd8dbf0158de2e.Length + 1).Split('\\')[0]).Distinct());
             form.Text = s_wiz_title;
             form.Show();
         }

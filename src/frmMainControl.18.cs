@@ -349,7 +349,7 @@ namespace QuadeRio
 
 
         /// <summary>
-        /// All sixteen filter controls follow this single check box together.
+        /// All twenty-one filter controls follow this single check box together.
         /// </summary>
         private void cboFilterEnableCheckedChanged(object sender, EventArgs e)
         {
@@ -371,6 +371,11 @@ namespace QuadeRio
                 txtExpireModifiedAfter.Visible = true;
                 txtCopyAllItemsFromDate.Visible = true;
                 txtCopyItemsModifiedBefore.Visible = true;
+                chkCopyAllItemsInAPeriod.Visible = true;
+                txtCopyAllItemsInAPeriod.Visible = true;
+                chkMoveAllItemsInAPeriod.Visible = true;
+                chkMoveAllItemsFromDate.Visible = true;
+                chkMoveItemsModifiedBefore.Visible = true;
             }
             else {
                 c3a61a201652f42f006ae4c5be4df8d55.Visible = false;
@@ -389,6 +394,11 @@ namespace QuadeRio
                 txtExpireModifiedAfter.Visible = false;
                 txtCopyAllItemsFromDate.Visible = false;
                 txtCopyItemsModifiedBefore.Visible = false;
+                chkCopyAllItemsInAPeriod.Visible = false;
+                txtCopyAllItemsInAPeriod.Visible = false;
+                chkMoveAllItemsInAPeriod.Visible = false;
+                chkMoveAllItemsFromDate.Visible = false;
+                chkMoveItemsModifiedBefore.Visible = false;
 
             }
         }

@@ -448,7 +448,7 @@ namespace QuadeRio
                         IPublicClientApplication objToken = PublicClientApplicationBuilder
                          .Create(strClientId)
                          .WithRedirectUri("http://localhost")
-                         .WithAuthority(AzureCloudInstance.AzurePublic, "TENANT_ID", true)
+                         .WithAuthority(AzureCloudInstance.AzurePublic, strTenantID, true)
                          .Build();
 
                         string[] strTokenScopes = new string[] {
@@ -485,7 +485,8 @@ namespace QuadeRio
 
                     // Endpoints are tried in list order. The first one whose GetEWSClient call
                     // does not throw is kept and recorded in strEWSUrl, and failures are ignored.
-                    // If every one fails, Client keeps whatever it held before this click.
+                    // If every one fails, Client stays null.
+                    Client = null;
                     for (var intC = 0; intC <= strUrlList.Count - 1; intC++)
                     {
                         try

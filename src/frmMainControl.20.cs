@@ -202,6 +202,9 @@ namespace QuadeRio
             Domino.NotesDatabase database = mode == 10 ? ndsMailDatabase
                 : mode == 5 ? new Domino.NotesSessionClass().GetDatabase(string.Empty, target + ".nsf", true) : null;
             int iCount = 0;
+            // An Office 365 session is renewed for each source file.
+            if (mode == 24)
+                refreshToken();
             using (MboxrdStorageReader reader = new MboxrdStorageReader(sourceFile, false))
             {
                 for (MailMessage mail = reader.ReadNextMessage(); mail != null && !c92ca4476c0a49bf9d2f6127427875024; mail = reader.ReadNextMessage())

@@ -476,8 +476,10 @@ namespace QuadeRio
             this.flowFilters.Controls.Add(this.chkCopyAllItemsInAPeriod);
             this.chkCopyAllItemsInAPeriod.AutoSize = true;
             this.chkCopyAllItemsInAPeriod.Text = "Copy all items in a period";
+            this.chkCopyAllItemsInAPeriod.Visible = false;
             this.flowFilters.Controls.Add(this.txtCopyAllItemsInAPeriod);
             this.txtCopyAllItemsInAPeriod.Width = 300;
+            this.txtCopyAllItemsInAPeriod.Visible = false;
             this.flowFilters.SetFlowBreak(this.txtCopyAllItemsInAPeriod, true);
             this.flowFilters.Controls.Add(this.chkCopyAllItemsFromDate);
             this.chkCopyAllItemsFromDate.AutoSize = true;
@@ -498,12 +500,15 @@ namespace QuadeRio
             this.flowFilters.Controls.Add(this.chkMoveAllItemsInAPeriod);
             this.chkMoveAllItemsInAPeriod.AutoSize = true;
             this.chkMoveAllItemsInAPeriod.Text = "Move all items in a period";
+            this.chkMoveAllItemsInAPeriod.Visible = false;
             this.flowFilters.Controls.Add(this.chkMoveAllItemsFromDate);
             this.chkMoveAllItemsFromDate.AutoSize = true;
             this.chkMoveAllItemsFromDate.Text = "Move all items from date";
+            this.chkMoveAllItemsFromDate.Visible = false;
             this.flowFilters.Controls.Add(this.chkMoveItemsModifiedBefore);
             this.chkMoveItemsModifiedBefore.AutoSize = true;
             this.chkMoveItemsModifiedBefore.Text = "Move items modified before";
+            this.chkMoveItemsModifiedBefore.Visible = false;
             this.flowFilters.SetFlowBreak(this.chkMoveItemsModifiedBefore, true);
             this.flowFilters.Controls.Add(this.button1);
             this.button1.Text = "Save filters...";
@@ -682,10 +687,8 @@ namespace QuadeRio
             // tabPageExtra: user mapping
             //
             this.tabPageExtra.Text = "User mapping";
-            this.tabPageExtra.Controls.Add(this.c22a2ec3cc7ab4536599e1bf06a21195d);
-            this.c22a2ec3cc7ab4536599e1bf06a21195d.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c22a2ec3cc7ab4536599e1bf06a21195d.Controls.Add(this.dataGridView1);
-            this.c22a2ec3cc7ab4536599e1bf06a21195d.Controls.Add(this.cf1e456fa0be77362b89ad561d199b984);
+            this.tabPageExtra.Controls.Add(this.dataGridView1);
+            this.tabPageExtra.Controls.Add(this.cf1e456fa0be77362b89ad561d199b984);
             this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dataGridView1.AllowUserToAddRows = false;
             this.dataGridView1.ColumnCount = 3;
@@ -726,7 +729,11 @@ namespace QuadeRio
             // frmMainControl
             //
             this.ClientSize = new System.Drawing.Size(1000, 700);
-            this.Controls.Add(this.tabControlMain);
+            // c22a2ec3cc7ab4536599e1bf06a21195d holds the tab control, so it is there from the start
+            // for the mapping code to ask which thread it runs on.
+            this.c22a2ec3cc7ab4536599e1bf06a21195d.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.c22a2ec3cc7ab4536599e1bf06a21195d.Controls.Add(this.tabControlMain);
+            this.Controls.Add(this.c22a2ec3cc7ab4536599e1bf06a21195d);
             this.Name = "frmMainControl";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Click += new System.EventHandler(this.NoAction5_Click);

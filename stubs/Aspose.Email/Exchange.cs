@@ -1,7 +1,8 @@
 // Stand-in for Aspose.Email's Exchange Web Services client (a paid library; no Exchange server can be
 // had here). Mailboxes are local folders under a root the QUADERIO_EWS_ROOT setting names (default
 // %TEMP%/QuadeRio-EWS): a folder per mailbox address, its well-known folders as subfolders, and
-// messages as .eml files. A folder's URI is its path.
+// messages as .eml files. A folder's URI is its path; a URI that is not a full path lies in the
+// mailbox being worked in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -129,6 +130,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
         private class LocalEwsClient : IEWSClient
         {
             private string user;
+            private bool disposed;
 
             public LocalEwsClient(string user)
             {
@@ -147,6 +149,8 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 string root = Path.Combine(MailboxRoot, mailboxAddress ?? string.Empty);
                 if (string.IsNullOrEmpty(mailboxAddress) || !Directory.Exists(root))
                     throw new WebException("The mailbox " + mailboxAddress + " does not exist.");
+                // A client signed in with a token works in the first mailbox it opens.
+                user = user ?? mailboxAddress;
                 ExchangeMailboxInfo info = new ExchangeMailboxInfo(root);
                 foreach (string folder in info.WellKnownFolders)
                     Directory.CreateDirectory(folder);
@@ -163,17 +167,24 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 }).ToArray();
             }
 
+            private string Resolve(string folderUri)
+            {
+                if (disposed)
+                    throw new ObjectDisposedException("EWSClient");
+                return Path.IsPathRooted(folderUri) ? folderUri : Path.Combine(MailboxRoot, user ?? string.Empty, folderUri);
+            }
+
             private string FolderPath(string parentFolderUri, string folderName)
             {
                 string name = UseSlashAsFolderSeparator ? folderName.Replace('/', Path.DirectorySeparatorChar) : folderName.Replace('/', '_');
-                return Path.Combine(parentFolderUri, name);
+                return Path.Combine(Resolve(parentFolderUri), name);
             }
 
             public ExchangeFolderInfo GetFolderInfo(string folderUri)
             {
-                if (!Directory.Exists(folderUri))
+                if (!Directory.Exists(Resolve(folderUri)))
                     throw new WebException("The folder " + folderUri + " does not exist.");
-                return new ExchangeFolderInfo(folderUri);
+                return new ExchangeFolderInfo(Resolve(folderUri));
             }
 
             public bool FolderExists(string parentFolderUri, string folderName, out ExchangeFolderInfo folderInfo)
@@ -202,7 +213,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
             /// <summary>Stores the message in the folder as the next numbered .eml file; returns its URI.</summary>
             public string AppendMessage(string folderUri, MailMessage message)
             {
-                GetFolderInfo(folderUri);
+                folderUri = GetFolderInfo(folderUri).Uri;
                 string path = Path.Combine(folderUri, (Directory.GetFiles(folderUri, "*.eml").Length + 1) + ".eml");
                 message.Save(path);
                 return path;
@@ -210,6 +221,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
 
             public void Dispose()
             {
+                disposed = true;
             }
         }
     }
