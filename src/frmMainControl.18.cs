@@ -407,7 +407,7 @@ namespace QuadeRio
         {
             try
             {
-                string defaultFileName = DateTime.Now.ToString("") + "";
+                string defaultFileName = DateTime.Now.ToString("yyyyMMdd") + "_filters.dat";
                 ce4b0d4b4b3444122a7aa6f3f066851af.FileName = defaultFileName;
 
                 if (ce4b0d4b4b3444122a7aa6f3f066851af.ShowDialog() != DialogResult.OK)
@@ -415,7 +415,7 @@ namespace QuadeRio
 
                 string filePath = ce4b0d4b4b3444122a7aa6f3f066851af.FileName;
                 var settings = new StringBuilder();
-                settings.Append("").Append("");
+                settings.Append("zMigrator").Append("/");
 
                 try
                 {
@@ -423,13 +423,13 @@ namespace QuadeRio
                     // off state is written.
                     if (chkExchangeDate.Checked)
                     {
-                        settings.Append("").Append("");
-                        settings.Append(dtpExchangeFrom.Value.ToString()).Append("");
-                        settings.Append(dtpExchangeTo.Value.ToString()).Append("");
+                        settings.Append("True").Append("/");
+                        settings.Append(dtpExchangeFrom.Value.ToString("s")).Append("/");
+                        settings.Append(dtpExchangeTo.Value.ToString("s")).Append("/");
                     }
                     else
                     {
-                        settings.Append("").Append("");
+                        settings.Append("False").Append("/");
                     }
                 }
                 catch (Exception ex)
@@ -461,7 +461,7 @@ namespace QuadeRio
                 {
                 }
 
-                MessageBox.Show("", strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                MessageBox.Show("The filter settings are saved.", strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception ex)
             {
@@ -475,15 +475,15 @@ namespace QuadeRio
         {
             if (enabled)
             {
-                settings.Append("").Append("");
+                settings.Append("True").Append("/");
                 // Null means the filter has no value field. Any non-null text is written, even
                 // blank text.
                 if (value != null)
-                    settings.Append(value).Append("");
+                    settings.Append(value).Append("/");
             }
             else
             {
-                settings.Append("").Append("");
+                settings.Append("False").Append("/");
             }
         }
     }

@@ -74,10 +74,13 @@ namespace QuadeRio
         int intLotusNotesMajorVersion;
         #endregion
 
-        /// <summary>Runs after the controls are initialised: the result file, the licence and the title.</summary>
+        /// <summary>Runs after the controls are initialised: the result file, the label set, the licence
+        /// and the title.</summary>
         private void PrepareForm()
         {
             cd04a7661e939c92ab8cb3dc4ece86be6 = Path.Combine(strInstallationPath ?? string.Empty, "Results", "Results.txt");
+            // Folder names are read in the interface's label set.
+            KS_Val = 1;
             m_SelectLicense();
             CenterFormTitle();
         }

@@ -16,6 +16,7 @@ namespace QuadeRio.Tests
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private readonly Timer timer = new Timer { Interval = 50 };
         private readonly HashSet<Form> answered = new HashSet<Form>();
+        private readonly Dictionary<Form, string> typed = new Dictionary<Form, string>();
 
         public readonly List<string> Messages = new List<string>();
         public readonly Queue<string> Paths = new Queue<string>();
@@ -25,6 +26,8 @@ namespace QuadeRio.Tests
         public Dialogs()
         {
             timer.Tick += (sender, e) => Answer_Dialogs();
+            // A dialog form is shown again for the next question; only one that is open counts.
+            Application.Idle += Forget;
             timer.Start();
         }
 
@@ -56,6 +59,15 @@ namespace QuadeRio.Tests
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
+                if (form.Visible && typed.TryGetValue(form, out string name))
+                {
+                    // The dialog went to the typed file's folder; the name alone now picks the file.
+                    object dialog = Field(form, "owner");
+                    ((ComboBox)Field(dialog, "fileNameComboBox")).Text = System.IO.Path.GetFileName(name);
+                    form.BeginInvoke(new Action(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(dialog, new object[] { null, EventArgs.Empty })));
+                    typed.Remove(form);
+                    continue;
+                }
                 if (!form.Visible || !form.Modal || answered.Contains(form))
                     continue;
                 answered.Add(form);
@@ -72,21 +84,40 @@ namespace QuadeRio.Tests
                 {
                     object owner = Field(form, "owner");
                     string path = Paths.Count > 0 ? Paths.Dequeue() : null;
-                    if (owner is FileDialog)
-                        SetField(owner, "fileNames", new[] { path });
-                    else
-                        SetField(owner, "selectedPath", path);
+                    if (owner is FileDialog && path != null)
+                    {
+                        // As a user types the name and presses the dialog's Open or Save button.
+                        ((ComboBox)Field(owner, "fileNameComboBox")).Text = path;
+                        typed[form] = path;
+                        form.BeginInvoke(new Action(() => typeof(FileDialog).GetMethod("OnClickOpenSaveButton", Any).Invoke(owner, new object[] { null, EventArgs.Empty })));
+                        continue;
+                    }
+                    SetField(owner, "selectedPath", path);
                     form.BeginInvoke(new Action(() => form.DialogResult = path == null ? DialogResult.Cancel : DialogResult.OK));
+                }
+                else if (OnForm != null)
+                {
+                    OnForm(form);
                 }
                 else
                 {
-                    OnForm?.Invoke(form);
+                    // A form the test did not expect is noted and closed, so the test fails
+                    // instead of waiting for it.
+                    lock (Messages)
+                        Messages.Add(type);
+                    form.BeginInvoke(new Action(form.Close));
                 }
             }
         }
 
+        private void Forget(object sender, EventArgs e)
+        {
+            answered.RemoveWhere(f => !f.Visible);
+        }
+
         public void Dispose()
         {
+            Application.Idle -= Forget;
             timer.Dispose();
         }
     }

@@ -167,6 +167,14 @@ namespace QuadeRio.Tests
             // The provider's fixed host is pointed at this machine; its login gets the provider's
             // suffix, a lookup's key, which the test account's name already holds.
             Environment.SetEnvironmentVariable("QUADERIO_IMAP_SERVER", "127.0.0.1:10143");
+            using (MailKit.Net.Imap.ImapClient imap = new MailKit.Net.Imap.ImapClient())
+            {
+                // The run's folder is named by a lookup's key, the same each run: start it empty.
+                imap.Connect("127.0.0.1", 10143, MailKit.Security.SecureSocketOptions.None);
+                imap.Authenticate("gmail50587", "gmailpass");
+                foreach (IMailFolder old in imap.GetFolders(imap.PersonalNamespaces[0]).Where(f => f.FullName.StartsWith("5410")).OrderByDescending(f => f.FullName.Length))
+                    old.Delete();
+            }
             using (Dialogs dialogs = new Dialogs())
             using (frmMainControl form = Open(18, "gmail50587", "gmailpass"))
             {
@@ -179,7 +187,7 @@ namespace QuadeRio.Tests
                 imap.Authenticate("gmail50587", "gmailpass");
                 IMailFolder folder = imap.GetFolder("5410/inbox");
                 folder.Open(FolderAccess.ReadOnly);
-                Assert.Equal(new[] { "For Alice 1", "For Alice 2", "For Bob" }, folder.Fetch(0, -1, MessageSummaryItems.Envelope).Select(m => m.Envelope.Subject).OrderBy(x => x).Skip(folder.Count - 3));
+                Assert.Equal(new[] { "For Alice 1", "For Alice 2", "For Bob" }, folder.Fetch(0, -1, MessageSummaryItems.Envelope).Select(m => m.Envelope.Subject).OrderBy(x => x));
             }
         }
 
