@@ -25,6 +25,8 @@ namespace QuadeRio
             chkGGoogle.Visible = false;
             cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
             cf7be18715879eec567e2a2c7a69e5f60.Visible = false;
+            cfc3ab860c704605b18f703a8331332d3.Checked = false;
+            c053f956b7bb58d3ea55746992d8453e6.Checked = false;
             c1260e8a2a14943f7f41ee7d616b55476.Visible = false;
             txtDestinationPath.Text = "";
             btnDestPath.Enabled = true;

@@ -306,9 +306,8 @@ namespace QuadeRio
                         }
                         else
                         {
-                            // When either of these two checkboxes is checked, Start_Message runs
-                            // no matter what the numeric selector or
-                            // c7d5207fdc6e5d3e4d0b010561ac66f72 holds.
+                            // Formats 11 and 12 tick one of these two checkboxes, and a change of
+                            // format unticks both. While either is ticked, Start_Message runs.
                             if (cfc3ab860c704605b18f703a8331332d3.Checked || c053f956b7bb58d3ea55746992d8453e6.Checked)
                             {
                                 // Directory.CreateDirectory also creates any missing parent

@@ -136,6 +136,8 @@ namespace QuadeRio.Tests
             using (Dialogs dialogs = new Dialogs())
             using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx"))
             {
+                // A PDF run before it leaves its option box unticked.
+                Run(form, 12, Ui.NewFolder());
                 Run(form, 14, csv);
                 string[] rows = File.ReadAllLines(csv);
                 Assert.Equal(6, rows.Length);
