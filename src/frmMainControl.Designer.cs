@@ -301,10 +301,12 @@ namespace QuadeRio
             this.flowConversion.Controls.Add(this.ce0270b4a7f4b4bca698871f9c4c4961a);
             this.ce0270b4a7f4b4bca698871f9c4c4961a.AutoSize = true;
             this.ce0270b4a7f4b4bca698871f9c4c4961a.Text = "Pick other target accounts";
+            this.ce0270b4a7f4b4bca698871f9c4c4961a.Visible = false;
             this.ce0270b4a7f4b4bca698871f9c4c4961a.CheckedChanged += new System.EventHandler(this.OtherAccount);
             this.flowConversion.Controls.Add(this.c5d4a309a066928d613be26dccfc83d7b);
             this.c5d4a309a066928d613be26dccfc83d7b.AutoSize = true;
             this.c5d4a309a066928d613be26dccfc83d7b.Text = "Other accounts are picked from the directory";
+            this.c5d4a309a066928d613be26dccfc83d7b.Visible = false;
             this.flowConversion.SetFlowBreak(this.c5d4a309a066928d613be26dccfc83d7b, true);
             this.flowConversion.Controls.Add(this.c1cc54a2144143b2f8eda9bd9801ec903);
             this.c1cc54a2144143b2f8eda9bd9801ec903.AutoSize = true;
