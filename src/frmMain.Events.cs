@@ -87,6 +87,8 @@ namespace QuadeRio
                         {
                         }
                         Client = null;
+                        // A mapped run ticks chkPST; the next run starts unmapped.
+                        chkPST.Checked = false;
                         strFoundPath = Resources.PgbEqual;
                         // This overrides the visibility set above for modes 16 to 23.
                         cmbSubOption.Visible = false;

@@ -24,8 +24,8 @@ namespace QuadeRio.Tests
             Directory.CreateDirectory(Path.Combine(mailboxes, "bob@corp.test"));
             Directory.CreateDirectory(Path.Combine(source, "alice"));
             Directory.CreateDirectory(Path.Combine(source, "bob"));
-            Mail.Mbox(Path.Combine(source, "alice", "inbox.mbx"), Mail.Message("For Alice 1"), Mail.Message("For Alice 2"));
-            Mail.Mbox(Path.Combine(source, "bob", "inbox.mbx"), Mail.Message("For Bob"));
+            Mail.Mbox(Path.Combine(source, "alice", "inbox.mbox"), Mail.Message("For Alice 1"), Mail.Message("For Alice 2"));
+            Mail.Mbox(Path.Combine(source, "bob", "inbox.mbox"), Mail.Message("For Bob"));
         }
 
         public void Dispose()
@@ -36,7 +36,7 @@ namespace QuadeRio.Tests
 
         private frmMainControl Open(int format, string account, string password)
         {
-            frmMainControl form = ConversionTests.Open(source, "alice\\inbox.mbx", "bob\\inbox.mbx");
+            frmMainControl form = ConversionTests.Open(source, "alice\\inbox.mbox", "bob\\inbox.mbox");
             form.MdaemonUsers.AddRange(new[] { "alice", "bob" });
             Ui.Get<ComboBox>(form, "cmbSaveAs").SelectedIndex = format;
             Ui.Get<TextBox>(form, "emailID").Text = account;
@@ -104,6 +104,8 @@ namespace QuadeRio.Tests
                 WaitForTheRun(form);
                 Assert.Equal(2, Mails("alice@corp.test").Length);
                 Assert.Single(Mails("bob@corp.test"));
+                // The next run is not mapped.
+                Assert.False(Ui.Get<CheckBox>(form, "chkPST").Checked);
             }
         }
 
@@ -155,9 +157,27 @@ namespace QuadeRio.Tests
             using (Dialogs dialogs = new Dialogs())
             using (frmMainControl form = Open(16, "bob@corp.test", ""))
             {
+                // The sign-in window asks for the account.
+                dialogs.OnForm = window =>
+                {
+                    window.Controls.OfType<TextBox>().Single().Text = "bob@corp.test";
+                    window.Controls.OfType<Button>().Single().PerformClick();
+                };
                 Ui.Get<Button>(form, "btnStart").PerformClick();
                 WaitForTheRun(form);
                 Assert.Equal(3, Mails("bob@corp.test").Length);
+            }
+        }
+
+        [Fact]
+        public void Office365WithAPasswordMigratesIntoTheMailbox()
+        {
+            using (Dialogs dialogs = new Dialogs())
+            using (frmMainControl form = Open(20, "alice@corp.test", "secret"))
+            {
+                Ui.Get<Button>(form, "btnStart").PerformClick();
+                WaitForTheRun(form);
+                Assert.Equal(3, Mails("alice@corp.test").Length);
             }
         }
 
@@ -185,7 +205,7 @@ namespace QuadeRio.Tests
             {
                 imap.Connect("127.0.0.1", 10143, MailKit.Security.SecureSocketOptions.None);
                 imap.Authenticate("gmail50587", "gmailpass");
-                IMailFolder folder = imap.GetFolder("5410/inbox");
+                IMailFolder folder = imap.GetFolder("5410/inbox.");
                 folder.Open(FolderAccess.ReadOnly);
                 Assert.Equal(new[] { "For Alice 1", "For Alice 2", "For Bob" }, folder.Fetch(0, -1, MessageSummaryItems.Envelope).Select(m => m.Envelope.Subject).OrderBy(x => x));
             }

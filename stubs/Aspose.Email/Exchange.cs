@@ -109,8 +109,9 @@ namespace Aspose.Email.Clients.Exchange.WebService
         public static IEWSClient GetEWSClient(string mailboxUri, ICredentials credentials)
         {
             NetworkCredential credential = credentials as NetworkCredential;
+            // The sign-in stand-in's token names its account after the last ':'.
             if (credential is OAuthNetworkCredential)
-                return new LocalEwsClient(null);
+                return GetEWSClient(mailboxUri, credential.Password.Substring(credential.Password.LastIndexOf(':') + 1), credential.Password);
             return GetEWSClient(mailboxUri, credential?.UserName, credential?.Password);
         }
 
@@ -149,8 +150,6 @@ namespace Aspose.Email.Clients.Exchange.WebService
                 string root = Path.Combine(MailboxRoot, mailboxAddress ?? string.Empty);
                 if (string.IsNullOrEmpty(mailboxAddress) || !Directory.Exists(root))
                     throw new WebException("The mailbox " + mailboxAddress + " does not exist.");
-                // A client signed in with a token works in the first mailbox it opens.
-                user = user ?? mailboxAddress;
                 ExchangeMailboxInfo info = new ExchangeMailboxInfo(root);
                 foreach (string folder in info.WellKnownFolders)
                     Directory.CreateDirectory(folder);
@@ -171,7 +170,7 @@ namespace Aspose.Email.Clients.Exchange.WebService
             {
                 if (disposed)
                     throw new ObjectDisposedException("EWSClient");
-                return Path.IsPathRooted(folderUri) ? folderUri : Path.Combine(MailboxRoot, user ?? string.Empty, folderUri);
+                return Path.IsPathRooted(folderUri) ? folderUri : Path.Combine(MailboxRoot, user, folderUri);
             }
 
             private string FolderPath(string parentFolderUri, string folderName)

@@ -1,10 +1,11 @@
 // Stand-in for Microsoft.Identity.Client (MSAL). Its callers only sign in against Microsoft's
 // identity service, which cannot be had here, so this is a plain sign-in stand-in: an interactive
-// sign-in signs in the account using this machine and hands out a token for it.
+// sign-in asks for the account's address in a small window and hands out a token for it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 
 namespace Microsoft.Identity.Client
 {
@@ -117,10 +118,29 @@ namespace Microsoft.Identity.Client
 
         internal AuthenticationResult SignIn()
         {
-            IAccount account = accounts.FirstOrDefault() ?? new Account { Username = Environment.UserName };
-            if (!accounts.Contains(account))
+            IAccount account = accounts.FirstOrDefault();
+            if (account == null)
+            {
+                string address = AskForTheAccount();
+                if (string.IsNullOrEmpty(address))
+                    throw new OperationCanceledException("The sign-in was cancelled.");
+                account = new Account { Username = address };
                 accounts.Add(account);
+            }
             return new AuthenticationResult(account);
+        }
+
+        private static string AskForTheAccount()
+        {
+            using (Form window = new Form { Text = "Sign in", ClientSize = new System.Drawing.Size(320, 60), FormBorderStyle = FormBorderStyle.FixedDialog })
+            {
+                TextBox address = new TextBox { Dock = DockStyle.Top };
+                Button next = new Button { Text = "Sign in", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+                window.Controls.Add(next);
+                window.Controls.Add(address);
+                window.AcceptButton = next;
+                return window.ShowDialog() == DialogResult.OK ? address.Text.Trim() : null;
+            }
         }
 
         public Task<IEnumerable<IAccount>> GetAccountsAsync()
