@@ -67,7 +67,17 @@ namespace QuadeRio.Tests
                     }
                 };
                 user.Start();
-                typeof(Wizard).Assembly.GetType("QuadeRio.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                System.Type program = typeof(Wizard).Assembly.GetType("QuadeRio.Program");
+                try
+                {
+                    program.GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                }
+                finally
+                {
+                    // The other tests run without the program's handler.
+                    Application.ThreadException -= (System.Threading.ThreadExceptionEventHandler)System.Delegate.CreateDelegate(
+                        typeof(System.Threading.ThreadExceptionEventHandler), program.GetMethod("OnThreadException", BindingFlags.Static | BindingFlags.NonPublic));
+                }
             }
             Assert.IsType<ThreadExceptionDialog>(shown);
         }
