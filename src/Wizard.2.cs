@@ -24,12 +24,12 @@ namespace QuadeRio
         /// </summary>
         public void CreateCalendarVcfFileNew(int iItemNo)
         {
+            StreamWriter icsOutputFile = null;
             try
             {
                 // itemCount counts the events written. j counts the entry files read, and in the
                 // archive branch it also numbers the extracted temporary files.
                 int itemCount = 0, j = 0;
-                StreamWriter icsOutputFile = null;
 
                 // GetTempPath ends with a directory separator, so plain concatenation puts
                 // export.ics directly in the temp folder.
@@ -185,18 +185,12 @@ namespace QuadeRio
                                                             try
                                                             {
                                                                 // The pattern ends in "e+:", so one or more 'e'
-                                                                // before the colon matches. This field is a
-                                                                // precondition for parsing. If it is absent the
-                                                                // split has one element, arrBuffer[1] throws, and
-                                                                // the catch at the end of the loop body gives up on
-                                                                // that line. Since the same happens on every line,
-                                                                // no tag is read, sUniversalID stays empty, and the
-                                                                // entry is not written. An empty value after the
-                                                                // field throws the same way at sNoteFileName[0] on
-                                                                // every line.
+                                                                // before the colon matches. Without this field the
+                                                                // split has one element and the name stays empty;
+                                                                // the tags of the line are still read.
                                                                 string[] arrBuffer = System.Text.RegularExpressions.Regex.Split(sMeta, "AttachmentFileName+:");
 
-                                                                if (arrBuffer.Length > 0)
+                                                                if (arrBuffer.Length > 1)
                                                                     if (sNoteFileName.Length == 0)
                                                                     {
                                                                         string sBuffer = arrBuffer[1];
@@ -207,13 +201,13 @@ namespace QuadeRio
 
                                                                             // A value wrapped in double quotes loses both
                                                                             // quotes.
-                                                                            if (sNoteFileName[0] == '\"' && sNoteFileName[sNoteFileName.Length - 1] == '\"')
+                                                                            if (sNoteFileName.StartsWith("\"") && sNoteFileName.EndsWith("\""))
                                                                             {
                                                                                 sNoteFileName = sNoteFileName.Remove(0, 1);
                                                                                 sNoteFileName = sNoteFileName.Remove(sNoteFileName.Length - 1, 1);
                                                                             }
                                                                             else
-                                                                                if (sNoteFileName[0] == '\"')
+                                                                                if (sNoteFileName.StartsWith("\""))
                                                                             {
                                                                                 // An opening quote without a closing one means the
                                                                                 // name ran on to the next line. That line, minus its
@@ -392,12 +386,12 @@ namespace QuadeRio
                                                                                     // escape sequences that shrink under the
                                                                                     // replacements below, so at least iTemp characters
                                                                                     // remain to keep. Example: iTemp 40 reads 140
-                                                                                    // characters. The bound is tested against the length
-                                                                                    // of all of sMeta. When the start plus the length
-                                                                                    // passes the end, Substring throws, the catch leaves
-                                                                                    // sNote empty, and the line-based path below runs
-                                                                                    // instead.
-                                                                                    if (iTemp + 100 < sMeta.Length)
+                                                                                    // characters, when that many remain after the tag
+                                                                                    // line; otherwise only iTemp are read. When even
+                                                                                    // those pass the end, Substring throws, the catch
+                                                                                    // leaves sNote empty, and the line-based path below
+                                                                                    // runs instead.
+                                                                                    if (iBufferIndex + sSearch.Length + iTemp + 100 < sMeta.Length)
                                                                                         sNote = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp + 100);
                                                                                     else
                                                                                         sNote = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp);
@@ -408,8 +402,8 @@ namespace QuadeRio
                                                                                     // On this platform the nine characters shrink to the
                                                                                     // two of Environment.NewLine.
                                                                                     sNote = sNote.Replace(@"=0D=0A=09", Environment.NewLine);
-                                                                                    sNote = sNote.Replace(@"=", Environment.NewLine);
                                                                                     sNote = sNote.Replace(@"=3D", "\"");
+                                                                                    sNote = sNote.Replace(@"=", Environment.NewLine);
 
                                                                                     // This cuts back to the declared count, which is
                                                                                     // where the headroom text is dropped. Example: iTemp
@@ -458,10 +452,10 @@ namespace QuadeRio
                                                                                     bNoteBody = true;
                                                                                 }
 
-                                                                                // There is no "=0D=0A=09" step on this path; every
-                                                                                // '=' becomes a line break.
-                                                                                sNote = sNote.Replace(@"=", Environment.NewLine);
+                                                                                // There is no "=0D=0A=09" step on this path; once "=3D"
+                                                                                // is a quote, every other '=' becomes a line break.
                                                                                 sNote = sNote.Replace(@"=3D", "\"");
+                                                                                sNote = sNote.Replace(@"=", Environment.NewLine);
                                                                             }
                                                                             // The note line is consumed here, so the remaining
                                                                             // tag tests do not run for it.
@@ -497,14 +491,14 @@ namespace QuadeRio
 
                                                                                     if (iBufferIndex != -1)
                                                                                     {
-                                                                                        if (iTemp + 100 < sMeta.Length)
+                                                                                        if (iBufferIndex + sSearch.Length + iTemp + 100 < sMeta.Length)
                                                                                             sNoteCharSet = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp + 100);
                                                                                         else
                                                                                             sNoteCharSet = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp);
 
                                                                                         sNoteCharSet = sNoteCharSet.Replace(@"=0D=0A=09", Environment.NewLine);
-                                                                                        sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                         sNoteCharSet = sNoteCharSet.Replace(@"=3D", "\"");
+                                                                                        sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
 
                                                                                         if (sNoteCharSet.Length > iTemp)
                                                                                         {
@@ -550,8 +544,8 @@ namespace QuadeRio
                                                                                         bCharSet = true;
                                                                                     }
 
-                                                                                    sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                     sNoteCharSet = sNoteCharSet.Replace(@"=3D", "\"");
+                                                                                    sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                 }
                                                                                 continue;
                                                                             }
@@ -1275,9 +1269,10 @@ namespace QuadeRio
 
                             try
                             {
-                                // sPreviousFile holds the last .eml path, and sPreviousRemovedFile
-                                // the last .eml or .msg path. Together they decide whether an
-                                // entry is written from the calendar converted out of an .eml.
+                                // sPreviousFile holds the last .eml path, which marks the entry
+                                // written from the calendar converted out of it, and
+                                // sPreviousRemovedFile the last .eml or .msg path, which skips the
+                                // .msg entries under it.
                                 string sPreviousFile = string.Empty, sPreviousRemovedFile = string.Empty;
 
                                 // The last converted calendar and its saved text are kept across
@@ -1403,11 +1398,13 @@ namespace QuadeRio
                                                     {
                                                         try
                                                         {
-                                                            // Recording the .eml path in both fields is what
-                                                            // makes the test further down write this entry from
-                                                            // its converted calendar.
+                                                            // Recording the .eml path is what makes the test
+                                                            // further down write this entry from its converted
+                                                            // calendar.
                                                             sPreviousFile = sFilePath;
                                                             sPreviousRemovedFile = sPreviousFile;
+                                                            // A calendar left from an earlier .eml is not written again for this one.
+                                                            mapiCalendar = null;
 
                                                             MailMessage oMail = MailMessage.Load(sExportFile);
                                                             MapiMessage oMessage = MapiMessage.FromMailMessage(oMail, MapiConversionOptions.UnicodeFormat);
@@ -1501,21 +1498,18 @@ namespace QuadeRio
                                                         }
                                                     }
 
-                                                    // String.Contains returns true for an empty
-                                                    // argument, so the length test keeps this block off
-                                                    // until the first .eml entry has been handled. After
-                                                    // an .eml both fields hold the same path and the
-                                                    // test is true. It stays true for later entries
-                                                    // until a .msg entry records a path that does not
-                                                    // contain the last .eml path.
-                                                    if (sPreviousRemovedFile.Contains(sPreviousFile))
+                                                    // Only the .eml entry itself is written from its
+                                                    // converted calendar; the entries after it are
+                                                    // parsed below. The length test keeps this block off
+                                                    // until the first .eml entry has been handled.
+                                                    if (sFilePath == sPreviousFile)
                                                         if (sPreviousFile.Length > 0)
                                                         {
                                                             {
                                                                 // StartDate.ToString() uses the current culture's
                                                                 // format, so the UID text depends on the machine's
-                                                                // regional settings. While no calendar has been
-                                                                // converted, mapiCalendar is null, the access
+                                                                // regional settings. When the .eml gave no
+                                                                // calendar, mapiCalendar is null, the access
                                                                 // throws, and the surrounding catch drops the entry
                                                                 // without parsing it.
                                                                 string sPreviousRemoveStream = mapiCalendar.StartDate.ToString();
@@ -1616,13 +1610,12 @@ namespace QuadeRio
                                                             {
                                                                 try
                                                                 {
-                                                                    // Same precondition as the folder branch: without an
-                                                                    // AttachmentFileName field, every line throws here
-                                                                    // and no tag is read.
+                                                                    // As in the folder branch, an entry without an
+                                                                    // AttachmentFileName field keeps an empty name.
                                                                     string[] arrBuffer = System.Text.RegularExpressions.Regex.Split(sMeta, "AttachmentFileName+:");
                                                                     string sBuffer;
 
-                                                                    if (arrBuffer.Length > 0)
+                                                                    if (arrBuffer.Length > 1)
                                                                         if (sNoteFileName.Length == 0)
                                                                         {
                                                                             string sBuffer10 = arrBuffer[1];
@@ -1631,13 +1624,13 @@ namespace QuadeRio
                                                                             {
                                                                                 sNoteFileName = arrBuffer[0];
 
-                                                                                if (sNoteFileName[0] == '\"' && sNoteFileName[sNoteFileName.Length - 1] == '\"')
+                                                                                if (sNoteFileName.StartsWith("\"") && sNoteFileName.EndsWith("\""))
                                                                                 {
                                                                                     sNoteFileName = sNoteFileName.Remove(0, 1);
                                                                                     sNoteFileName = sNoteFileName.Remove(sNoteFileName.Length - 1, 1);
                                                                                 }
                                                                                 else
-                                                                                    if (sNoteFileName[0] == '\"')
+                                                                                    if (sNoteFileName.StartsWith("\""))
                                                                                 {
                                                                                     try
                                                                                     {
@@ -1775,7 +1768,7 @@ namespace QuadeRio
                                                                                     int iBufferIndex = sMeta.IndexOf(sSearch, 0);
                                                                                     if (iBufferIndex != -1)
                                                                                     {
-                                                                                        if (iTemp + 100 < sMeta.Length)
+                                                                                        if (iBufferIndex + sSearch.Length + iTemp + 100 < sMeta.Length)
                                                                                             sNote = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp + 100);
                                                                                         else
                                                                                             sNote = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp);
@@ -1783,8 +1776,8 @@ namespace QuadeRio
                                                                                         // Must precede the single '=' replacement, just as
                                                                                         // in the folder branch.
                                                                                         sNote = sNote.Replace(@"=0D=0A=09", Environment.NewLine);
-                                                                                        sNote = sNote.Replace(@"=", Environment.NewLine);
                                                                                         sNote = sNote.Replace(@"=3D", "\"");
+                                                                                        sNote = sNote.Replace(@"=", Environment.NewLine);
 
                                                                                         if (sNote.Length > iTemp) sNote = sNote.Substring(0, iTemp);
                                                                                         bNoteBody = true;
@@ -1815,8 +1808,8 @@ namespace QuadeRio
                                                                                         bNoteBody = true;
                                                                                     }
 
-                                                                                    sNote = sNote.Replace(@"=", Environment.NewLine);
                                                                                     sNote = sNote.Replace(@"=3D", "\"");
+                                                                                    sNote = sNote.Replace(@"=", Environment.NewLine);
                                                                                 }
                                                                                 continue;
                                                                             }
@@ -1847,14 +1840,14 @@ namespace QuadeRio
 
                                                                                         if (iBufferIndex != -1)
                                                                                         {
-                                                                                            if (iTemp + 100 < sMeta.Length)
+                                                                                            if (iBufferIndex + sSearch.Length + iTemp + 100 < sMeta.Length)
                                                                                                 sNoteCharSet = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp + 100);
                                                                                             else
                                                                                                 sNoteCharSet = sMeta.Substring(iBufferIndex + sSearch.Length, iTemp);
 
                                                                                             sNoteCharSet = sNoteCharSet.Replace(@"=0D=0A=09", Environment.NewLine);
-                                                                                            sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                             sNoteCharSet = sNoteCharSet.Replace(@"=3D", "\"");
+                                                                                            sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
 
                                                                                             if (sNoteCharSet.Length > iTemp)
                                                                                             {
@@ -1896,8 +1889,8 @@ namespace QuadeRio
                                                                                             bCharSet = true;
                                                                                         }
 
-                                                                                        sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                         sNoteCharSet = sNoteCharSet.Replace(@"=3D", "\"");
+                                                                                        sNoteCharSet = sNoteCharSet.Replace(@"=", Environment.NewLine);
                                                                                     }
                                                                                     continue;
                                                                                 }
@@ -2495,16 +2488,19 @@ namespace QuadeRio
 
                             }
                         }
-
-                        // Close flushes whatever text is still buffered in the writer to
-                        // export.ics.
-                        icsOutputFile.Close();
                     }
                 }
             }
             catch
             {
 
+            }
+            finally
+            {
+                // Close flushes whatever text is still buffered in the writer to
+                // export.ics, also when reading the source failed part way.
+                if (icsOutputFile != null)
+                    icsOutputFile.Close();
             }
         }
     }
