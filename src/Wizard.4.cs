@@ -432,15 +432,15 @@ namespace QuadeRio {
                                                             if (WhereAt != -1) {
                                                                 // This reads 100 characters past the declared
                                                                 // length, so text is left to fill that length once
-                                                                // the markers below are removed. The test compares
-                                                                // with the whole line length, not with what remains
-                                                                // after the key. When the span runs past the end,
+                                                                // the markers below are removed, when that much
+                                                                // remains after the key; otherwise only the declared
+                                                                // length is read. When even that runs past the end,
                                                                 // Substring throws, the catch leaves the value
                                                                 // empty, and the next-piece fallback below takes
                                                                 // over. Example: declared 50 with one "\"addcrlf"
                                                                 // marker inside gives 150 read, 143 after the marker
                                                                 // is removed, then 50 kept.
-                                                                if (StoreNumber + 100 < todoString.Length)
+                                                                if (WhereAt + searchText.Length + StoreNumber + 100 < todoString.Length)
                                                                     rfc822body = todoString.Substring(WhereAt + searchText.Length, StoreNumber + 100);
                                                                 else
                                                                     rfc822body = todoString.Substring(WhereAt + searchText.Length, StoreNumber);
@@ -511,7 +511,7 @@ namespace QuadeRio {
                                                             searchText += "###!";
                                                             int WhereAt = todoString.IndexOf(searchText, 0);
                                                             if (WhereAt != -1) {
-                                                                if (StoreNumber + 100 < todoString.Length)
+                                                                if (WhereAt + searchText.Length + StoreNumber + 100 < todoString.Length)
                                                                     headers = todoString.Substring(WhereAt + searchText.Length, StoreNumber + 100);
                                                                 else
                                                                     headers = todoString.Substring(WhereAt + searchText.Length, StoreNumber);
@@ -569,8 +569,8 @@ namespace QuadeRio {
                                                             // is already marked found, and splitkeys keeps its
                                                             // starting array.
                                                             foundSplitkeys = true;
-                                                            todoString = lines[jj + 1].Substring(0, StoreNumber);
-                                                            splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, @"\|\|\|");
+                                                            string splitkeysText = lines[jj + 1].Substring(0, StoreNumber);
+                                                            splitkeys = System.Text.RegularExpressions.Regex.Split(splitkeysText, @"\|\|\|");
                                                         }
                                                     } else if (lines[jj].IndexOf("Uid", 0) == 0 && !foundUid) {
                                                         occuranceFlag = true;
@@ -1257,10 +1257,11 @@ namespace QuadeRio {
                                                                         int WhereAt = todoString.IndexOf(searchText, 0);
                                                                         if (WhereAt != -1) {
                                                                             // Reads 100 characters of headroom past the declared
-                                                                            // length. A span running past the end throws, and
+                                                                            // length when that much remains after the key. A
+                                                                            // span running past the end throws, and
                                                                             // the catch leaves the value empty for the fallback
                                                                             // below.
-                                                                            if (StoreNumber + 100 < todoString.Length)
+                                                                            if (WhereAt + searchText.Length + StoreNumber + 100 < todoString.Length)
                                                                                 rfc822body = todoString.Substring(WhereAt + searchText.Length, StoreNumber + 100);
                                                                             else
                                                                                 rfc822body = todoString.Substring(WhereAt + searchText.Length, StoreNumber);
@@ -1335,7 +1336,7 @@ namespace QuadeRio {
                                                                             // to refill it after marker removal. A span running
                                                                             // past the end throws, and the catch leads to the
                                                                             // next-piece fallback below.
-                                                                            if (StoreNumber + 100 < todoString.Length)
+                                                                            if (WhereAt + searchText.Length + StoreNumber + 100 < todoString.Length)
                                                                                 headers = todoString.Substring(WhereAt + searchText.Length, StoreNumber + 100);
                                                                             else
                                                                                 headers = todoString.Substring(WhereAt + searchText.Length, StoreNumber);
@@ -1385,8 +1386,8 @@ namespace QuadeRio {
                                                                         // Substring leaves Splitkeys marked found while
                                                                         // splitkeys keeps its starting array.
                                                                         foundSplitkeys = true;
-                                                                        todoString = lines[jj + 1].Substring(0, StoreNumber);
-                                                                        splitkeys = System.Text.RegularExpressions.Regex.Split(todoString, @"\|\|\|");
+                                                                        string splitkeysText = lines[jj + 1].Substring(0, StoreNumber);
+                                                                        splitkeys = System.Text.RegularExpressions.Regex.Split(splitkeysText, @"\|\|\|");
                                                                     }
                                                                 } else if (lines[jj].IndexOf("Uid", 0) == 0 && !foundUid) {
                                                                     occuranceFlag = true;
