@@ -75,7 +75,7 @@ namespace QuadeRio
                                                     // both the first and the last character are quotes,
                                                     // so "Plan" becomes Plan. An unquoted value is kept
                                                     // as it is.
-                                                    if (fieldValue[0] == '"')
+                                                    if (fieldValue.StartsWith("\""))
                                                     {
                                                         if (fieldValue[fieldValue.Length - 1] == '"')
                                                         {
@@ -124,7 +124,7 @@ namespace QuadeRio
                                                 if (parts.Length > 0)
                                                 {
                                                     string fieldValue = parts[0];
-                                                    if (fieldValue[0] == '"')
+                                                    if (fieldValue.StartsWith("\""))
                                                     {
                                                         if (fieldValue[fieldValue.Length - 1] == '"')
                                                         {
@@ -250,12 +250,11 @@ namespace QuadeRio
                                                                 // bodyLength characters. The result is cut back
                                                                 // afterwards. For example, a declared 40 in a
                                                                 // 500-character section reads 140 characters, then
-                                                                // trims to 40. The test compares against the whole
-                                                                // section, not what is left after markerIndex. A
-                                                                // read that runs off the end throws, the catch
-                                                                // leaves body empty, and the fallback below takes
-                                                                // over.
-                                                                if (bodyLength + 100 < section.Length)
+                                                                // trims to 40. When fewer remain after the marker,
+                                                                // only the declared length is read. A read that
+                                                                // still runs off the end throws, the catch leaves
+                                                                // body empty, and the fallback below takes over.
+                                                                if (markerIndex + marker.Length + bodyLength + 100 < section.Length)
                                                                 {
                                                                     body = section.Substring(markerIndex + marker.Length, bodyLength + 100);
                                                                 }
@@ -500,11 +499,12 @@ namespace QuadeRio
                                     }
                                     else
                                     {
-                                        // Without a body section the dates go straight to
-                                        // Convert.ToDateTime. A value that is empty or not a date
-                                        // throws, and the call returns 0 without adding a task.
-                                        DateTime start = Convert.ToDateTime(startDate);
-                                        DateTime due = Convert.ToDateTime(dueDate);
+                                        // Without a body section the dates are read as the 8
+                                        // characters yyyyMMdd taken above. A value that is empty or
+                                        // not such a date throws, and the call returns 0 without
+                                        // adding a task.
+                                        DateTime start = DateTime.ParseExact(startDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
+                                        DateTime due = DateTime.ParseExact(dueDate, "yyyyMMdd", System.Globalization.CultureInfo.InvariantCulture);
                                         MapiTask task = new MapiTask(subject, string.Empty, start, due);
                                         if (arrTempMsgs.Count != index)
                                         {
