@@ -976,6 +976,8 @@ namespace QuadeRio
                                 string from1 = string.Empty;
                                 string to1 = string.Empty;
                                 bool hasss = false;
+                                // Set once the current calendar item has its message.
+                                bool calendarMsgSaved = false;
 
                                 string p12 = string.Empty;
 
@@ -1230,6 +1232,7 @@ namespace QuadeRio
                                                             // branch, and the branch at 1176 cannot be reached
                                                             // for the rest of the archive.
                                                             hasss = true;
+                                                            calendarMsgSaved = false;
                                                         }
                                                         else if (typCont == 15)
                                                         {
@@ -1292,11 +1295,12 @@ namespace QuadeRio
 
                                                                 var currFile34 = StoreFolder + A.A_101() + i.ToString() + A.A_102();
 
-                                                                // If a message file already exists for the current
-                                                                // serial, the attachment is appended to it and saved
-                                                                // in place, and no new row is added. Otherwise a new
-                                                                // message is built and listed once, at 1121.
-                                                                if (System.IO.File.Exists(currFile34))
+                                                                // If the current calendar item's message exists
+                                                                // under the current serial, the attachment is appended
+                                                                // to it and saved in place, and no new row is added.
+                                                                // Otherwise a new message is built under the serial
+                                                                // its row gets, and listed once.
+                                                                if (calendarMsgSaved && System.IO.File.Exists(currFile34))
                                                                 {
                                                                     eml = MailMessage.Load(currFile34);
 
@@ -1307,6 +1311,7 @@ namespace QuadeRio
                                                                 }
                                                                 else
                                                                 {
+                                                                    currFile34 = StoreFolder + A.A_101() + (i + 1).ToString() + A.A_102();
                                                                     MailMessage msg1 = new MailMessage();
                                                                     msg1.From = from1;
                                                                     // Both From and To come from from1, the sender left
@@ -1333,6 +1338,7 @@ namespace QuadeRio
                                                                         if (Msg.Attachments.Count >= 1) att = A.A_104();
 
                                                                         i = i + 1;
+                                                                        calendarMsgSaved = true;
                                                                         var tm = Msg.DeliveryTime.ToLongDateString();
                                                                         var dt = string.Empty;
 
