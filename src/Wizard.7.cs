@@ -47,7 +47,7 @@ namespace QuadeRio
                             if (endIndex == -1)
                                 break;
 
-                            string singleSectionFile = fileContent.Substring(startIndex, (endIndex - startIndex));
+                            string singleSectionFile = fileContent.Substring(startIndex, (endIndex - startIndex) + "END:VCALENDAR".Length);
                             fileContent = fileContent.Remove(0, endIndex);
 
                             if (counter == fileIndex)
@@ -73,7 +73,7 @@ namespace QuadeRio
                                         MapiMessage mapiMessage = MapiMessage.FromMailMessage(msg, MapiConversionOptions.UnicodeFormat);
                                         appFromMapi = (MapiCalendar)mapiMessage.ToMapiMessageItem();
 
-                                        if (item.StartDate.ToString().LastIndexOf("00:00:00") != -1)
+                                        if (item.StartDate.TimeOfDay == TimeSpan.Zero && item.EndDate.TimeOfDay == TimeSpan.Zero)
                                             appFromMapi.IsAllDay = true;
                                     }
 
@@ -115,7 +115,7 @@ namespace QuadeRio
                         if (endIndex == -1)
                             break;
 
-                        string vCardSection = fileContent.Substring(startIndex, (endIndex - startIndex));
+                        string vCardSection = fileContent.Substring(startIndex, (endIndex - startIndex) + "END:VCARD".Length);
                         fileContent = fileContent.Remove(0, endIndex);
 
                         if (counter == fileIndex)
