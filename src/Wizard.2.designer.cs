@@ -201,7 +201,7 @@ namespace QuadeRio
                     {
                         path = c5f10f23420f6f962b33580dd30680076.SelectedNode.FullPath;
                         path = path.Replace(sourceFilePath, string.Empty);
-                        if (path.Substring(0, 1) == ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446))
+                        if (path.StartsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446)))
                         {
                             path = path.Remove(0, 1);
                         }

@@ -64,6 +64,9 @@ namespace QuadeRio
                 catch
                 {
                 }
+
+                if (regkey != null)
+                    regkey.Close();
             }
             catch
             {
@@ -379,21 +382,23 @@ namespace QuadeRio
                             Directory.CreateDirectory(s_out_dir);
                         }
 
+                        string s_errors = string.Empty;
                         foreach (MapiAttachment att in msg.Attachments)
                         {
                             // Each attachment fails on its own, so a rejected or unwritable name
-                            // does not stop the rest.
+                            // does not stop the rest; its error is shown in place of the success.
                             try
                             {
                                 att.Save(GetAttachmentPath(s_out_dir, att.LongFileName));
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                s_errors += ex.Message + "\n";
                             }
                         }
                         string sinformation = "Attachments saved successfully in path :";
                         sinformation += "\n" + s_out_dir;
-                        DialogResult davb = Wizard.TopMostMessageBox.Show(sinformation, s_wiz_name);
+                        DialogResult davb = Wizard.TopMostMessageBox.Show(s_errors.Length > 0 ? s_errors : sinformation, s_wiz_name);
                         if (Directory.Exists(s_out_dir))
                         {
                             Process.Start("explorer.exe", s_out_dir);
@@ -438,19 +443,21 @@ namespace QuadeRio
                             DirectoryInfo d_out_dir = Directory.CreateDirectory(s_out_dir);
                         }
 
+                        string s_errors = string.Empty;
                         foreach (MapiAttachment att in msg.Attachments)
                         {
                             try
                             {
                                 att.Save(GetAttachmentPath(s_out_dir, att.LongFileName));
                             }
-                            catch
+                            catch (Exception ex)
                             {
+                                s_errors += ex.Message + "\n";
                             }
                         }
                         string sinformation = "Attachments saved successfully in path :";
                         sinformation += "\n" + s_out_dir;
-                        Wizard.TopMostMessageBox.Show(sinformation, s_wiz_name);
+                        Wizard.TopMostMessageBox.Show(s_errors.Length > 0 ? s_errors : sinformation, s_wiz_name);
                         if (Directory.Exists(s_out_dir))
                         {
                             Process.Start("explorer.exe", s_out_dir);
@@ -650,7 +657,7 @@ namespace QuadeRio
                                                 string ndata = string.Empty;
                                                 for (int y = 0; y < count; y++)
                                                 {
-                                                    ndata += ssplit[y];
+                                                    ndata += (y > 0 ? ">" : "") + ssplit[y];
                                                     if (y == 0)
                                                     {
                                                         ndata = data.Remove(0, 1);
