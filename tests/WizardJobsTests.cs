@@ -190,6 +190,7 @@ namespace QuadeRio.Tests
             string source = MakeSource();
             File.WriteAllText(Path.Combine(source, "Contacts", "item1"), "header\r\n###!Bodyfile5###!notesX###!Body3###!abcX\r\n");
             File.WriteAllText(Path.Combine(source, "Contacts", "item2"), "header\r\n###!Uid3###!uidX###!Splitkeys9###!a|||b|||cX\r\n");
+            File.WriteAllText(Path.Combine(source, "Contacts", "item3"), "header\r\n###!Subject120###!" + new string('s', 121) + "###!RFC822Body7###!a###!bcX\r\n");
             using (Dialogs dialogs = new Dialogs())
             using (Wizard wizard = Open(dialogs, source))
             {
@@ -198,11 +199,82 @@ namespace QuadeRio.Tests
                 string[] vcf = File.ReadAllLines(Path.Combine(Path.GetTempPath(), "contacts.vcf"));
                 Assert.Contains("X-BODYFILE:notes", vcf);
                 Assert.Contains("X-EMAIL;HOME=YES:abc", vcf);
+                Assert.Contains("X-RFC822BODY:a###!bc", vcf);
             }
         }
 
         [Fact]
-        public void ATaskHeaderMissingADateKeepsTheFieldsFound()
+        public void OpeningACalendarFolderExportsItsEntries()
+        {
+            // Neither entry names an attachment file; the second has its note at the end of a long text.
+            string source = MakeSource();
+            string head = "metaDESCRIPTION:\r\nUniversalID:" + new string('0', 32) + "\r\n";
+            File.WriteAllText(Path.Combine(source, "Calendar", "entry1"), head + "0*0009\r\na=3Db {1}\r\n");
+            File.WriteAllText(Path.Combine(source, "Calendar", "entry2"), head + new string('x', 120) + "\r\n0*0006\r\nab\r\ncd\r\n");
+            using (Dialogs dialogs = new Dialogs())
+            using (Wizard wizard = Open(dialogs, source))
+            {
+                Tree(wizard).SelectedNode = Tree(wizard).Nodes[0].Nodes["Calendar"];
+                Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "ced837fa946862bdc179fa729dd047c66").IsBusy));
+                string ics = File.ReadAllText(Path.Combine(Path.GetTempPath(), "export.ics"));
+                Assert.Contains("URL;TYPE=a\"b {1}\r\n", ics);
+                Assert.Contains("URL;TYPE=ab\r\ncd\r\n", ics);
+            }
+        }
+
+        /// <summary>Loads the archive's folder as the Wizard's worker does once a folder of it is picked.</summary>
+        private static ListView LoadArchiveFolder(Wizard wizard, string folder, int type, params string[] namesAndTexts)
+        {
+            string zip = Path.Combine(Ui.NewFolder(), "export.zip");
+            using (System.IO.Compression.ZipArchive archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create))
+                for (int i = 0; i < namesAndTexts.Length; i += 2)
+                    using (StreamWriter entry = new StreamWriter(archive.CreateEntry(folder + "/" + namesAndTexts[i]).Open()))
+                        entry.Write(namesAndTexts[i + 1]);
+            wizard.Show();
+            Ui.Set(wizard, "openedFromFolder", false);
+            Ui.Set(wizard, "sourceFilePath", zip);
+            Ui.Set(wizard, "selectedFolder", folder);
+            Ui.Set(wizard, "folderType", type);
+            Ui.Set(wizard, "txFolPath", Ui.NewFolder() + Path.DirectorySeparatorChar);
+            Ui.Call(wizard, "ShowInboxData");
+            Ui.Call(wizard, "LoadSortedItems");
+            return Ui.Get<ListView>(wizard, "lvItems");
+        }
+
+        [Fact]
+        public void AnArchivedCalendarItemGetsOneMessageWithTheAttachmentsAfterIt()
+        {
+            // The archive's entry names end in the lookups' keys: "94" marks a calendar item, and an
+            // attachment's file takes the key "100" before its name.
+            using (Wizard wizard = new Wizard())
+            {
+                ListView items = LoadArchiveFolder(wizard, "Cal", 18,
+                    "a94", "18011x180201802618023\n18029" + "18020\"Plan\"18023\n", "one.txt", "1", "two.txt", "2",
+                    "b94", "18011x180201802618023\n18029" + "18020\"Talk\"18023\n", "three.txt", "3");
+                Assert.Equal(2, items.Items.Count);
+                Select(items, 0);
+                Assert.Equal(new[] { "100one.txt", "100two.txt" }, Ui.Get<ListView>(wizard, "c0457042f9814b52c6afa494d45bd091b").Items.Cast<ListViewItem>().Select(i => i.Text));
+            }
+        }
+
+        [Fact]
+        public void AnArchivedCalendarWritesEachMailsCalendarOnceAndParsesTheEntriesAfterIt()
+        {
+            string invite = "From: alice@example.com\nSubject: Invite\nContent-Type: text/calendar\n\nBEGIN:VCALENDAR\r\nBEGIN:VEVENT\r\nDTSTART:20261208T100000\r\nSUMMARY:Review\r\nEND:VEVENT\r\nEND:VCALENDAR\r\n";
+            string mail = "From: alice@example.com\nSubject: Invite\nMIME-Version: 1.0\nContent-Type: multipart/mixed; boundary=\"b\"\n\n--b\nContent-Type: text/plain\n\nsee\n--b\nContent-Type: message/rfc822\nContent-Disposition: attachment; filename=\"invite.eml\"\n\n" + invite + "\n--b--\n";
+            using (Wizard wizard = new Wizard())
+            {
+                LoadArchiveFolder(wizard, "Calendar", 2, "a.eml", mail, "b.eml", Mail.Message("plain"),
+                    "entry", "metaDESCRIPTION:\r\nUniversalID:" + new string('0', 32) + "\r\n0*0004\r\nlate\r\n");
+                string ics = File.ReadAllText(Path.Combine(Path.GetTempPath(), "export.ics"));
+                Assert.Equal(2, ics.Split(new[] { "\r\n" }, System.StringSplitOptions.None).Count(l => l == "BEGIN"));
+                Assert.Contains("SUMMARY:Review\r\n", ics);
+                Assert.Contains("URL;TYPE=late\r\n", ics);
+            }
+        }
+
+        [Fact]
+        public void ATaskHeaderMissingADateOrValueKeepsTheFieldsFound()
         {
             string file = Path.Combine(Ui.NewFolder(), "task");
             File.WriteAllText(file, "18011x180201802618023\n18029" + "18020\"Plan\"18023\n");
@@ -211,6 +283,27 @@ namespace QuadeRio.Tests
                 object[] args = { file, "", "", "", 0 };
                 Assert.Equal(8, Ui.Call(wizard, "ParseTaskFile", args));
                 Assert.Equal("Plan", args[1]);
+
+                // An empty subject leaves the subject as it was and still reads the start.
+                File.WriteAllText(file, "18011x180201802618023\n18029" + "18020" + "18023" + "18044" + "18020\"Mon\"18023\n");
+                args = new object[] { file, "", "", "", 0 };
+                Assert.Equal(8, Ui.Call(wizard, "ParseTaskFile", args));
+                Assert.Equal("Mon", args[2]);
+            }
+        }
+
+        [Fact]
+        public void ATaskFileWithoutABodySectionIsAddedWithItsDates()
+        {
+            string file = Path.Combine(Ui.NewFolder(), "task");
+            File.WriteAllText(file, "18011x18020" + "1806618023\n18029" + "18020\"Plan\"18023\n18094-----------20261208\n18127-----------20261209\n");
+            using (Wizard wizard = new Wizard())
+            {
+                object[] args = { file, "", "", "", 0 };
+                Assert.Equal(15, Ui.Call(wizard, "ParseTaskFile", args));
+                Aspose.Email.Mapi.MapiTask task = Ui.Get<System.Collections.Generic.List<Aspose.Email.Mapi.MapiTask>>(wizard, "arrTempMsgs")[0];
+                Assert.Equal(new System.DateTime(2026, 12, 8), task.StartDate);
+                Assert.Equal(new System.DateTime(2026, 12, 9), task.DueDate);
             }
         }
 
