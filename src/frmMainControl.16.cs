@@ -115,8 +115,7 @@ namespace QuadeRio
                         }
                         else
                         {
-                            // The leading backslash is part of the suggested name.
-                            strResultFile = "\\Archives_" + curdate;
+                            strResultFile = "Archives_" + curdate;
                             saveFileDialogOutput.FileName = strResultFile;
                         }
                     }
@@ -147,7 +146,7 @@ namespace QuadeRio
                 else if (c78866c75315e40703da4114f768d2e97 == 14)
                 {
                     string curdate = DateTime.Now.ToString("MM-dd-yyyy-hh.mm.ss-tt");
-                    string defaultFile = "\\Archives_" + curdate;
+                    string defaultFile = "Archives_" + curdate;
                     saveFileDialogOutput.FileName = defaultFile;
 
                     // FilterIndex 1 to 4 follows this order. Both CSV entries share the *.csv

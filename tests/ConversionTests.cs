@@ -75,6 +75,10 @@ namespace QuadeRio.Tests
             using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx"))
             {
                 Ui.Get<CheckBox>(form, "chkSeparateFiles").Checked = false;
+                // The name the save dialog suggests is one in the folder it opens on.
+                dialogs.Paths.Enqueue(store);
+                Ui.Get<Button>(form, "btnDestPath").PerformClick();
+                Assert.StartsWith("Archives_", Ui.Get<SaveFileDialog>(form, "saveFileDialogOutput").FileName);
                 Run(form, 0, store);
                 using (ZipArchive pst = ZipFile.OpenRead(store))
                 {
