@@ -93,8 +93,7 @@ namespace QuadeRio
                             if (iCounter != -1)
                             {
                                 strDestinationFolderName = srcMboxFiles[inumberofMboxFiles].ToString().Substring(iCounter + 1);
-                                // This assumes a four-character extension including the dot.
-                                strDestinationFolderName = strDestinationFolderName.Substring(0, (strDestinationFolderName.Length - 4));
+                                strDestinationFolderName = Path.GetFileNameWithoutExtension(strDestinationFolderName);
                             }
 
                             try

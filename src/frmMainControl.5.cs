@@ -38,10 +38,9 @@ namespace QuadeRio
 						if (intPos != -1)
 						{
 							strSourceFile = srcMboxFiles[i1].ToString().Substring(intPos + 1);
-							// Drops the last four characters, e.g. "inbox.mbox" becomes "inbox"; a
-							// shorter name throws and that source is skipped.
+							// Drops the extension, e.g. "inbox.mbox" becomes "inbox".
 							if (!blAddFolders)
-								strSourceFile = strSourceFile.Substring(0, strSourceFile.Length - 4);
+								strSourceFile = Path.GetFileNameWithoutExtension(strSourceFile);
 						}
 						Aspose.Email.Storage.Pst.FolderInfo myFolder = null;
 						if (chkSeparateFiles.Checked)

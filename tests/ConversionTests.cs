@@ -71,8 +71,9 @@ namespace QuadeRio.Tests
         public void PstCombinedKeepsAFolderPerSourceInOneStore()
         {
             string store = Path.Combine(Ui.NewFolder(), "all.pst");
+            Mail.Mbox(Path.Combine(source, "archive.mbox"), Mail.Message("Old"));
             using (Dialogs dialogs = new Dialogs())
-            using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx"))
+            using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx", "archive.mbox"))
             {
                 Ui.Get<CheckBox>(form, "chkSeparateFiles").Checked = false;
                 // The name the save dialog suggests is one in the folder it opens on.
@@ -84,6 +85,7 @@ namespace QuadeRio.Tests
                 {
                     Assert.Equal(3, pst.Entries.Count(e => e.FullName.StartsWith("inbox/") && e.Name.EndsWith(".eml")));
                     Assert.Equal(2, pst.Entries.Count(e => e.FullName.StartsWith("sent/") && e.Name.EndsWith(".eml")));
+                    Assert.Equal(1, pst.Entries.Count(e => e.FullName.StartsWith("archive/") && e.Name.EndsWith(".eml")));
                 }
             }
         }
@@ -175,12 +177,14 @@ namespace QuadeRio.Tests
         public void NotesDatabasesAreCreatedFromTheMailTemplate()
         {
             string output = Ui.NewFolder();
+            Mail.Mbox(Path.Combine(source, "archive.mbox"), Mail.Message("Old"));
             using (Dialogs dialogs = new Dialogs())
-            using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx"))
+            using (frmMainControl form = Open(source, "inbox.mbx", "sent.mbx", "archive.mbox"))
             {
                 Run(form, 9, output);
                 Assert.Equal(3, Directory.GetFiles(Path.Combine(output, "inbox.nsf"), "*.txt").Count(f => !f.EndsWith("acl.txt")));
                 Assert.Equal(2, Directory.GetFiles(Path.Combine(output, "sent.nsf"), "*.txt").Count(f => !f.EndsWith("acl.txt")));
+                Assert.True(Directory.Exists(Path.Combine(output, "archive.nsf")));
             }
         }
 
