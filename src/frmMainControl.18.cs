@@ -459,6 +459,8 @@ namespace QuadeRio
                 }
                 catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    return;
                 }
 
                 MessageBox.Show("The filter settings are saved.", strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Information);

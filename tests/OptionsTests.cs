@@ -148,6 +148,14 @@ namespace QuadeRio.Tests
                 dialogs.Paths.Enqueue(file);
                 Ui.Get<Button>(form, "button2").PerformClick();
                 Assert.Equal("Sorry, File doesn't contain zMigrator authentication credtials, try another file!", dialogs.Messages.Last());
+
+                // A file that another program holds open is not reported as saved.
+                using (File.Open(file, FileMode.Open, FileAccess.Read, FileShare.None))
+                {
+                    dialogs.Paths.Enqueue(file);
+                    Ui.Get<Button>(form, "button1").PerformClick();
+                }
+                Assert.NotEqual("The filter settings are saved.", dialogs.Messages.Last());
             }
         }
 
