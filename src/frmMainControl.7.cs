@@ -62,8 +62,8 @@ namespace QuadeRio
 					if(strSubject.Length>0)
 					{
 						string str1=strSubject.Trim();
-						// Matching runs on the replaced text, so search text holding any of these
-						// characters never matches.
+						// Matching below runs on the subject as it is, so search text may hold
+						// any of these characters.
 						strSubject=strSubject.Replace(':','_');
 						strSubject=strSubject.Replace('*','_');
 						strSubject=strSubject.Replace('?','_');
@@ -85,7 +85,7 @@ namespace QuadeRio
 						{
 							// Case-insensitive substring test; an empty subject or empty search
 							// text leaves this filter unmatched.
-							if(strSubject.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
+							if(mm.Subject.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
 								MatchCount=MatchCount+1;
 						}
 					}
@@ -124,7 +124,7 @@ namespace QuadeRio
 					{
 						if(ReqData.Length>0)
 						{
-							if(strBody.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
+							if(contents.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
 								MatchCount=MatchCount+1;
 						}
 					}
@@ -161,7 +161,7 @@ namespace QuadeRio
 					
 					if(strDisplayTo.Length>0 && ReqData.Length>0)
 					{
-						if(strDisplayTo.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
+						if(mm.DisplayTo.ToLower().IndexOf(ReqData.ToLower(),0)!=-1)
 							MatchCount=MatchCount+1;
 					}
 				}

@@ -152,6 +152,21 @@ namespace QuadeRio.Tests
         }
 
         [Fact]
+        public void TheSubjectFilterKeepsTheMailsWhoseSubjectHoldsTheText()
+        {
+            Mail.Mbox(Path.Combine(source, "replies.mbx"), Mail.Message("Re: First"), Mail.Message("Second"));
+            string output = Ui.NewFolder();
+            using (Dialogs dialogs = new Dialogs())
+            using (frmMainControl form = Open(source, "replies.mbx"))
+            {
+                Ui.Get<CheckBox>(form, "cchkLocation").Checked = true;
+                Ui.Get<TextBox>(form, "ctxtExtension").Text = "re:";
+                Run(form, 1, output);
+                Assert.Single(Files(output, "*.eml"));
+            }
+        }
+
+        [Fact]
         public void StopDuringARunEndsItBetweenMails()
         {
             Mail.Mbox(Path.Combine(source, "big.mbx"), Enumerable.Range(0, 400).Select(i => Mail.Message("Mail " + i)).ToArray());
