@@ -35,9 +35,9 @@ namespace QuadeRio
 
 			DateTime DateToUse = DeliveryDate;
 
-			// When the passed date prints as the default DateTime value, the message's own
+			// When the passed date is the default DateTime value, the message's own
 			// delivery day is used instead.
-			if (DeliveryDate.ToString()!="1/1/0001 12:00:00 AM")
+			if (DeliveryDate!=default(DateTime))
 			{
 				DateToUse = DeliveryDate;
 			}
