@@ -45,8 +45,8 @@ namespace QuadeRio
                     oNotesSession.Initialize("");
 
                     // The NotesVersion text is reduced to digits for the template URL below. For
-                    // example, "8.5.3" becomes "8.5" and then "85", and "9.0.1" becomes "9.0" and
-                    // then "9".
+                    // example, "8.5.3" becomes "8.5" and then "85", "9.0.1" becomes "9.0" and
+                    // then "9", and "10.0.1" becomes "10." and then "10".
                     strLotusNotesVersion = oNotesSession.NotesVersion;
                     strLotusNotesVersion = strLotusNotesVersion.Replace(FileImportMain.strLANGSTR313, ""); 
                     // Text shorter than three characters throws here and lands in the catch below,
@@ -54,8 +54,8 @@ namespace QuadeRio
                     xstrLotusNotesMajorVersion = strLotusNotesVersion.Substring(0, 3);
                     if (xstrLotusNotesMajorVersion.Length > 0)
                     {
+                        xstrLotusNotesMajorVersion = xstrLotusNotesMajorVersion.TrimEnd('0');
                         xstrLotusNotesMajorVersion = xstrLotusNotesMajorVersion.Replace(".", "");
-                        xstrLotusNotesMajorVersion = xstrLotusNotesMajorVersion.Replace("0", "");
                     }
                 }
                 catch
