@@ -759,7 +759,7 @@ namespace QuadeRio
                     catch { }
                     try
                     {
-                        string[] strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, "MPSMiddleTier$");
+                        string[] strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, @"MPSMiddleTier\$");
                         if (strArrayBody4.Length > 0)
                         {
                             string strItem = strArrayBody4[1];
@@ -785,7 +785,7 @@ namespace QuadeRio
 
                     try
                     {
-                        string[] strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, "TextValue$");
+                        string[] strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, @"TextValue\$");
                         if (strArrayBody4.Length > 0)
                         {
                             string strItem = strArrayBody4[1];
