@@ -827,13 +827,12 @@ namespace QuadeRio
                                             else
                                             {
                                                 string sVal = string.Empty;
-                                                // Pieces 0 to nLastIndex - 1 are joined without the
-                                                // commas removed by the split; the first piece loses
-                                                // its opening quote and the joined text loses its
-                                                // last character.
-                                                for (int i = 0; i < nLastIndex; i++)
+                                                // Pieces 0 to nLastIndex are joined with the commas
+                                                // removed by the split; the first piece loses its
+                                                // opening quote and the joined text its closing one.
+                                                for (int i = 0; i <= nLastIndex; i++)
                                                 {
-                                                    sVal += strArrayBody4[i];
+                                                    sVal += (i > 0 ? "," : "") + strArrayBody4[i];
 
                                                     if (i == 0)
                                                         sVal = strVal.Remove(0, 1);
