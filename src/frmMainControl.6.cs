@@ -578,21 +578,21 @@ namespace QuadeRio
                                             if (isdtDone != false)
                                             {
                                                 // Offsets 0-3, 4-5 and 6-7 give year, month and day;
-                                                // offsets 9, 11 and 13 are read as hour, minute and
-                                                // second. If the text is too short, the empty catch
-                                                // leaves strDtTime empty, and ReminderTime is then
-                                                // not set.
+                                                // offsets 11 and 13, after the "=\r\n", give hour and
+                                                // minute. The layout holds no seconds. If the text is
+                                                // too short, the empty catch leaves strDtTime empty,
+                                                // and ReminderTime is then not set.
                                                 strDtTime = dtDoneOut.Substring(0, 4);
                                                 strDtTime += "-";
                                                 strDtTime += dtDoneOut.Substring(4, 2);
                                                 strDtTime += "-";
                                                 strDtTime += dtDoneOut.Substring(6, 2);
                                                 strDtTime += " ";
-                                                strDtTime += dtDoneOut.Substring(9, 2);
-                                                strDtTime += ":";
                                                 strDtTime += dtDoneOut.Substring(11, 2);
                                                 strDtTime += ":";
                                                 strDtTime += dtDoneOut.Substring(13, 2);
+                                                strDtTime += ":";
+                                                strDtTime += "00";
                                             }
                                         }
                                         catch { }
