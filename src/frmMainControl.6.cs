@@ -74,7 +74,7 @@ namespace QuadeRio
                                         strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, tagName);
 
 
-                                        if (strArrayBody4.Length > 0)
+                                        if (strArrayBody4.Length > 1)
                                         {
                                             strItem = strArrayBody4[1];
 
@@ -150,7 +150,7 @@ namespace QuadeRio
                                         strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, tagName);
 
 
-                                        if (strArrayBody4.Length > 0)
+                                        if (strArrayBody4.Length > 1)
                                         {
                                             strItem = strArrayBody4[1];
 
