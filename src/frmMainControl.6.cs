@@ -215,7 +215,7 @@ namespace QuadeRio
                                     // declared length, and its value begins in the following
                                     // piece.
                                     strArrayBody4 = System.Text.RegularExpressions.Regex.Split(theMIMEText, "TEMPLATE=FALSE");
-                                    if (strArrayBody4.Length > 0)
+                                    if (strArrayBody4.Length > 1)
                                     {
                                         bool isDtStart = false;
                                         bool isDtEnd = false;
