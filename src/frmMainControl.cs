@@ -295,6 +295,7 @@ namespace QuadeRio
 
             stringSize = gp.MeasureString(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), this.Font);
             double blankSpaceLength = stringSize.Width;
+            gp.Dispose();
 
             string addBlankSpace = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774);
             // The title starts with one copy of the padding string. Copies are added while one
