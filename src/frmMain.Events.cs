@@ -195,6 +195,7 @@ namespace QuadeRio
             // runs only after that.
             var child = Process.Start(Resources.ProcessNotepad, cd04a7661e939c92ab8cb3dc4ece86be6);
             child.WaitForExit();
+            child.Dispose();
             bool c = c11597b6b740597e22039830515f150a2();
         }
         #endregion
@@ -296,6 +297,7 @@ namespace QuadeRio
                 // The UI is blocked until the tool exits.
                 var child = Process.Start(Resources.HowManyFilesTools, cd04a7661e939c92ab8cb3dc4ece86be6);
                 child.WaitForExit();
+                child.Dispose();
                 bool b = c11597b6b740597e22039830515f150a2();
             }
         }
