@@ -73,9 +73,9 @@ namespace QuadeRio
                 saveFileDialogOutput.Filter = "Export MBOX Files (*.mbox) | *.mbox";
 
                 DateTime dtTimeStamp = DateTime.Now;
-                // "hh" is a 12-hour clock with no AM/PM marker, so 14:05:09 and 02:05:09 both give
-                // "02-05-09". The stamp is 19 characters long.
-                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                // "HH" is the 24-hour clock, so 14:05:09 gives "14-05-09". The stamp is 19
+                // characters long.
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_HH-mm-ss");
 
                 // 3.4 regular export to mailbox option
                 if (blAddFolders)
@@ -265,7 +265,7 @@ namespace QuadeRio
                     password.Visible = true;
                 }
                 DateTime dtTimeStamp = DateTime.Now;
-                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_HH-mm-ss");
                 string strFile = strTimeStamp;
                 txtDestinationPath.Text = strFile;
                 if (c78866c75315e40703da4114f768d2e97 == 16)
@@ -333,7 +333,7 @@ namespace QuadeRio
                 strFoundPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5397);
 
                 DateTime dtTimeStamp = DateTime.Now;
-                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_HH-mm-ss");
                 // Example: "<Desktop>\Database_" + stamp + ".csv".
                 string strProposedFileName = "Database_" + strTimeStamp;
                 saveFileDialogOutput.FileName = strProposedFileName;
@@ -454,7 +454,7 @@ namespace QuadeRio
                         break;
                 }
                 DateTime dtTimeStamp = DateTime.Now;
-                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_hh-mm-ss");
+                string strTimeStamp = dtTimeStamp.ToString("yyyy-MM-dd_HH-mm-ss");
                 string strFile = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Desktop);
                 // A folder path rather than a file: "<Desktop>\Database_" + stamp, with no
                 // extension.
