@@ -152,6 +152,7 @@ namespace QuadeRio
                                             catch { }
                                         }
                                     }
+                                    sEx.Dispose();
                                 }
 
                                 // This fallback runs when there are fewer than 100 entries, when
