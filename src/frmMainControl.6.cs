@@ -310,7 +310,7 @@ namespace QuadeRio
                                                                     // become a line break. The result is then cut back
                                                                     // to bodyLength; for example, a declared length of
                                                                     // 40 reads up to 140 characters and keeps 40.
-                                                                    if ((bodyLength + 100) < strItem.Length)
+                                                                    if ((lIndex + compareItemVal.Length + bodyLength + 100) <= strItem.Length)
                                                                         taskBody = strItem.Substring(lIndex + compareItemVal.Length, bodyLength + 100);
                                                                     else
                                                                         taskBody = strItem.Substring(lIndex + compareItemVal.Length, bodyLength);
