@@ -147,7 +147,7 @@ namespace QuadeRio
                         }
                     }
                 }
-                else if (again.IndexOf(text(20023), 0) > 0)
+                else if (again.IndexOf(text(20023), 0) >= 0)
                 {
                     // Many replacement values here reuse keys from the first table's replacement
                     // column, such as 19265 and 19281. Changing one of those entries changes both
