@@ -54,13 +54,14 @@ namespace QuadeRio
 							path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
 							if (File.Exists(path))
 							{
-								// Suffixes accumulate because strSourceFile is extended on every
-								// pass, e.g. name+piece+0, then name+piece+0+piece+1. After 100
-								// taken paths the last one is used anyway.
+								// Each pass tries the source name with one numbered suffix, e.g.
+								// name+piece+0, then name+piece+1. After 100 taken paths the last
+								// one is used anyway.
+								string strBaseFile = strSourceFile;
 								for (int ik = 0; ik < 100; ik++)
 								{
 									path = this.txtDestinationPath.Text.Substring(0, this.txtDestinationPath.Text.Length - 4);
-									strSourceFile += A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + ik.ToString();
+									strSourceFile = strBaseFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + ik.ToString();
 									path = path + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5461) + strSourceFile + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5449);
 
 									if (File.Exists(path) == false)
