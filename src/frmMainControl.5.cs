@@ -106,8 +106,9 @@ namespace QuadeRio
 						// myFolder may still be null here if reading RootFolder failed above.
 						ReadFolderStructure(0, myFolder, String.Empty, srcMboxFiles[i1].ToString(), String.Empty, null);
 					}
-					catch
+					catch (Exception ex)
 					{
+						WriteToReportFile(srcMboxFiles[i1] + ": " + ex.Message);
 					}
 				}
 				// Disposes the combined store, or the last per-source store.
