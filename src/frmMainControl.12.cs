@@ -8,8 +8,8 @@ namespace QuadeRio
     {           
         /// <summary>
         /// Converts each mailbox to DOC through a UseOffice instance. The first failure that stops
-        /// the run early is a return code of 4 from InitWord. Every later per-file failure is
-        /// swallowed, so the loop moves on to the next mailbox.
+        /// the run early is a return code of 4 from InitWord. Every later per-file failure goes to
+        /// the report file, and the loop moves on to the next mailbox.
         /// </summary>
         private void btn_Submit_Click()
         
@@ -110,8 +110,9 @@ namespace QuadeRio
                     ReadFolderStructure(ConvertCallMethod.DOC, null, strMkDirMBoxfileName, srcMboxFiles[intFileLoopCounter].ToString(), "", null);                    
                     
                 }
-                catch
+                catch (Exception ex)
                 {
+                    WriteToReportFile(srcMboxFiles[intFileLoopCounter] + ": " + ex.Message);
                 }
                 // The increment sits outside the per-file try, so an exception in one mailbox
                 // moves on to the next instead of retrying it.
