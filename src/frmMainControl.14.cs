@@ -108,10 +108,8 @@ namespace QuadeRio
                     if (intSaveFile != -1)
                     {
                         strSaveFile = ((String)srcMboxFiles[0]).Substring(intSaveFile + 1);
-                        // Drops the last four characters, for example a dot and a three-letter
-                        // extension: "inbox.abc" becomes "inbox". A name shorter than four
-                        // characters throws, and a name of exactly four leaves it empty.
-                        strSaveFile = strSaveFile.Substring(0, strSaveFile.Length - 4);
+                        // Drops the extension: "inbox.abc" becomes "inbox".
+                        strSaveFile = Path.GetFileNameWithoutExtension(strSaveFile);
                         string strProposedFileName = strTimeStamp + "_" + strSaveFile;
                         saveFileDialogOutput.FileName = strProposedFileName;
                         txtDestinationPath.Text = txtDestinationPath.Text + "\\" + strProposedFileName + ".mbox";

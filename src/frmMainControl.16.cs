@@ -95,11 +95,10 @@ namespace QuadeRio
                         {
                             tmpFilePath = (srcMboxFiles[0].ToString().Substring(index1 + 1));
 
-                            // This drops the last four characters, assuming a dot and a
-                            // three-letter extension, so "inbox.mbx" becomes "inbox". With folders
-                            // added, the whole last segment is kept.
+                            // This drops the extension, so "inbox.mbx" becomes "inbox". With
+                            // folders added, the whole last segment is kept.
                             if (!blAddFolders)
-                                tmpFilePath = tmpFilePath.Substring(0, tmpFilePath.Length - 4);
+                                tmpFilePath = Path.GetFileNameWithoutExtension(tmpFilePath);
 
                             strResultFile = curdate + "_" + tmpFilePath;
                             saveFileDialogOutput.FileName = strResultFile;
@@ -253,8 +252,8 @@ namespace QuadeRio
                 if (index != -1)
                 {
                     fileName = srcMboxFiles[0].ToString().Substring(index + 1);
-                    // Same four-character extension strip as in btnDestPath_Click.
-                    fileName = fileName.Substring(0, fileName.Length - 4);
+                    // Same extension strip as in btnDestPath_Click.
+                    fileName = Path.GetFileNameWithoutExtension(fileName);
                     string resultFile = curdate + "_" + fileName;
                     saveFileDialogOutput.FileName = resultFile;
                     txtDestinationPath.Text = txtDestinationPath.Text + "\\" + resultFile + " (See created folder)";

@@ -388,10 +388,8 @@ namespace QuadeRio
                     if (iPos != -1)
                     {
                         strMboxFile = srcMboxFiles[0].ToString().Substring(iPos + 1);
-                        // The last four characters are cut off as the extension, so "Archive.mbx"
-                        // becomes "Archive". A file name shorter than four characters throws
-                        // ArgumentOutOfRangeException.
-                        strMboxFile = strMboxFile.Substring(0, strMboxFile.Length - 4);
+                        // The extension is cut off, so "Archive.mbx" becomes "Archive".
+                        strMboxFile = Path.GetFileNameWithoutExtension(strMboxFile);
                         string strFileName = strDate + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443) + strMboxFile;
                         c8c548111a3d8910df4b39e3edda24a56_FileName(strFileName);
                     }
