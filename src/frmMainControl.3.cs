@@ -159,14 +159,9 @@ namespace QuadeRio
 								{
 									try
 									{
-										// This is a case-insensitive prefix match in either
-										// direction, and the first match wins, so the order of
-										// MdaemonUsers decides ties. For example, "jdoe2" matches
-										// an entry "jdoe". When an entry is shorter than
-										// strMboxname and the first test fails, the second IndexOf
-										// throws, and that entry is skipped.
-										if (strMboxname.IndexOf(MdaemonUsers[i], 0, strMboxname.Length, System.StringComparison.OrdinalIgnoreCase) == 0 ||
-											MdaemonUsers[i].IndexOf(strMboxname, 0, strMboxname.Length, System.StringComparison.OrdinalIgnoreCase) == 0)
+										// The account name must equal the entry, ignoring case, so
+										// "jdoe2" does not take the mapping of an entry "jdoe".
+										if (string.Equals(strMboxname, MdaemonUsers[i], System.StringComparison.OrdinalIgnoreCase))
 										{
 											strAdminUsername = MdaemonUsersMapped[i];
 											break;
@@ -499,11 +494,8 @@ namespace QuadeRio
 								{
 									try
 									{
-										// The prefix match, its tie order and the skipping of
-										// shorter entries are the same as in
-										// StartSimpleConversion.
-										if (strMboxname.IndexOf(MdaemonUsers[i], 0, strMboxname.Length, System.StringComparison.OrdinalIgnoreCase) == 0 ||
-											MdaemonUsers[i].IndexOf(strMboxname, 0, strMboxname.Length, System.StringComparison.OrdinalIgnoreCase) == 0)
+										// The same match as in StartSimpleConversion.
+										if (string.Equals(strMboxname, MdaemonUsers[i], System.StringComparison.OrdinalIgnoreCase))
 										{
 											strAdminUsername = MdaemonUsersMapped[i];
 											break;

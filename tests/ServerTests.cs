@@ -75,12 +75,17 @@ namespace QuadeRio.Tests
             using (Dialogs dialogs = new Dialogs())
             using (frmMainControl form = Open(17, "alice@corp.test", "secret"))
             {
+                // A third user whose name begins with another's.
+                Directory.CreateDirectory(Path.Combine(source, "bobby"));
+                Mail.Mbox(Path.Combine(source, "bobby", "inbox.mbox"), Mail.Message("For Bobby"));
+                form.srcMboxFiles.Add(source + "\\bobby\\inbox.mbox");
+                form.MdaemonUsers.Add("bobby");
                 Ui.Get<TextBox>(form, "txtServer").Text = "mail.corp.test";
                 Ui.Get<CheckBox>(form, "chkGGoogle").Checked = true;
                 Ui.Get<Button>(form, "btnStart").PerformClick();
                 DataGridView grid = Ui.Get<DataGridView>(form, "dataGridView1");
-                Assert.True(Ui.Until(() => grid.Rows.Count == 2));
-                Assert.Equal(new[] { "alice", "bob" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                Assert.True(Ui.Until(() => grid.Rows.Count == 3));
+                Assert.Equal(new[] { "alice", "bob", "bobby" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
 
                 // The option cell of a row opens the target menu; a target picked there maps the row.
                 ContextMenuStrip targets = Ui.Get<ContextMenuStrip>(form, "contextMenuStrip1");
@@ -99,10 +104,14 @@ namespace QuadeRio.Tests
                 };
                 Ui.Get<CheckBox>(form, "ce0270b4a7f4b4bca698871f9c4c4961a").Checked = true;
                 Assert.Equal("bob <bob@corp.test>", grid.Rows[1].Cells[1].Value);
+                // bobby is sent to alice's account.
+                Ui.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(2, 2));
+                targets.Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("alice")).PerformClick();
+                targets.Close();
 
                 Ui.Get<Button>(form, "cf1e456fa0be77362b89ad561d199b984").PerformClick();
                 WaitForTheRun(form);
-                Assert.Equal(2, Mails("alice@corp.test").Length);
+                Assert.Equal(3, Mails("alice@corp.test").Length);
                 Assert.Single(Mails("bob@corp.test"));
                 // The next run is not mapped.
                 Assert.False(Ui.Get<CheckBox>(form, "chkPST").Checked);
