@@ -273,6 +273,8 @@ namespace QuadeRio
 							}
 							catch
 							{
+								// The run ends at the catch below, as a failing folder step does without mapping.
+								throw;
 							}
 						}
 
@@ -512,13 +514,14 @@ namespace QuadeRio
 										// impersonate the current user
 										try
 										{
-											// Impersonation failures are ignored here without a
-											// retry. GetMailboxInfo then runs under whatever
-											// identity the client already has.
+											// Impersonation is tried once, without a retry. A
+											// failure skips this file, so nothing is imported
+											// under the identity the client already has.
 											this.Client.ImpersonateUser(Aspose.Email.Clients.Exchange.WebService.ItemChoice.SmtpAddress, strAdminUsername);
 										}
 										catch (Exception)
 										{
+											continue;
 										}
 
 										// get the destination mailbox info
@@ -586,6 +589,8 @@ namespace QuadeRio
 							}
 							catch
 							{
+								// The run ends at the catch below, as a failing folder step does without mapping.
+								throw;
 							}
 						}
 

@@ -118,6 +118,39 @@ namespace QuadeRio.Tests
             }
         }
 
+        [Theory]
+        [InlineData(17)]
+        [InlineData(16)]
+        public void AMappedRunWhoseFolderCannotBeHadStopsWithItsMessage(int format)
+        {
+            using (Dialogs dialogs = new Dialogs())
+            using (frmMainControl form = Open(format, "alice@corp.test", "secret"))
+            {
+                // The sign-in window (16) takes the account; the directory dialog picks every mailbox.
+                dialogs.OnForm = dialog =>
+                {
+                    ListView list = dialog.Controls.OfType<ListView>().SingleOrDefault();
+                    if (list == null)
+                        dialog.Controls.OfType<TextBox>().Single().Text = "alice@corp.test";
+                    else
+                        foreach (ListViewItem item in list.Items)
+                            item.Checked = true;
+                    dialog.Controls.OfType<Button>().Single().PerformClick();
+                };
+                Ui.Get<TextBox>(form, "txtServer").Text = "mail.corp.test";
+                // Into the target folder itself: the folder a lookup names, which no mailbox here has.
+                Ui.Get<CheckBox>(form, "chkOverwrite").Checked = true;
+                Ui.Get<CheckBox>(form, "chkGGoogle").Checked = true;
+                Ui.Get<Button>(form, "btnStart").PerformClick();
+                Assert.True(Ui.Until(() => Ui.Get<DataGridView>(form, "dataGridView1").Rows.Count == 2));
+                Ui.Get<CheckBox>(form, "ce0270b4a7f4b4bca698871f9c4c4961a").Checked = true;
+                Ui.Get<Button>(form, "cf1e456fa0be77362b89ad561d199b984").PerformClick();
+                WaitForTheRun(form);
+                Assert.Contains(dialogs.Messages, m => m.Contains(Constants.mailBoxInbox));
+                Assert.DoesNotContain(dialogs.Messages, m => m.StartsWith(Constants.FolderMigrationCompleteMessage));
+            }
+        }
+
         [Fact]
         public void AHundredMailboxesArePickedInTheSearchDialog()
         {
