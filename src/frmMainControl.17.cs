@@ -97,8 +97,7 @@ namespace QuadeRio
                         this.exchangeCurrentMailboxInfo = this.mailbox;
                         // When this box is checked, the mailbox list is loaded and
                         // c29dbe4d7a040ba7bef58f06f7b7356df(1) runs instead of the transfer
-                        // thread. If GetMailboxes throws, the error is swallowed and the transfer
-                        // thread starts.
+                        // thread. If GetMailboxes throws, the catch below stops the method.
                         if (this.chkGGoogle.Checked)
                         {
                             try
@@ -110,6 +109,7 @@ namespace QuadeRio
                             }
                             catch
                             {
+                                throw;
                             }
                         }
                         else
@@ -119,9 +119,8 @@ namespace QuadeRio
                     }
                     catch (Exception)
                     {
-                        // Only a null Client stops the method here. If the client was created but
-                        // a later call threw, execution still reaches StartExchangeThread.
-                        if (this.Client == null)
+                        // Any failure stops the method here, so StartExchangeThread runs only on
+                        // a working connection.
                         {
                             MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49908), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             this.ClearAllFields();

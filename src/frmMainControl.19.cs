@@ -520,8 +520,8 @@ namespace QuadeRio
                     if (chkGGoogle.Checked == true)
                     {
                         // On success with chkGGoogle checked, the handler returns before
-                        // StartExport. If GetMailboxes throws, it falls through and the export
-                        // starts anyway.
+                        // StartExport. If GetMailboxes throws, the catch below stops it with the
+                        // connection message.
                         try
                         {
                             aspContacts = Client.GetMailboxes();
@@ -531,6 +531,7 @@ namespace QuadeRio
                         }
                         catch
                         {
+                            throw;
                         }
                     }
                     else
@@ -540,7 +541,7 @@ namespace QuadeRio
                 }
                 catch
                 {
-                    if (Client == null)
+                    // Any failure above stops here, so the export starts only on a working connection.
                     {
                         String strTemp = "Unable to connect to the mail server, please check the Email Address and Password!";
                         MessageBoxButtons buttons = MessageBoxButtons.OK;

@@ -197,7 +197,7 @@ namespace QuadeRio.Tests
         public void Office365SignsInAndMigratesIntoTheMailbox()
         {
             using (Dialogs dialogs = new Dialogs())
-            using (frmMainControl form = Open(16, "bob@corp.test", ""))
+            using (frmMainControl form = Open(16, "carol@corp.test", ""))
             {
                 // The sign-in window asks for the account.
                 dialogs.OnForm = window =>
@@ -205,6 +205,13 @@ namespace QuadeRio.Tests
                     window.Controls.OfType<TextBox>().Single().Text = "bob@corp.test";
                     window.Controls.OfType<Button>().Single().PerformClick();
                 };
+                // The address typed has no mailbox: the run does not start in the signed-in one.
+                Ui.Get<Button>(form, "btnStart").PerformClick();
+                Assert.True(Ui.Until(() => dialogs.Messages.Any(m => m.StartsWith("Unable to connect"))));
+                WaitForTheRun(form);
+                Assert.Empty(Mails("bob@corp.test"));
+
+                Ui.Get<TextBox>(form, "emailID").Text = "bob@corp.test";
                 Ui.Get<Button>(form, "btnStart").PerformClick();
                 WaitForTheRun(form);
                 Assert.Equal(3, Mails("bob@corp.test").Length);
