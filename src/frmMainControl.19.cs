@@ -452,7 +452,7 @@ namespace QuadeRio
                          .Build();
 
                         string[] strTokenScopes = new string[] {
-                    "email"
+                    StrScopeToAccessUSAADParties
                 };
 
                         // Make the interactive token request

@@ -31,7 +31,7 @@ namespace QuadeRio
                     Client.Dispose();
                 }
                 catch { }
-                string[] scopes = new[] { "https://graph.microsoft.com/Mail.ReadWrite" };
+                string[] scopes = new[] { StrScopeToAccessUSAADParties };
                 var accounts =  app.GetAccountsAsync().Result;
                 // WithForceRefresh bypasses the cached token; with no cached account this throws,
                 // and the outer catch leaves the old client disposed and mailbox unchanged.
