@@ -34,7 +34,8 @@ namespace QuadeRio
                 string[] scopes = new[] { StrScopeToAccessUSAADParties };
                 var accounts =  app.GetAccountsAsync().Result;
                 // WithForceRefresh bypasses the cached token; with no cached account this throws,
-                // and the outer catch leaves the old client disposed and mailbox unchanged.
+                // and the outer catch hands the failure on, so no caller goes on with the disposed
+                // client.
                 var result = app.AcquireTokenSilent(scopes, accounts.FirstOrDefault()).WithForceRefresh(true).ExecuteAsync().Result;
                 string token = result.AccessToken;
                 xCred = new OAuthNetworkCredential(token);
@@ -51,7 +52,7 @@ namespace QuadeRio
                 Client.UseSlashAsFolderSeparator = true;
                 mailbox = Client.GetMailboxInfo(emailID.Text);
             }
-            catch { }
+            catch { throw; }
         }
     }
 }
