@@ -19,11 +19,12 @@ namespace QuadeRio
 		/// <summary>
 		/// Rebuilds the EWS client, signs in, optionally impersonates MigrateAsUser, and then
 		/// resolves or creates the destination folder into DstFolder. Every exception is swallowed,
-		/// so if any step fails DstFolder keeps the value it had when the failure happened, which
-		/// may be the caller's original value.
+		/// and DstFolder is cleared first, so if any step fails it is left null and never holds a
+		/// folder from before.
 		/// </summary>
 		private void MimicConnectExchange(int SourceType, string MigrateAsUser, ref ExchangeFolderInfo DstFolder, string StrPathParent, string strFolder, string MimicUser, int intExtractType, bool boolImportFromPST, bool boolDeleteExtracted, bool boolPadToSMTPDomain, bool boolExtractToMime, bool boolFilterSpamData, bool boolAdditionalOption)
             {
+                  DstFolder = null;
                   try
                   {
                   //Mimic Connect Exchange
@@ -41,7 +42,7 @@ namespace QuadeRio
 
                   // Blocks on the async MSAL calls with .Result. If no account is cached,
                   // FirstOrDefault gives null, the silent acquisition throws, and the outer catch
-                  // ends the method with nothing resolved.
+                  // ends the method with nothing resolved and DstFolder null.
                   IEnumerable<IAccount> accounts = app.GetAccountsAsync().Result;
                   // WithForceRefresh(true) skips the cached access token and asks the identity
                   // provider for a new one on every call, so each reconnect gets a fresh token.
@@ -80,17 +81,17 @@ namespace QuadeRio
                               {
                                     try
                                     {
-                                          // A failed impersonation is ignored, and the mailbox
-                                          // lookup for MigrateAsUser is still tried. If that
-                                          // lookup also fails, mailboxInfo stays the signed-in
-                                          // account's, so all folder URIs below point at the
-                                          // operator's own mailbox.
+                                          // A failed impersonation or mailbox lookup for
+                                          // MigrateAsUser ends the method with DstFolder null, so
+                                          // no folder is taken from the signed-in account's
+                                          // mailbox or under its identity.
                                           try
                                           {
                                                 Client.ImpersonateUser(ItemChoice.SmtpAddress, MigrateAsUser);
                                           }
                                                 catch (Exception)
                                                 {
+                                                      return;
                                                 }
 
                                           ExchangeMailboxInfo FetchedMailboxInfo = Client.GetMailboxInfo(MigrateAsUser);
@@ -98,6 +99,7 @@ namespace QuadeRio
                                     }
                                           catch
                                           {
+                                                return;
                                           }
                               }
                         }
@@ -132,13 +134,12 @@ namespace QuadeRio
                                     // Keeps the text before the "Top of Personal Folders" marker,
                                     // less one character for the separator in front of it. For
                                     // example, "Export\Top of Personal Folders\Inbox" has the
-                                    // marker at index 7 and gives "Export". If the marker is at
-                                    // index 0, Substring gets length -1 and throws. That throw is
-                                    // caught at the outer folder try, and no folder is resolved.
+                                    // marker at index 7 and gives "Export". A marker at index 0
+                                    // has nothing and no separator before it, and gives "".
                                     int IndexToExtractSubfolder = MimicUser.IndexOf(@"Top of Personal Folders", 0);
                                     if (IndexToExtractSubfolder != -1)
                                     {
-                                          MimicUser = MimicUser.Substring(0, IndexToExtractSubfolder - 1);
+                                          MimicUser = MimicUser.Substring(0, Math.Max(IndexToExtractSubfolder - 1, 0));
                                     }
 
                                     string _strDeletedItems = "Deleted Items";
