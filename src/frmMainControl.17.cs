@@ -207,9 +207,10 @@ namespace QuadeRio
                         strMessageBoxText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50492);
                     }
                     MessageBox.Show(strMessageBoxText, this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                    // Every IMAP failure path clears this checkbox before calling
+                    // Every IMAP failure path clears this checkbox, on the UI thread as this
+                    // method runs on the connect worker, before calling
                     // c00022b35c430518065be217f13d1f074.
-                    this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
+                    this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
                     this.ClearAllFields();
                 }
                 else
@@ -262,7 +263,7 @@ namespace QuadeRio
                                     message = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50836);
                                 }
                                 MessageBox.Show(message, this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                                this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
+                                this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
                                 this.ClearAllFields();
                                 return;
                             }
@@ -334,7 +335,7 @@ namespace QuadeRio
                             {
                                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(51847), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
-                            this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
+                            this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
                             this.ClearAllFields();
                             return;
                         }
