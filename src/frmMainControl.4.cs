@@ -40,11 +40,11 @@ namespace QuadeRio
 
                 for (int i = 0; i < srcMboxFiles.Count; i++)
                 {
+                    Aspose.Email.Clients.Imap.ImapClient objClient = null;
                     // A failure anywhere in one file's handling shows the message, ends the
                     // controls and returns, so later files are skipped and no summary is shown.
                     try
                     {
-                        Aspose.Email.Clients.Imap.ImapClient objClient = null;
                         // Account mapping runs only when cf7be18715879eec567e2a2c7a69e5f60 is both
                         // checked and visible. Otherwise c69fde7c8395be05b1e9da2f35f455ede and
                         // c2f4a01f1a3c3af26bcdf97a321c87a3c keep their current values for every
@@ -147,7 +147,7 @@ namespace QuadeRio
                         }
 
                         // A new client is made for each file and disposed after that file's
-                        // upload.
+                        // upload, at a stop, or when the file fails.
                         objClient = new Aspose.Email.Clients.Imap.ImapClient(strMdaemonServerName, _iPort, strEmailUserId, c2f4a01f1a3c3af26bcdf97a321c87a3c);
                         // 400000 ms is about 6.7 minutes.
                         objClient.Timeout = 400000;
@@ -156,7 +156,10 @@ namespace QuadeRio
                         // Once c92ca4476c0a49bf9d2f6127427875024 is set, no further files are
                         // processed, and the summary uses StringArray1[112] in place of [131].
                         if (c92ca4476c0a49bf9d2f6127427875024)
+                        {
+                            objClient.Dispose();
                             break;
+                        }
 
                         string strTemp = string.Empty;
                         string folderPath = string.Empty;
@@ -243,6 +246,7 @@ namespace QuadeRio
                     }
                     catch (Exception ex)
                     {
+                        try { if (objClient != null) objClient.Dispose(); } catch { }
                         MessageBox.Show(ex.Message);
                         ClearAllFields();
                         return;
