@@ -323,6 +323,7 @@ namespace QuadeRio
                         }
                         catch
                         {
+                            if (client != null) client.Dispose();
                             if ((this.c78866c75315e40703da4114f768d2e97 == 0x12) || (this.c78866c75315e40703da4114f768d2e97 == 0x13))
                             {
                                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50901), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -521,6 +522,7 @@ namespace QuadeRio
                 // sees the helper's finished result.
                 process.WaitForExit();
                 bool succeeded = this.c11597b6b740597e22039830515f150a2();
+                process.Dispose();
             }
         }
 
