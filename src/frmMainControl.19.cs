@@ -326,6 +326,7 @@ namespace QuadeRio
                 {
                 }
                 DialogResult objBatch = obj.ShowDialog();
+                obj.Dispose();
                 // Any result other than 2 cancels batch mode. Unchecking the box raises this
                 // handler again, and the else branch restores the single-account fields.
                 if (obj.iButtonPressed != 2)
