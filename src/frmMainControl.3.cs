@@ -283,17 +283,18 @@ namespace QuadeRio
 					}
 					catch (System.Exception ex)
 					{
-						// One failing file stops the remaining files, and no completion log,
-						// dispose or report follows.
+						// One failing file stops the remaining files, and no completion log or
+						// report follows.
 						System.Windows.Forms.MessageBox.Show(ex.Message);
 
 						this.ClearAllFields();
 
+						if (this.pst != null) this.pst.Dispose();
 						return;
 					}
 				}
 
-				// The PST object is released only after all files have been processed.
+				// The PST object is released after all files have been processed, or when a file fails.
 				if (this.pst != null) this.pst.Dispose();
 
 				// write completion message
@@ -599,12 +600,13 @@ namespace QuadeRio
 					}
 					catch (System.Exception ex)
 					{
-						// One failing file stops the remaining files, and no completion log,
-						// dispose or report follows.
+						// One failing file stops the remaining files, and no completion log or
+						// report follows.
 						System.Windows.Forms.MessageBox.Show(ex.Message);
 
 						this.ClearAllFields();
 
+						if (this.pst != null) this.pst.Dispose();
 						return;
 					}
 				}
