@@ -463,9 +463,8 @@ namespace QuadeRio
                         mboxName = this.srcMboxFiles[0].ToString().Substring(index + 1);
                         if (!this.blAddFolders)
                         {
-                            // This drops the last 4 characters, so a 9-character name keeps its
-                            // first 5. A name shorter than 4 characters makes Substring throw.
-                            mboxName = mboxName.Substring(0, mboxName.Length - 4);
+                            // This drops the extension, so "inbox.mbx" gives "inbox".
+                            mboxName = System.IO.Path.GetFileNameWithoutExtension(mboxName);
                         }
                         string outputName = timeStamp + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443) + mboxName;
                         this.saveFileDialogOutput.FileName = outputName;

@@ -57,10 +57,8 @@ namespace QuadeRio
 
 								// remove the file extension
 								this.strRawFileName = strDstFolder;
-								// This drops the last four characters, for example "Sent.box"
-								// becomes "Sent". A file name shorter than four characters throws
-								// and ends the run.
-								strDstFolder = strDstFolder.Substring(0, strDstFolder.Length - 4);
+								// This drops the extension, for example "Sent.box" becomes "Sent".
+								strDstFolder = System.IO.Path.GetFileNameWithoutExtension(strDstFolder);
 							}
 
 							// This keeps the part of the path relative to strSourceDirectory up to
@@ -411,7 +409,7 @@ namespace QuadeRio
 								this.strRawFileName = strDstFolder;
 
 								// remove the file extension
-								strDstFolder = strDstFolder.Substring(0, strDstFolder.Length - 4);
+								strDstFolder = System.IO.Path.GetFileNameWithoutExtension(strDstFolder);
 							}
 
 							try

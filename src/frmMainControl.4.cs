@@ -175,7 +175,7 @@ namespace QuadeRio
                         }
                         else
                         {
-                            // This is the file name minus its last four characters, e.g.
+                            // This is the file name without its extension, e.g.
                             // "Inbox.mbx" gives "Inbox". The full name is kept in
                             // c43d214c03938f215516c2b8ab09263a3. With no backslash in the path,
                             // folderPath stays empty.
@@ -184,7 +184,7 @@ namespace QuadeRio
                             {
                                 folderPath = srcMboxFiles[i].ToString().Substring(ipos + 1);
                                 c43d214c03938f215516c2b8ab09263a3 = folderPath;
-                                folderPath = folderPath.Substring(0, folderPath.Length - 4);
+                                folderPath = Path.GetFileNameWithoutExtension(folderPath);
                             }
 
                             try

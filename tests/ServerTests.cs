@@ -254,7 +254,7 @@ namespace QuadeRio.Tests
             {
                 imap.Connect("127.0.0.1", 10143, MailKit.Security.SecureSocketOptions.None);
                 imap.Authenticate("gmail50587", "gmailpass");
-                IMailFolder folder = imap.GetFolder("5410/inbox.");
+                IMailFolder folder = imap.GetFolder("5410/inbox");
                 folder.Open(FolderAccess.ReadOnly);
                 Assert.Equal(new[] { "For Alice 1", "For Alice 2", "For Bob" }, folder.Fetch(0, -1, MessageSummaryItems.Envelope).Select(m => m.Envelope.Subject).OrderBy(x => x));
             }
