@@ -205,9 +205,6 @@ namespace QuadeRio
             Domino.NotesDatabase database = mode == 10 ? ndsMailDatabase
                 : mode == 5 ? new Domino.NotesSessionClass().GetDatabase(string.Empty, target + ".nsf", true) : null;
             int iCount = 0;
-            // An Office 365 session from the OAuth sign-in (index 16) is renewed for each source file.
-            if (mode == 24 && c78866c75315e40703da4114f768d2e97 == 16)
-                refreshToken();
             using (MboxrdStorageReader reader = new MboxrdStorageReader(sourceFile, false))
             {
                 for (MailMessage mail = reader.ReadNextMessage(); mail != null && !c92ca4476c0a49bf9d2f6127427875024; mail = reader.ReadNextMessage())

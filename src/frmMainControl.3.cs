@@ -386,6 +386,11 @@ namespace QuadeRio
 							break;
 						}
 
+						// An Office 365 session from the OAuth sign-in (index 16) is renewed for
+						// each source file, before the file's mailbox is impersonated below.
+						if (c78866c75315e40703da4114f768d2e97 == 16)
+							refreshToken();
+
 						string strDstFolder = "";
 						string strSelectedFolder = "";
 
