@@ -63,13 +63,13 @@ namespace QuadeRio
 
         private void OnSearchMails(object sender, EventArgs e)
         {
-            if (c5f10f23420f6f962b33580dd30680076.Nodes.Count <= 0)
+            if (tvFolders.Nodes.Count <= 0)
             {
                 DialogResult dialogResult = MessageBox.Show(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62695));
 
                 return;
             }
-            DialogResult dialogResult2 = new SearchMails(c266065cd5f0c0cb7fcfd8dbf0158de2e).ShowDialog();
+            DialogResult dialogResult2 = new SearchMails(sourceFolderPath).ShowDialog();
         }
 
         private void OnCheckAll(object sender, EventArgs e)
@@ -130,8 +130,8 @@ namespace QuadeRio
 
         private void ShowAttachments(Aspose.Email.Mapi.MapiMessage message)
         {
-            this.c0457042f9814b52c6afa494d45bd091b.Items.Clear();
-            this.cc2623919afc8b490f90f7c0e5807df4e.Clear();
+            this.lvAttachments.Items.Clear();
+            this.listedAttachments.Clear();
             try
             {
                 if (message.Attachments.Count > 0)
@@ -139,11 +139,11 @@ namespace QuadeRio
                     foreach (Aspose.Email.Mapi.MapiAttachment mapiAttachment in message.Attachments)
                     {
                         Aspose.Email.Mapi.MapiAttachment attachment = mapiAttachment;
-                        this.cc2623919afc8b490f90f7c0e5807df4e.Add(attachment);
+                        this.listedAttachments.Add(attachment);
                         ListViewItem listViewItem = new ListViewItem();
                         Path.GetExtension(attachment.LongFileName);
                         listViewItem.Text = attachment.LongFileName;
-                        ListViewItem addedItem = this.c0457042f9814b52c6afa494d45bd091b.Items.Add(listViewItem);
+                        ListViewItem addedItem = this.lvAttachments.Items.Add(listViewItem);
                     }
                 }
             }
@@ -158,18 +158,18 @@ namespace QuadeRio
             {
                 if (!(sourceFilePath == string.Empty))
                 {
-                    c4887551b724fc6b20925fdc5c3127464 = c5f10f23420f6f962b33580dd30680076.SelectedNode;
-                    ca4d05ffde10ed8c9bec8cfdf5272c985.Clear();
-                    ca4d05ffde10ed8c9bec8cfdf5272c985.Add(c5f10f23420f6f962b33580dd30680076.SelectedNode.Name);
-                    for (TreeNode treeNode = c5f10f23420f6f962b33580dd30680076.SelectedNode.Parent; treeNode != null; treeNode = treeNode.Parent)
+                    loadedNode = tvFolders.SelectedNode;
+                    nodePathNames.Clear();
+                    nodePathNames.Add(tvFolders.SelectedNode.Name);
+                    for (TreeNode treeNode = tvFolders.SelectedNode.Parent; treeNode != null; treeNode = treeNode.Parent)
                     {
-                        ca4d05ffde10ed8c9bec8cfdf5272c985.Add(treeNode.Name);
+                        nodePathNames.Add(treeNode.Name);
                     }
                     string path = string.Empty;
                     string storePath = string.Empty;
-                    for (int index = ca4d05ffde10ed8c9bec8cfdf5272c985.Count - 1; index >= 0; index--)
+                    for (int index = nodePathNames.Count - 1; index >= 0; index--)
                     {
-                        string nodeName = ca4d05ffde10ed8c9bec8cfdf5272c985[index];
+                        string nodeName = nodePathNames[index];
                         path += nodeName;
                         if (openedFromFolder)
                         {
@@ -195,11 +195,11 @@ namespace QuadeRio
                     }
                     if (openedFromFolder)
                     {
-                        path = c5f10f23420f6f962b33580dd30680076.SelectedNode.FullPath;
+                        path = tvFolders.SelectedNode.FullPath;
                     }
                     else
                     {
-                        path = c5f10f23420f6f962b33580dd30680076.SelectedNode.FullPath;
+                        path = tvFolders.SelectedNode.FullPath;
                         path = path.Replace(sourceFilePath, string.Empty);
                         if (path.StartsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446)))
                         {
@@ -208,13 +208,13 @@ namespace QuadeRio
                         path = path.Replace(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6647));
                     }
                     selectedFolder = path;
-                    folderType = c5f10f23420f6f962b33580dd30680076.SelectedNode.ImageIndex;
+                    folderType = tvFolders.SelectedNode.ImageIndex;
                     if (lvItems != null)
                     {
                         lvItems.Columns.Clear();
                         lvItems.Clear();
                     }
-                    c50db7257ffc46da374f5783385d96206.Enabled = false;
+                    toolStripButtonSearch.Enabled = false;
                     if (selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9352)) || folderType == 18)
                     {
                         ShowCalendar();
@@ -231,11 +231,11 @@ namespace QuadeRio
                     else
                     {
                         ShowInboxData();
-                        c50db7257ffc46da374f5783385d96206.Enabled = true;
+                        toolStripButtonSearch.Enabled = true;
                     }
                     ce97059497c20f0d713fb4876648552ca.Text = "";
-                    c7bff8b91cfa7a873598ae65289d94d31.Enabled = true;
-                    ced837fa946862bdc179fa729dd047c66.RunWorkerAsync();
+                    buttonNext.Enabled = true;
+                    backgroundWorkerLoad.RunWorkerAsync();
                 }
             }
             catch
@@ -345,27 +345,27 @@ namespace QuadeRio
         {
             try
             {
-                cc4119ac621a6009cf3408f060df6bd18.Clear();
-                c3ff02553aa8b10a8466e973c9128f1e2.Visible = false;
+                txtFind.Clear();
+                lblNoFoldersFound.Visible = false;
                 FolderSelect.FolderSelectDialog folderSelectDialog = new FolderSelect.FolderSelectDialog();
                 if (folderSelectDialog.ShowDialog(Handle))
                 {
                     lvItems.Clear();
-                    ca0459cce326036f85418456ef6736bca.Visible = true;
+                    progressBarScan.Visible = true;
                     openedFromFolder = false;
                     ca816fed14b78ed2321e2beb8ba3d3b16 = false;
-                    c3ff02553aa8b10a8466e973c9128f1e2.Visible = false;
-                    c5f10f23420f6f962b33580dd30680076.Nodes.Clear();
-                    c266065cd5f0c0cb7fcfd8dbf0158de2e = folderSelectDialog.FileName;
-                    caff3513852f0c31cbf9ed38592da61bd.Visible = true;
-                    c7bff8b91cfa7a873598ae65289d94d31.Enabled = true;
+                    lblNoFoldersFound.Visible = false;
+                    tvFolders.Nodes.Clear();
+                    sourceFolderPath = folderSelectDialog.FileName;
+                    lblScanning.Visible = true;
+                    buttonNext.Enabled = true;
                     cdc53d4752992ac3d839c2bbd93524c94 = false;
-                    cde7bf6847fbc3cd7889a9635b0f9f07c.RunWorkerAsync();
+                    backgroundWorkerScan.RunWorkerAsync();
                 }
             }
             catch
             {
-                ca0459cce326036f85418456ef6736bca.Visible = false;
+                progressBarScan.Visible = false;
             }
         }
 
@@ -381,17 +381,17 @@ namespace QuadeRio
                 string toolPath = s_install_path + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210);
                 if (File.Exists(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210)))
                 {
-                    c0963e93a169f8ce7c87165974ad2f496 = true;
-                    Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210), cd04a7661e939c92ab8cb3dc4ece86be6);
+                    externalToolStarted = true;
+                    Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210), resultFilePath);
                     process.WaitForExit();
-                    bool result = c11597b6b740597e22039830515f150a2();
+                    bool result = ResultFileExists();
                 }
                 else if (File.Exists(toolPath))
                 {
-                    c0963e93a169f8ce7c87165974ad2f496 = true;
-                    Process process2 = Process.Start(toolPath, cd04a7661e939c92ab8cb3dc4ece86be6);
+                    externalToolStarted = true;
+                    Process process2 = Process.Start(toolPath, resultFilePath);
                     process2.WaitForExit();
-                    c11597b6b740597e22039830515f150a2();
+                    ResultFileExists();
                 }
             }
             catch

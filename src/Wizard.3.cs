@@ -24,7 +24,7 @@ namespace QuadeRio
                 else
                 {
                     // Shown unclamped with a percent sign, so 45 becomes "45%".
-                    this.cd64943792dcfb488e51b32e8cc25f3a3.Text = progressValue.ToString() + "%";
+                    this.lblPercent.Text = progressValue.ToString() + "%";
                 }
             }
             catch
@@ -34,7 +34,7 @@ namespace QuadeRio
         {
             try
             {
-                if (this.c27dc69342724180457b15194d41512dc.InvokeRequired)
+                if (this.lblGroupMessage.InvokeRequired)
                 {
                     // Same marshalling: this call returns only after the UI thread has set the
                     // text.
@@ -42,7 +42,7 @@ namespace QuadeRio
                 }
                 else
                 {
-                    this.c27dc69342724180457b15194d41512dc.Text = str;
+                    this.lblGroupMessage.Text = str;
                 }
             }
             catch

@@ -553,7 +553,7 @@ namespace QuadeRio
                         ListViewItem listItem = new ListViewItem();
                         // This field is overwritten on every call, so it holds the Att of the last
                         // item shown.
-                        ce8b1c4a2a928bbd1c77c89670acfe1eb = item.Att;
+                        lastItemAtt = item.Att;
                         // Image 0 marks items whose Att equals this value; all other items get
                         // image 1.
                         if (item.Att == ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(32385))

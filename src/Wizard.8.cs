@@ -24,11 +24,11 @@ namespace QuadeRio
         private string s_out_path = string.Empty;
 
         // The chosen source and the tree node being loaded.
-        private string c266065cd5f0c0cb7fcfd8dbf0158de2e;
-        private bool ca816fed14b78ed2321e2beb8ba3d3b16, cdc53d4752992ac3d839c2bbd93524c94, c0963e93a169f8ce7c87165974ad2f496;
-        private TreeNode c4887551b724fc6b20925fdc5c3127464;
-        private List<string> ca4d05ffde10ed8c9bec8cfdf5272c985 = new List<string>();
-        private string cd04a7661e939c92ab8cb3dc4ece86be6;
+        private string sourceFolderPath;
+        private bool ca816fed14b78ed2321e2beb8ba3d3b16, cdc53d4752992ac3d839c2bbd93524c94, externalToolStarted;
+        private TreeNode loadedNode;
+        private List<string> nodePathNames = new List<string>();
+        private string resultFilePath;
 
         // The folder being listed: folder mode or an archive, its path and its kind (the node's image).
         private bool openedFromFolder, tasksLoaded, stopRequested, bAbort, _CancelProcess;
@@ -40,15 +40,15 @@ namespace QuadeRio
         private List<string> arrSortedItems = new List<string>();
         private List<int> sortedsrl = new List<int>();
         private List<MapiTask> arrTempMsgs = new List<MapiTask>();
-        private List<MapiAttachment> cc2623919afc8b490f90f7c0e5807df4e = new List<MapiAttachment>();
-        private string ce8b1c4a2a928bbd1c77c89670acfe1eb;
+        private List<MapiAttachment> listedAttachments = new List<MapiAttachment>();
+        private string lastItemAtt;
 
         /// <summary>Scan worker: builds the tree of the chosen source off the UI thread. Archives found
         /// under the source are opened as archives, each its own top node; a source without any is
         /// opened as a folder.</summary>
         private void ScanSourceFolder(object sender, DoWorkEventArgs e)
         {
-            string source = c266065cd5f0c0cb7fcfd8dbf0158de2e;
+            string source = sourceFolderPath;
             string[] archives = Directory.GetFiles(source, "*", SearchOption.AllDirectories).Where(IsArchive).OrderBy(f => f).ToArray();
             openedFromFolder = archives.Length == 0;
             e.Result = openedFromFolder ? new[] { ScanFolder(source, source) } : archives.Select(ScanArchive).ToArray();
@@ -108,14 +108,14 @@ namespace QuadeRio
 
         private void ShowScannedFolders(object sender, RunWorkerCompletedEventArgs e)
         {
-            ca0459cce326036f85418456ef6736bca.Visible = false;
-            caff3513852f0c31cbf9ed38592da61bd.Visible = false;
+            progressBarScan.Visible = false;
+            lblScanning.Visible = false;
             TreeNode[] nodes = e.Error == null ? (TreeNode[])e.Result : new TreeNode[0];
-            c3ff02553aa8b10a8466e973c9128f1e2.Visible = nodes.All(n => n.Nodes.Count == 0);
-            c5f10f23420f6f962b33580dd30680076.Nodes.AddRange(nodes);
-            c5f10f23420f6f962b33580dd30680076.ExpandAll();
+            lblNoFoldersFound.Visible = nodes.All(n => n.Nodes.Count == 0);
+            tvFolders.Nodes.AddRange(nodes);
+            tvFolders.ExpandAll();
             // LoadSelectedFolder opens nodes only once a store path is known.
-            sourceFilePath = c266065cd5f0c0cb7fcfd8dbf0158de2e;
+            sourceFilePath = sourceFolderPath;
         }
 
         /// <summary>Start (0) or end (-1) of a folder load: the running state and its status text.</summary>
@@ -154,20 +154,20 @@ namespace QuadeRio
         }
 
         /// <summary>Whether the file handed to the external tool is there once the tool has run.</summary>
-        private bool c11597b6b740597e22039830515f150a2()
+        private bool ResultFileExists()
         {
-            return File.Exists(cd04a7661e939c92ab8cb3dc4ece86be6);
+            return File.Exists(resultFilePath);
         }
 
         /// <summary>Hands the checked source items and the Wizard's state to a new conversion window.</summary>
         private void OnConvertChecked(object sender, EventArgs e)
         {
-            List<string> paths = GetCheckedNodePaths(c5f10f23420f6f962b33580dd30680076.Nodes);
+            List<string> paths = GetCheckedNodePaths(tvFolders.Nodes);
             frmMainControl form = new frmMainControl
             {
                 WizardForm = this,
                 ListSelectedPath = paths,
-                strSourceDirectory = c266065cd5f0c0cb7fcfd8dbf0158de2e,
+                strSourceDirectory = sourceFolderPath,
                 blDemo = b_demo,
                 blProfessionalEd = b_pro,
                 blEnterpriseEd = b_ext,
@@ -178,7 +178,7 @@ namespace QuadeRio
             string[] files = paths.Where(File.Exists).ToArray();
             form.srcMboxFiles.AddRange(files);
             // The source users, for mapping: each file's first folder under the source.
-            form.MdaemonUsers.AddRange(files.Select(f => f.Substring(c266065cd5f0c0cb7fcfd8dbf0158de2e.Length + 1).Split('\\')[0]).Distinct());
+            form.MdaemonUsers.AddRange(files.Select(f => f.Substring(sourceFolderPath.Length + 1).Split('\\')[0]).Distinct());
             form.Text = s_wiz_title;
             form.Show();
         }

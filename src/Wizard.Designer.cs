@@ -22,14 +22,14 @@ namespace QuadeRio
             this.toolStripMain = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonRegister = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonBuy = new System.Windows.Forms.ToolStripButton();
-            this.c50db7257ffc46da374f5783385d96206 = new System.Windows.Forms.ToolStripButton();
+            this.toolStripButtonSearch = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonFind = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonTabs = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonSelect = new System.Windows.Forms.ToolStripButton();
             this.toolStripButtonTool = new System.Windows.Forms.ToolStripButton();
             this.toolStripDropDownHelp = new System.Windows.Forms.ToolStripDropDownButton();
             this.menuItemProductPage = new System.Windows.Forms.ToolStripMenuItem();
-            this.c5f10f23420f6f962b33580dd30680076 = new System.Windows.Forms.TreeView();
+            this.tvFolders = new System.Windows.Forms.TreeView();
             this.splitterTree = new System.Windows.Forms.Splitter();
             this.panelRight = new System.Windows.Forms.Panel();
             this.lvItems = new System.Windows.Forms.ListView();
@@ -38,7 +38,7 @@ namespace QuadeRio
             this.menuItemCheckZeroOrOne = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemCheckOneOrThree = new System.Windows.Forms.ToolStripMenuItem();
             this.panelFind = new System.Windows.Forms.Panel();
-            this.cc4119ac621a6009cf3408f060df6bd18 = new System.Windows.Forms.TextBox();
+            this.txtFind = new System.Windows.Forms.TextBox();
             this.tabControlMain = new System.Windows.Forms.TabControl();
             this.tabPagePreview = new System.Windows.Forms.TabPage();
             this.browserControl = new WebBrowserStandIn.HtmlView();
@@ -49,39 +49,39 @@ namespace QuadeRio
             this.lblFrom = new System.Windows.Forms.Label();
             this.lblSubject = new System.Windows.Forms.Label();
             this.tabPageAttachments = new System.Windows.Forms.TabPage();
-            this.c0457042f9814b52c6afa494d45bd091b = new System.Windows.Forms.ListView();
+            this.lvAttachments = new System.Windows.Forms.ListView();
             this.linkLabelOpenFolder = new System.Windows.Forms.LinkLabel();
             this.panelBottom = new System.Windows.Forms.Panel();
             this.buttonBrowse = new System.Windows.Forms.Button();
-            this.caff3513852f0c31cbf9ed38592da61bd = new System.Windows.Forms.Label();
-            this.ca0459cce326036f85418456ef6736bca = new System.Windows.Forms.ProgressBar();
-            this.c3ff02553aa8b10a8466e973c9128f1e2 = new System.Windows.Forms.Label();
+            this.lblScanning = new System.Windows.Forms.Label();
+            this.progressBarScan = new System.Windows.Forms.ProgressBar();
+            this.lblNoFoldersFound = new System.Windows.Forms.Label();
             this.ce97059497c20f0d713fb4876648552ca = new System.Windows.Forms.Label();
             this.lblTotalItems = new System.Windows.Forms.Label();
-            this.c27dc69342724180457b15194d41512dc = new System.Windows.Forms.Label();
-            this.cd64943792dcfb488e51b32e8cc25f3a3 = new System.Windows.Forms.Label();
+            this.lblGroupMessage = new System.Windows.Forms.Label();
+            this.lblPercent = new System.Windows.Forms.Label();
             this.progressBar = new System.Windows.Forms.ProgressBar();
             this.buttonCancel = new System.Windows.Forms.Button();
-            this.c7bff8b91cfa7a873598ae65289d94d31 = new System.Windows.Forms.Button();
+            this.buttonNext = new System.Windows.Forms.Button();
             this.linkLabelOptions = new System.Windows.Forms.LinkLabel();
             this.linkLabelProduct = new System.Windows.Forms.LinkLabel();
-            this.cad84911d2c6a8271223d31afe63dae58 = new System.Windows.Forms.SaveFileDialog();
+            this.SaveAttachmentFile = new System.Windows.Forms.SaveFileDialog();
             this.SaveAttachmentFolder = new System.Windows.Forms.FolderBrowserDialog();
-            this.ced837fa946862bdc179fa729dd047c66 = new System.ComponentModel.BackgroundWorker();
-            this.cde7bf6847fbc3cd7889a9635b0f9f07c = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerLoad = new System.ComponentModel.BackgroundWorker();
+            this.backgroundWorkerScan = new System.ComponentModel.BackgroundWorker();
             //
             // toolStripMain
             //
             this.toolStripMain.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-                this.toolStripButtonRegister, this.toolStripButtonBuy, this.c50db7257ffc46da374f5783385d96206,
+                this.toolStripButtonRegister, this.toolStripButtonBuy, this.toolStripButtonSearch,
                 this.toolStripButtonFind, this.toolStripButtonTabs, this.toolStripButtonSelect,
                 this.toolStripButtonTool, this.toolStripDropDownHelp});
             this.toolStripButtonRegister.Text = "Register";
             this.toolStripButtonRegister.Click += new System.EventHandler(this.OnRegister);
             this.toolStripButtonBuy.Text = "Buy";
             this.toolStripButtonBuy.Click += new System.EventHandler(this.OnOpenLinkFromButton);
-            this.c50db7257ffc46da374f5783385d96206.Text = "Search mails";
-            this.c50db7257ffc46da374f5783385d96206.Click += new System.EventHandler(this.OnSearchMails);
+            this.toolStripButtonSearch.Text = "Search mails";
+            this.toolStripButtonSearch.Click += new System.EventHandler(this.OnSearchMails);
             this.toolStripButtonFind.Text = "Find";
             this.toolStripButtonFind.Click += new System.EventHandler(this.ShowHideFinds);
             this.toolStripButtonTabs.Text = "Preview / Attachments";
@@ -95,13 +95,13 @@ namespace QuadeRio
             this.menuItemProductPage.Text = "Product page";
             this.menuItemProductPage.Click += new System.EventHandler(this.OnOpenLinkFromMenu);
             //
-            // c5f10f23420f6f962b33580dd30680076: the source tree
+            // tvFolders: the source tree
             //
-            this.c5f10f23420f6f962b33580dd30680076.CheckBoxes = true;
-            this.c5f10f23420f6f962b33580dd30680076.Dock = System.Windows.Forms.DockStyle.Left;
-            this.c5f10f23420f6f962b33580dd30680076.HideSelection = false;
-            this.c5f10f23420f6f962b33580dd30680076.Width = 260;
-            this.c5f10f23420f6f962b33580dd30680076.AfterSelect += (sender, e) => this.LoadSelectedFolder();
+            this.tvFolders.CheckBoxes = true;
+            this.tvFolders.Dock = System.Windows.Forms.DockStyle.Left;
+            this.tvFolders.HideSelection = false;
+            this.tvFolders.Width = 260;
+            this.tvFolders.AfterSelect += (sender, e) => this.LoadSelectedFolder();
             this.splitterTree.Dock = System.Windows.Forms.DockStyle.Left;
             //
             // lvItems: the items of the selected folder
@@ -125,11 +125,11 @@ namespace QuadeRio
             //
             // panelFind
             //
-            this.panelFind.Controls.Add(this.cc4119ac621a6009cf3408f060df6bd18);
+            this.panelFind.Controls.Add(this.txtFind);
             this.panelFind.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelFind.Height = 30;
             this.panelFind.Visible = false;
-            this.cc4119ac621a6009cf3408f060df6bd18.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.txtFind.Dock = System.Windows.Forms.DockStyle.Fill;
             //
             // tabControlMain: preview and attachments of the selected item
             //
@@ -152,11 +152,11 @@ namespace QuadeRio
             }
             this.browserControl.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tabPageAttachments.Text = "Attachments";
-            this.tabPageAttachments.Controls.Add(this.c0457042f9814b52c6afa494d45bd091b);
+            this.tabPageAttachments.Controls.Add(this.lvAttachments);
             this.tabPageAttachments.Controls.Add(this.linkLabelOpenFolder);
-            this.c0457042f9814b52c6afa494d45bd091b.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.c0457042f9814b52c6afa494d45bd091b.View = System.Windows.Forms.View.List;
-            this.c0457042f9814b52c6afa494d45bd091b.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.SaveAttachmentOnMouseDoubleClick);
+            this.lvAttachments.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.lvAttachments.View = System.Windows.Forms.View.List;
+            this.lvAttachments.MouseDoubleClick += new System.Windows.Forms.MouseEventHandler(this.SaveAttachmentOnMouseDoubleClick);
             this.linkLabelOpenFolder.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.linkLabelOpenFolder.Text = "Save all attachments of the selected mail...";
             this.linkLabelOpenFolder.MouseClick += new System.Windows.Forms.MouseEventHandler(this.CheckSelectionOnMouseClick);
@@ -175,34 +175,34 @@ namespace QuadeRio
             this.panelBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelBottom.Height = 64;
             this.panelBottom.Controls.AddRange(new System.Windows.Forms.Control[] {
-                this.buttonBrowse, this.caff3513852f0c31cbf9ed38592da61bd, this.ca0459cce326036f85418456ef6736bca,
-                this.c3ff02553aa8b10a8466e973c9128f1e2, this.ce97059497c20f0d713fb4876648552ca, this.lblTotalItems,
-                this.c27dc69342724180457b15194d41512dc, this.cd64943792dcfb488e51b32e8cc25f3a3, this.progressBar,
-                this.buttonCancel, this.c7bff8b91cfa7a873598ae65289d94d31, this.linkLabelOptions, this.linkLabelProduct});
+                this.buttonBrowse, this.lblScanning, this.progressBarScan,
+                this.lblNoFoldersFound, this.ce97059497c20f0d713fb4876648552ca, this.lblTotalItems,
+                this.lblGroupMessage, this.lblPercent, this.progressBar,
+                this.buttonCancel, this.buttonNext, this.linkLabelOptions, this.linkLabelProduct});
             this.buttonBrowse.Location = new System.Drawing.Point(8, 6);
             this.buttonBrowse.Size = new System.Drawing.Size(100, 24);
             this.buttonBrowse.Text = "Browse...";
             this.buttonBrowse.Click += new System.EventHandler(this.OnSelectSourceFolder);
-            this.caff3513852f0c31cbf9ed38592da61bd.Location = new System.Drawing.Point(116, 10);
-            this.caff3513852f0c31cbf9ed38592da61bd.Size = new System.Drawing.Size(120, 18);
-            this.caff3513852f0c31cbf9ed38592da61bd.Text = "Scanning the source";
-            this.caff3513852f0c31cbf9ed38592da61bd.Visible = false;
-            this.ca0459cce326036f85418456ef6736bca.Location = new System.Drawing.Point(240, 8);
-            this.ca0459cce326036f85418456ef6736bca.Size = new System.Drawing.Size(120, 18);
-            this.ca0459cce326036f85418456ef6736bca.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
-            this.ca0459cce326036f85418456ef6736bca.Visible = false;
-            this.c3ff02553aa8b10a8466e973c9128f1e2.Location = new System.Drawing.Point(116, 10);
-            this.c3ff02553aa8b10a8466e973c9128f1e2.Size = new System.Drawing.Size(244, 18);
-            this.c3ff02553aa8b10a8466e973c9128f1e2.Text = "No mail folders found in the source";
-            this.c3ff02553aa8b10a8466e973c9128f1e2.Visible = false;
+            this.lblScanning.Location = new System.Drawing.Point(116, 10);
+            this.lblScanning.Size = new System.Drawing.Size(120, 18);
+            this.lblScanning.Text = "Scanning the source";
+            this.lblScanning.Visible = false;
+            this.progressBarScan.Location = new System.Drawing.Point(240, 8);
+            this.progressBarScan.Size = new System.Drawing.Size(120, 18);
+            this.progressBarScan.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
+            this.progressBarScan.Visible = false;
+            this.lblNoFoldersFound.Location = new System.Drawing.Point(116, 10);
+            this.lblNoFoldersFound.Size = new System.Drawing.Size(244, 18);
+            this.lblNoFoldersFound.Text = "No mail folders found in the source";
+            this.lblNoFoldersFound.Visible = false;
             this.ce97059497c20f0d713fb4876648552ca.Location = new System.Drawing.Point(370, 10);
             this.ce97059497c20f0d713fb4876648552ca.Size = new System.Drawing.Size(150, 18);
             this.lblTotalItems.Location = new System.Drawing.Point(8, 38);
             this.lblTotalItems.Size = new System.Drawing.Size(150, 18);
-            this.c27dc69342724180457b15194d41512dc.Location = new System.Drawing.Point(160, 38);
-            this.c27dc69342724180457b15194d41512dc.Size = new System.Drawing.Size(300, 18);
-            this.cd64943792dcfb488e51b32e8cc25f3a3.Location = new System.Drawing.Point(470, 38);
-            this.cd64943792dcfb488e51b32e8cc25f3a3.Size = new System.Drawing.Size(60, 18);
+            this.lblGroupMessage.Location = new System.Drawing.Point(160, 38);
+            this.lblGroupMessage.Size = new System.Drawing.Size(300, 18);
+            this.lblPercent.Location = new System.Drawing.Point(470, 38);
+            this.lblPercent.Size = new System.Drawing.Size(60, 18);
             this.progressBar.Location = new System.Drawing.Point(540, 36);
             this.progressBar.Size = new System.Drawing.Size(140, 18);
             this.progressBar.Style = System.Windows.Forms.ProgressBarStyle.Marquee;
@@ -212,11 +212,11 @@ namespace QuadeRio
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.Visible = false;
             this.buttonCancel.Click += new System.EventHandler(this.OnCancelLoading);
-            this.c7bff8b91cfa7a873598ae65289d94d31.Enabled = false;
-            this.c7bff8b91cfa7a873598ae65289d94d31.Location = new System.Drawing.Point(690, 6);
-            this.c7bff8b91cfa7a873598ae65289d94d31.Size = new System.Drawing.Size(80, 24);
-            this.c7bff8b91cfa7a873598ae65289d94d31.Text = "Next >";
-            this.c7bff8b91cfa7a873598ae65289d94d31.Click += new System.EventHandler(this.OnConvertChecked);
+            this.buttonNext.Enabled = false;
+            this.buttonNext.Location = new System.Drawing.Point(690, 6);
+            this.buttonNext.Size = new System.Drawing.Size(80, 24);
+            this.buttonNext.Text = "Next >";
+            this.buttonNext.Click += new System.EventHandler(this.OnConvertChecked);
             this.linkLabelOptions.Location = new System.Drawing.Point(530, 10);
             this.linkLabelOptions.Size = new System.Drawing.Size(70, 18);
             this.linkLabelOptions.Text = "Options";
@@ -228,16 +228,16 @@ namespace QuadeRio
             //
             // background workers: the source scan and the folder load
             //
-            this.cde7bf6847fbc3cd7889a9635b0f9f07c.DoWork += new System.ComponentModel.DoWorkEventHandler(this.ScanSourceFolder);
-            this.cde7bf6847fbc3cd7889a9635b0f9f07c.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.ShowScannedFolders);
-            this.ced837fa946862bdc179fa729dd047c66.DoWork += (sender, e) => this.LoadSortedItems();
+            this.backgroundWorkerScan.DoWork += new System.ComponentModel.DoWorkEventHandler(this.ScanSourceFolder);
+            this.backgroundWorkerScan.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.ShowScannedFolders);
+            this.backgroundWorkerLoad.DoWork += (sender, e) => this.LoadSortedItems();
             //
             // Wizard
             //
             this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Controls.Add(this.panelRight);
             this.Controls.Add(this.splitterTree);
-            this.Controls.Add(this.c5f10f23420f6f962b33580dd30680076);
+            this.Controls.Add(this.tvFolders);
             this.Controls.Add(this.panelBottom);
             this.Controls.Add(this.toolStripMain);
             this.Name = "Wizard";
@@ -248,14 +248,14 @@ namespace QuadeRio
         private System.Windows.Forms.ToolStrip toolStripMain;
         private System.Windows.Forms.ToolStripButton toolStripButtonRegister;
         private System.Windows.Forms.ToolStripButton toolStripButtonBuy;
-        private System.Windows.Forms.ToolStripButton c50db7257ffc46da374f5783385d96206;
+        private System.Windows.Forms.ToolStripButton toolStripButtonSearch;
         private System.Windows.Forms.ToolStripButton toolStripButtonFind;
         private System.Windows.Forms.ToolStripButton toolStripButtonTabs;
         private System.Windows.Forms.ToolStripButton toolStripButtonSelect;
         private System.Windows.Forms.ToolStripButton toolStripButtonTool;
         private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownHelp;
         private System.Windows.Forms.ToolStripMenuItem menuItemProductPage;
-        private System.Windows.Forms.TreeView c5f10f23420f6f962b33580dd30680076;
+        private System.Windows.Forms.TreeView tvFolders;
         private System.Windows.Forms.Splitter splitterTree;
         private System.Windows.Forms.Panel panelRight;
         private System.Windows.Forms.ListView lvItems;
@@ -264,7 +264,7 @@ namespace QuadeRio
         private System.Windows.Forms.ToolStripMenuItem menuItemCheckZeroOrOne;
         private System.Windows.Forms.ToolStripMenuItem menuItemCheckOneOrThree;
         private System.Windows.Forms.Panel panelFind;
-        private System.Windows.Forms.TextBox cc4119ac621a6009cf3408f060df6bd18;
+        private System.Windows.Forms.TextBox txtFind;
         private System.Windows.Forms.TabControl tabControlMain;
         private System.Windows.Forms.TabPage tabPagePreview;
         private WebBrowserStandIn.HtmlView browserControl;
@@ -275,36 +275,36 @@ namespace QuadeRio
         private System.Windows.Forms.Label lblBCC;
         private System.Windows.Forms.Label lblSent;
         private System.Windows.Forms.TabPage tabPageAttachments;
-        private System.Windows.Forms.ListView c0457042f9814b52c6afa494d45bd091b;
+        private System.Windows.Forms.ListView lvAttachments;
         private System.Windows.Forms.LinkLabel linkLabelOpenFolder;
         private System.Windows.Forms.Panel panelBottom;
         private System.Windows.Forms.Button buttonBrowse;
-        private System.Windows.Forms.Label caff3513852f0c31cbf9ed38592da61bd;
-        private System.Windows.Forms.ProgressBar ca0459cce326036f85418456ef6736bca;
-        private System.Windows.Forms.Label c3ff02553aa8b10a8466e973c9128f1e2;
+        private System.Windows.Forms.Label lblScanning;
+        private System.Windows.Forms.ProgressBar progressBarScan;
+        private System.Windows.Forms.Label lblNoFoldersFound;
         private System.Windows.Forms.Label ce97059497c20f0d713fb4876648552ca;
         private System.Windows.Forms.Label lblTotalItems;
-        private System.Windows.Forms.Label c27dc69342724180457b15194d41512dc;
-        private System.Windows.Forms.Label cd64943792dcfb488e51b32e8cc25f3a3;
+        private System.Windows.Forms.Label lblGroupMessage;
+        private System.Windows.Forms.Label lblPercent;
         private System.Windows.Forms.ProgressBar progressBar;
         private System.Windows.Forms.Button buttonCancel;
-        private System.Windows.Forms.Button c7bff8b91cfa7a873598ae65289d94d31;
+        private System.Windows.Forms.Button buttonNext;
         private System.Windows.Forms.LinkLabel linkLabelOptions;
         private System.Windows.Forms.LinkLabel linkLabelProduct;
-        private System.Windows.Forms.SaveFileDialog cad84911d2c6a8271223d31afe63dae58;
+        private System.Windows.Forms.SaveFileDialog SaveAttachmentFile;
         private System.Windows.Forms.FolderBrowserDialog SaveAttachmentFolder;
-        private System.ComponentModel.BackgroundWorker ced837fa946862bdc179fa729dd047c66;
-        private System.ComponentModel.BackgroundWorker cde7bf6847fbc3cd7889a9635b0f9f07c;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerLoad;
+        private System.ComponentModel.BackgroundWorker backgroundWorkerScan;
 
         private void SaveAttachmentOnMouseDoubleClick(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            Aspose.Email.Mapi.MapiAttachment a = cc2623919afc8b490f90f7c0e5807df4e[c0457042f9814b52c6afa494d45bd091b.Items.IndexOf(c0457042f9814b52c6afa494d45bd091b.SelectedItems[0])];
+            Aspose.Email.Mapi.MapiAttachment a = listedAttachments[lvAttachments.Items.IndexOf(lvAttachments.SelectedItems[0])];
 
-            cad84911d2c6a8271223d31afe63dae58.Filter = System.IO.Path.GetExtension(a.FileName) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62002) + System.IO.Path.GetExtension(a.FileName);
-            cad84911d2c6a8271223d31afe63dae58.FileName = System.IO.Path.GetFileName(a.FileName);
+            SaveAttachmentFile.Filter = System.IO.Path.GetExtension(a.FileName) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62002) + System.IO.Path.GetExtension(a.FileName);
+            SaveAttachmentFile.FileName = System.IO.Path.GetFileName(a.FileName);
 
-            if (cad84911d2c6a8271223d31afe63dae58.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
-                a.Save(cad84911d2c6a8271223d31afe63dae58.FileName);
+            if (SaveAttachmentFile.ShowDialog() == System.Windows.Forms.DialogResult.OK) 
+                a.Save(SaveAttachmentFile.FileName);
         }
 
         private void CheckSelectionOnMouseClick(object sender, System.Windows.Forms.MouseEventArgs e)

@@ -19,12 +19,12 @@ namespace QuadeRio.Tests
                 wizard.Show();
                 dialogs.Paths.Enqueue(source);
                 Ui.Get<Button>(wizard, "buttonBrowse").PerformClick();
-                TreeView tree = Ui.Get<TreeView>(wizard, "c5f10f23420f6f962b33580dd30680076");
+                TreeView tree = Ui.Get<TreeView>(wizard, "tvFolders");
                 Assert.True(Ui.Until(() => tree.Nodes.Count == 1));
                 foreach (TreeNode node in tree.Nodes[0].Nodes)
                     node.Checked = true;
 
-                Ui.Get<Button>(wizard, "c7bff8b91cfa7a873598ae65289d94d31").PerformClick();
+                Ui.Get<Button>(wizard, "buttonNext").PerformClick();
                 frmMainControl main = Application.OpenForms.OfType<frmMainControl>().Single();
                 Ui.Pump();
 

@@ -37,14 +37,14 @@ namespace QuadeRio.Tests
 
         private static TreeView Tree(Wizard wizard)
         {
-            return Ui.Get<TreeView>(wizard, "c5f10f23420f6f962b33580dd30680076");
+            return Ui.Get<TreeView>(wizard, "tvFolders");
         }
 
         private static ListView OpenInbox(Wizard wizard)
         {
             Tree(wizard).SelectedNode = Tree(wizard).Nodes[0].Nodes["Inbox"];
             ListView items = Ui.Get<ListView>(wizard, "lvItems");
-            Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "ced837fa946862bdc179fa729dd047c66").IsBusy));
+            Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "backgroundWorkerLoad").IsBusy));
             return items;
         }
 
@@ -111,7 +111,7 @@ namespace QuadeRio.Tests
                 Assert.Equal("From: alice@example.com", Ui.Get<Label>(wizard, "lblFrom").Text);
                 Assert.Equal("To: bob@example.com", Ui.Get<Label>(wizard, "lblTo").Text);
                 Assert.Contains("Body of Lunch", Ui.Get<WebBrowserStandIn.HtmlView>(wizard, "browserControl").Text);
-                Assert.Equal(new[] { "menu.txt" }, Ui.Get<ListView>(wizard, "c0457042f9814b52c6afa494d45bd091b").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "menu.txt" }, Ui.Get<ListView>(wizard, "lvAttachments").Items.Cast<ListViewItem>().Select(i => i.Text));
             }
         }
 
@@ -164,7 +164,7 @@ namespace QuadeRio.Tests
             using (Wizard wizard = new Wizard())
             {
                 wizard.Show();
-                ToolStripButton search = Ui.Get<ToolStripButton>(wizard, "c50db7257ffc46da374f5783385d96206");
+                ToolStripButton search = Ui.Get<ToolStripButton>(wizard, "toolStripButtonSearch");
                 search.PerformClick();
                 Assert.Contains("62695", dialogs.Messages);
 
@@ -195,7 +195,7 @@ namespace QuadeRio.Tests
             using (Wizard wizard = Open(dialogs, source))
             {
                 Tree(wizard).SelectedNode = Tree(wizard).Nodes[0].Nodes["Contacts"];
-                Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "ced837fa946862bdc179fa729dd047c66").IsBusy));
+                Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "backgroundWorkerLoad").IsBusy));
                 string[] vcf = File.ReadAllLines(Path.Combine(Path.GetTempPath(), "contacts.vcf"));
                 Assert.Contains("X-BODYFILE:notes", vcf);
                 Assert.Contains("X-EMAIL;HOME=YES:abc", vcf);
@@ -215,7 +215,7 @@ namespace QuadeRio.Tests
             using (Wizard wizard = Open(dialogs, source))
             {
                 Tree(wizard).SelectedNode = Tree(wizard).Nodes[0].Nodes["Calendar"];
-                Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "ced837fa946862bdc179fa729dd047c66").IsBusy));
+                Assert.True(Ui.Until(() => !Ui.Get<System.ComponentModel.BackgroundWorker>(wizard, "backgroundWorkerLoad").IsBusy));
                 string ics = File.ReadAllText(Path.Combine(Path.GetTempPath(), "export.ics"));
                 Assert.Contains("URL;TYPE=a\"b {1}\r\n", ics);
                 Assert.Contains("URL;TYPE=ab\r\ncd\r\n", ics);
@@ -253,7 +253,7 @@ namespace QuadeRio.Tests
                     "b94", "18011x180201802618023\n18029" + "18020\"Talk\"18023\n", "three.txt", "3");
                 Assert.Equal(2, items.Items.Count);
                 Select(items, 0);
-                Assert.Equal(new[] { "100one.txt", "100two.txt" }, Ui.Get<ListView>(wizard, "c0457042f9814b52c6afa494d45bd091b").Items.Cast<ListViewItem>().Select(i => i.Text));
+                Assert.Equal(new[] { "100one.txt", "100two.txt" }, Ui.Get<ListView>(wizard, "lvAttachments").Items.Cast<ListViewItem>().Select(i => i.Text));
             }
         }
 
