@@ -22,7 +22,7 @@ namespace QuadeRio
         /// selectedFolder are first extracted to sTempDir. Every exception is caught inside the
         /// method, so a failing entry is dropped and the loop goes on.
         /// </summary>
-        public void CreateCalendarVcfFileNew(int iItemNo)
+        public void CreateCalendarIcsFile(int iItemNo)
         {
             StreamWriter icsOutputFile = null;
             try

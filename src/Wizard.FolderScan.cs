@@ -119,11 +119,11 @@ namespace QuadeRio
         }
 
         /// <summary>Start (0) or end (-1) of a folder load: the running state and its status text.</summary>
-        private void statuslable(string text, int state)
+        private void SetLoadingStatus(string text, int state)
         {
             if (lvItems.InvokeRequired)
             {
-                Invoke(new Action<string, int>(statuslable), text, state);
+                Invoke(new Action<string, int>(SetLoadingStatus), text, state);
                 return;
             }
             b_running = state != -1;

@@ -78,7 +78,7 @@ namespace QuadeRio
                 string currFile = string.Empty;
 
                 // Opened with 0 here and closed with -1 on both the normal and the catch path.
-                statuslable(null, 0);
+                SetLoadingStatus(null, 0);
 
                 if (openedFromFolder == true)
                 {
@@ -94,7 +94,7 @@ namespace QuadeRio
                         // throws, the catch ends the branch, and the list stays empty.
                         if (File.Exists(sPath)) File.Delete(sPath);
 
-                        CreateCalendarVcfFileNew(-1);
+                        CreateCalendarIcsFile(-1);
 
                         // Cleared after the export, so a stop flag still set from earlier does not
                         // end the split loop on its first pass.
@@ -157,8 +157,8 @@ namespace QuadeRio
                                             if (app1 is object)
                                             {
                                                 i = i + 1;
-                                                CalendarClass wizVictim = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
-                                                AddCalendarItem(wizVictim, i);
+                                                CalendarClass calendarItem = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
+                                                AddCalendarItem(calendarItem, i);
                                                 // Every calendar row records the same export path.
                                                 // Only the serial in sortedsrl tells the rows apart.
                                                 arrSortedItems.Add(currFile);
@@ -556,8 +556,8 @@ namespace QuadeRio
                                         subject = "";
                                     }
 
-                                    InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject };
-                                    AddInboxItem(wizVictim, i);
+                                    InBoxClass inboxItem = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject };
+                                    AddInboxItem(inboxItem, i);
                                     // Mail rows record their own file, unlike calendar and contact
                                     // rows.
                                     arrSortedItems.Add(currFile);
@@ -589,7 +589,7 @@ namespace QuadeRio
 
                         if (File.Exists(sPath)) File.Delete(sPath);
 
-                        CreateCalendarVcfFileNew(-1);
+                        CreateCalendarIcsFile(-1);
 
                         // Cleared after the export for the same reason as at 86.
                         stopRequested = false;
@@ -638,8 +638,8 @@ namespace QuadeRio
                                             if (app1 is object)
                                             {
                                                 i = i + 1;
-                                                CalendarClass wizVictim = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
-                                                AddCalendarItem(wizVictim, i);
+                                                CalendarClass calendarItem = new CalendarClass { SenderName = app1.Description, Serial = i.ToString(), Subject = app1.Summary, StartingDate = app1.StartDate.ToString(), EndingDate = app1.EndDate.ToString() };
+                                                AddCalendarItem(calendarItem, i);
                                                 arrSortedItems.Add(currFile);
                                                 sortedsrl.Add(i);
                                                 lblTotalItems.Text = A.A_59() + lvItems.Items.Count;
@@ -1381,8 +1381,8 @@ namespace QuadeRio
                                                                             subject = "";
                                                                         }
 
-                                                                        InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
-                                                                        AddInboxItem(wizVictim, i);
+                                                                        InBoxClass inboxItem = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
+                                                                        AddInboxItem(inboxItem, i);
                                                                         arrSortedItems.Add(currFile34);
                                                                         sortedsrl.Add(i);
                                                                         lblTotalItems.Text = A.A_105() + lvItems.Items.Count;
@@ -1462,8 +1462,8 @@ namespace QuadeRio
                                                                 subject = "";
                                                             }
 
-                                                            InBoxClass wizVictim = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
-                                                            AddInboxItem(wizVictim, i);
+                                                            InBoxClass inboxItem = new InBoxClass { Att = att, Serial = i.ToString(), DateTime = dt, From = frm, To = toadd, Subject = subject.ToString() };
+                                                            AddInboxItem(inboxItem, i);
                                                             arrSortedItems.Add(currFile);
                                                             sortedsrl.Add(i);
                                                             lblTotalItems.Text = A.A_111() + lvItems.Items.Count;
@@ -1500,7 +1500,7 @@ namespace QuadeRio
                 // Reached after any branch, including one that ended early through a stop or a
                 // caught error.
                 SetFormControls();
-                statuslable(null, -1);
+                SetLoadingStatus(null, -1);
 
             }
             catch
@@ -1508,7 +1508,7 @@ namespace QuadeRio
 
                 // Rows added before the failure stay in the list. The same two calls run as on the
                 // normal path, in the opposite order.
-                statuslable(null, -1);
+                SetLoadingStatus(null, -1);
                 SetFormControls();
             }
         }

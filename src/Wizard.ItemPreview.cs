@@ -11,7 +11,7 @@ namespace QuadeRio
 {
     public partial class Wizard : Form
     {
-        private void HandleNumericInput(int selectedIndex, int fileIndex, int listIndex)
+        private void ShowItemPreview(int selectedIndex, int fileIndex, int listIndex)
         {
             #region Numeric Handler
 

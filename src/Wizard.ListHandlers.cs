@@ -28,7 +28,7 @@ namespace QuadeRio
                         lblTo.Text = "";
                         lblCC.Text = "";
                         lblBCC.Text = "";
-                        HandleNumericInput(messageIndex, messageIndex, selectedIndex);
+                        ShowItemPreview(messageIndex, messageIndex, selectedIndex);
                     }
                 }
             }
@@ -226,7 +226,7 @@ namespace QuadeRio
                     }
                     else if (selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9307)) || selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61940)) || selectedFolder.ToLower().EndsWith(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(61959)) || folderType == 3)
                     {
-                        MakeContactDatatable();
+                        ShowContacts();
                     }
                     else
                     {
@@ -243,7 +243,7 @@ namespace QuadeRio
             }
         }
 
-        public void MakeContactDatatable()
+        public void ShowContacts()
         {
             try
             {
