@@ -64,7 +64,7 @@ namespace QuadeRio
                         {
                             if (Directory.Exists(sTempDir))
                                 Directory.Delete(sTempDir, true);
-                            DirectoryInfo di = Directory.CreateDirectory(sTempDir);
+                            Directory.CreateDirectory(sTempDir);
                         }
                         catch
                         {

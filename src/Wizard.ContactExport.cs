@@ -49,7 +49,7 @@ namespace QuadeRio {
                             Directory.CreateDirectory(destinationDirectory);
                         else {
                             Directory.Delete(destinationDirectory, true);
-                            System.IO.DirectoryInfo di = Directory.CreateDirectory(destinationDirectory);
+                            Directory.CreateDirectory(destinationDirectory);
                         }
                     }
                     catch (Exception e) {

@@ -944,7 +944,7 @@ namespace QuadeRio
                                 {
                                     System.IO.Directory.Delete(StoreFolder, true);
 
-                                    DirectoryInfo di1 = Directory.CreateDirectory(StoreFolder);
+                                    Directory.CreateDirectory(StoreFolder);
                                 }
                             }
                             catch

@@ -238,7 +238,6 @@ namespace QuadeRio
                 try
                 {
                     bool showAttachTable = true;
-                    ListViewItem tmpItem = new ListViewItem("Attachments");
 
                     foreach (ColumnHeader col in lvItems.Columns)
                     {
@@ -485,7 +484,7 @@ namespace QuadeRio
                             htmlCode.Append("</html>");
 
                             browserControl.Navigate("about:blank");
-                            HtmlDocument doc = browserControl.Document.OpenNew(false);
+                            browserControl.Document.OpenNew(false);
                             browserControl.Document.Write(htmlCode.ToString());
                             browserControl.Refresh();
                         }

@@ -65,11 +65,11 @@ namespace QuadeRio
         {
             if (tvFolders.Nodes.Count <= 0)
             {
-                DialogResult dialogResult = MessageBox.Show(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62695));
+                MessageBox.Show(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62695));
 
                 return;
             }
-            DialogResult dialogResult2 = new SearchMails(sourceFolderPath).ShowDialog();
+            new SearchMails(sourceFolderPath).ShowDialog();
         }
 
         private void OnCheckAll(object sender, EventArgs e)
@@ -136,14 +136,12 @@ namespace QuadeRio
             {
                 if (message.Attachments.Count > 0)
                 {
-                    foreach (Aspose.Email.Mapi.MapiAttachment mapiAttachment in message.Attachments)
+                    foreach (Aspose.Email.Mapi.MapiAttachment attachment in message.Attachments)
                     {
-                        Aspose.Email.Mapi.MapiAttachment attachment = mapiAttachment;
                         this.listedAttachments.Add(attachment);
                         ListViewItem listViewItem = new ListViewItem();
-                        Path.GetExtension(attachment.LongFileName);
                         listViewItem.Text = attachment.LongFileName;
-                        ListViewItem addedItem = this.lvAttachments.Items.Add(listViewItem);
+                        this.lvAttachments.Items.Add(listViewItem);
                     }
                 }
             }
@@ -248,18 +246,18 @@ namespace QuadeRio
             try
             {
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820));
-                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62820));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62839));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62850));
-                ColumnHeader columnHeader4 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865));
-                ColumnHeader columnHeader5 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882));
-                ColumnHeader columnHeader6 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62865));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62882));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62911));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62942));
-                ColumnHeader columnHeader7 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62973));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62996));
-                ColumnHeader columnHeader8 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023));
-                ColumnHeader columnHeader9 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63023));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(62130));
 
                 this.lvItems.Columns[0].Width = 40;
                 this.lvItems.Columns[1].Width = 50;
@@ -277,10 +275,10 @@ namespace QuadeRio
         {
             try
             {
-                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63050));
-                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
                 this.lvItems.Columns[0].Width = 40;
                 this.lvItems.Columns[1].Width = 50;
                 this.lvItems.Columns[2].Width = 250;
@@ -297,10 +295,10 @@ namespace QuadeRio
             {
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413));
-                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59413));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33923));
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(40394));
-                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
                 this.lvItems.Columns[0].Width = 40;
                 this.lvItems.Columns[1].Width = 50;
                 this.lvItems.Columns[2].Width = 150;
@@ -318,9 +316,9 @@ namespace QuadeRio
             try
             {
                 lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(1774));
-                ColumnHeader columnHeader = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
-                ColumnHeader columnHeader2 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059));
-                ColumnHeader columnHeader3 = lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(59406));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(63059));
+                lvItems.Columns.Add(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490), ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(33490));
                 this.lvItems.Columns[0].Width = 40;
                 this.lvItems.Columns[1].Width = 50;
                 this.lvItems.Columns[2].Width = 200;
@@ -333,12 +331,12 @@ namespace QuadeRio
 
         private void OnOpenLink(object sender, EventArgs e)
         {
-            Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
+            Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
         }
 
         private void OnOpenLinkFromMenu(object sender, EventArgs e)
         {
-            Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
+            Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
         }
 
         private void OnSelectSourceFolder(object sender, EventArgs e)
@@ -371,7 +369,7 @@ namespace QuadeRio
 
         private void OnOpenLinkFromButton(object sender, EventArgs e)
         {
-            Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
+            Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(4864));
         }
 
         private void OnRunExternalTool(object sender, EventArgs e)
@@ -384,7 +382,7 @@ namespace QuadeRio
                     externalToolStarted = true;
                     Process process = Process.Start(ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210), resultFilePath);
                     process.WaitForExit();
-                    bool result = ResultFileExists();
+                    ResultFileExists();
                 }
                 else if (File.Exists(toolPath))
                 {

@@ -398,7 +398,7 @@ namespace QuadeRio
                         }
                         string sinformation = "Attachments saved successfully in path :";
                         sinformation += "\n" + s_out_dir;
-                        DialogResult davb = Wizard.TopMostMessageBox.Show(s_errors.Length > 0 ? s_errors : sinformation, s_wiz_name);
+                        Wizard.TopMostMessageBox.Show(s_errors.Length > 0 ? s_errors : sinformation, s_wiz_name);
                         if (Directory.Exists(s_out_dir))
                         {
                             Process.Start("explorer.exe", s_out_dir);
@@ -440,7 +440,7 @@ namespace QuadeRio
 
                         if (!(Directory.Exists(s_out_dir)))
                         {
-                            DirectoryInfo d_out_dir = Directory.CreateDirectory(s_out_dir);
+                            Directory.CreateDirectory(s_out_dir);
                         }
 
                         string s_errors = string.Empty;
@@ -550,7 +550,7 @@ namespace QuadeRio
 
         private void linkLabelOptions_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process p = Process.Start(s_url_options);
+            Process.Start(s_url_options);
         }
 
 
@@ -564,7 +564,7 @@ namespace QuadeRio
                     // Invoke is synchronous, so the calling worker thread waits until the controls
                     // are reset on the UI thread.
                     setControlTextCallback d = new setControlTextCallback(SetFormControls);
-                    object oform = this.Invoke(d, new object[] { });
+                    this.Invoke(d, new object[] { });
 
                 }
                 else
