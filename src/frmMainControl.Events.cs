@@ -28,7 +28,7 @@ namespace QuadeRio
                 if (!c503ed10e0485122812d15d62967b7126.InvokeRequired)
                 {
                     btnStart.Enabled = true;
-                    cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = true;
+                    btnAbout.Enabled = true;
                     c0b743f4769c396e1284b84d71cf7240e.Clear();
                     bool fc = cf913b2659379ae13e0a9e66b7c736688.Focus();
                     c503ed10e0485122812d15d62967b7126.Text = string.Empty;
@@ -39,11 +39,11 @@ namespace QuadeRio
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = false;
                     lblStatus.Text = string.Empty;
                     cf913b2659379ae13e0a9e66b7c736688.Text = string.Empty;
-                    c25dc40ea8c5109c6788c71a140c32bbe.Text = string.Empty;
+                    lblMigrationCount.Text = string.Empty;
                     // This sets the default text first. The check below may replace it, so this
                     // line has to come before it.
                     btnStart.Text = Resources.FileFindFolder;
-                    cc4749ad42cb44e925ddcdc4081ba35d1.Text = Resources.BtnAboRetext;
+                    btnAbout.Text = Resources.BtnAboRetext;
                     c92ca4476c0a49bf9d2f6127427875024 = false;
                     cmbSaveAs.Enabled = true;
                     if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17)
@@ -72,8 +72,8 @@ namespace QuadeRio
                     // whatever state it already had.
                     if (srcMboxFiles.Count > 1)
                         chkSeparateFiles.Enabled = true;
-                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
-                    c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
+                    chkUseFolder.Enabled = true;
+                    txtFolderPath.Enabled = true;
                     if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17 || c78866c75315e40703da4114f768d2e97 == 18 || c78866c75315e40703da4114f768d2e97 == 19 || c78866c75315e40703da4114f768d2e97 == 20 || c78866c75315e40703da4114f768d2e97 == 21 || c78866c75315e40703da4114f768d2e97 == 22 || c78866c75315e40703da4114f768d2e97 == 23)
                     {
                         //dispose client so it is created again for the next migration
@@ -118,16 +118,16 @@ namespace QuadeRio
                         chkSeparateFiles.Visible = true;
                     else
                         chkSeparateFiles.Visible = false;
-                    c1cc54a2144143b2f8eda9bd9801ec903.Enabled = true;
-                    cfc3ab860c704605b18f703a8331332d3.Enabled = true;
-                    c053f956b7bb58d3ea55746992d8453e6.Enabled = true;
+                    chkReportOutputFormat.Enabled = true;
+                    chkWordOption.Enabled = true;
+                    chkPdfOption.Enabled = true;
                     txtDestinationPath.Enabled = true;
                     btnDestPath.Enabled = true;
                     c18eedd4ec258abc43445537c00aacd5d = string.Empty;
                     ceedaa933b9eb8a33e407c716a2b9543d = 0;
                     c67cf7c1d60590d43e264ef9798d9d1bc.Clear();
                     c02c70a2fc35286a51ddad1a14e5bf1f0.Clear();
-                    c0c901ea6abad76a3975ddcb7b2a68cea.Visible = false;
+                    lblMailCount.Visible = false;
                 }
                 else
                 {
@@ -193,10 +193,10 @@ namespace QuadeRio
         {
             // WaitForExit blocks the UI thread until the external program closes. The next call
             // runs only after that.
-            var child = Process.Start(Resources.ProcessNotepad, cd04a7661e939c92ab8cb3dc4ece86be6);
+            var child = Process.Start(Resources.ProcessNotepad, strResultFilePath);
             child.WaitForExit();
             child.Dispose();
-            bool c = c11597b6b740597e22039830515f150a2();
+            bool c = ResultFileExists();
         }
         #endregion
 
@@ -295,10 +295,10 @@ namespace QuadeRio
             if (File.Exists(Resources.HowManyFilesTools))
             {
                 // The UI is blocked until the tool exits.
-                var child = Process.Start(Resources.HowManyFilesTools, cd04a7661e939c92ab8cb3dc4ece86be6);
+                var child = Process.Start(Resources.HowManyFilesTools, strResultFilePath);
                 child.WaitForExit();
                 child.Dispose();
-                bool b = c11597b6b740597e22039830515f150a2();
+                bool b = ResultFileExists();
             }
         }
         #endregion
@@ -318,7 +318,7 @@ namespace QuadeRio
         private void ChooseDestinationExtension(object _, EventArgs __)
         {
             // SelectedIndex is -1 when nothing is selected.
-            c9981dac7b4037f6073fd29e9420c149d = cmbSubOption.SelectedIndex;
+            intSubOptionIndex = cmbSubOption.SelectedIndex;
         }
         #endregion
         #endregion

@@ -45,11 +45,11 @@ namespace QuadeRio
                     // controls and returns, so later files are skipped and no summary is shown.
                     try
                     {
-                        // Account mapping runs only when cf7be18715879eec567e2a2c7a69e5f60 is both
-                        // checked and visible. Otherwise c69fde7c8395be05b1e9da2f35f455ede and
-                        // c2f4a01f1a3c3af26bcdf97a321c87a3c keep their current values for every
+                        // Account mapping runs only when chkMapUsers is both
+                        // checked and visible. Otherwise strEmailUserId and
+                        // strEmailPassword keep their current values for every
                         // file.
-                        if (cf7be18715879eec567e2a2c7a69e5f60.Checked && (cf7be18715879eec567e2a2c7a69e5f60.Visible))
+                        if (chkMapUsers.Checked && (chkMapUsers.Visible))
                         {
                             #region "MdaemonDomainUserSettings"
                             Action_MigrationStatus(-1);
@@ -68,7 +68,7 @@ namespace QuadeRio
                                 if (j != -1) strUserFolderName = strUserFolderName.Substring(0, j);
                                 if (strUserFolderName == "")
                                     continue;
-                                // MdaemonUsers and ca8497dd74418439a2e712ed7268896b6 are read as
+                                // MdaemonUsers and MdaemonUsersMapped are read as
                                 // parallel lists. The first case-insensitive name match supplies
                                 // the email id, and no match leaves it empty.
                                 for (j = 0; j < MdaemonUsers.Count; j++)
@@ -93,8 +93,8 @@ namespace QuadeRio
                                     {
                                         bool blAuthFound = false;
 
-                                        // cf227bcc7f2f10eb7a0488e4a4cb81680 and
-                                        // cacef29c784adcc4ebf8ef8d2391e9ce8 are read in parallel
+                                        // strTargetEmailID and
+                                        // strTargetPassword are read in parallel
                                         // by index, and the first exact, case-sensitive match is
                                         // taken.
                                         for (j = 0; j < strTargetEmailID.Count; j++)
@@ -107,7 +107,7 @@ namespace QuadeRio
                                                 // into later files until another match replaces
                                                 // them.
                                                 strEmailUserId = strTargetEmailID[j];
-                                                c2f4a01f1a3c3af26bcdf97a321c87a3c = strTargetPassword[j];
+                                                strEmailPassword = strTargetPassword[j];
                                                 break;
                                             }
                                         }
@@ -148,7 +148,7 @@ namespace QuadeRio
 
                         // A new client is made for each file and disposed after that file's
                         // upload, at a stop, or when the file fails.
-                        objClient = new Aspose.Email.Clients.Imap.ImapClient(strMdaemonServerName, _iPort, strEmailUserId, c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                        objClient = new Aspose.Email.Clients.Imap.ImapClient(strMdaemonServerName, _iPort, strEmailUserId, strEmailPassword);
                         // 400000 ms is about 6.7 minutes.
                         objClient.Timeout = 400000;
                         string strFolderName = txtDestinationPath.Text.ToString();
@@ -177,13 +177,13 @@ namespace QuadeRio
                         {
                             // This is the file name without its extension, e.g.
                             // "Inbox.mbx" gives "Inbox". The full name is kept in
-                            // c43d214c03938f215516c2b8ab09263a3. With no backslash in the path,
+                            // strSourceFileName. With no backslash in the path,
                             // folderPath stays empty.
                             int ipos = srcMboxFiles[i].ToString().LastIndexOf('\\');
                             if (ipos != -1)
                             {
                                 folderPath = srcMboxFiles[i].ToString().Substring(ipos + 1);
-                                c43d214c03938f215516c2b8ab09263a3 = folderPath;
+                                strSourceFileName = folderPath;
                                 folderPath = Path.GetFileNameWithoutExtension(folderPath);
                             }
 
@@ -259,7 +259,7 @@ namespace QuadeRio
                 if (c92ca4476c0a49bf9d2f6127427875024 == true) strMessage = StringArray1[112];
                 else strMessage = StringArray1[131];
 
-                // The trimmed text of cd27d005e28587409f4754da28ee1bf64 is appended to both the
+                // The trimmed text of txtDestinationPath is appended to both the
                 // dialog and the log messages.
                 string stFolderCount = txtDestinationPath.Text.Trim();
                 // Only modes 18, 19, 21, 22 and 23 add a suffix. Any other value leaves the base
@@ -298,7 +298,7 @@ namespace QuadeRio
                 ClearAllFields();
                 DialogResult dr = TopMostMessageBox.Show(strMessage, strMessageBoxCaption);
 
-                // In demo mode a second notice follows, and c5b8f1c08470a69b0167bdcaca31f5d44
+                // In demo mode a second notice follows, and blRegister
                 // picks its text.
                 if (blDemo)
                 {
@@ -328,7 +328,7 @@ namespace QuadeRio
 
         #region Tools_options
         /// <summary>
-        /// Fills the caption parameters for mode c48011cbdbf45bf7724e09aad9feb1f00 from 1 to 8. Any
+        /// Fills the caption parameters for mode intCaptionMode from 1 to 8. Any
         /// other value leaves every parameter unchanged. Only mode 1 sets strFromIP, and the other
         /// modes keep the caller's value.
         /// </summary>
@@ -341,7 +341,7 @@ namespace QuadeRio
       ref string strToServerIP,
       ref string strFolderPathCaption)
         {
-            if (c48011cbdbf45bf7724e09aad9feb1f00 == 1)
+            if (intCaptionMode == 1)
             {
                 strFromEmailAddressCaption = StringArray2[1];
                 strFromPasswordCaption = StringArray2[3];
@@ -352,7 +352,7 @@ namespace QuadeRio
                 // Modes 1 to 4 use this fixed text rather than a StringArray2 entry.
                 strFolderPathCaption = "Source MSG Folder";
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 2)
+            else if (intCaptionMode == 2)
             {
                 strFromEmailAddressCaption = StringArray2[1];
                 strFromPasswordCaption = StringArray2[3];
@@ -362,7 +362,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[21];
                 strFolderPathCaption = "Source MSG Folder";
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 3)
+            else if (intCaptionMode == 3)
             {
                 strFromEmailAddressCaption = StringArray2[1];
                 strFromPasswordCaption = StringArray2[3];
@@ -371,7 +371,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[21];
                 strFolderPathCaption = "Source MSG Folder";
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 4)
+            else if (intCaptionMode == 4)
             {
                 strFromEmailAddressCaption = StringArray2[1];
                 strFromPasswordCaption = StringArray2[3];
@@ -380,7 +380,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[698];
                 strFolderPathCaption = "Source MSG Folder";
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 5)
+            else if (intCaptionMode == 5)
             {
                 strFromEmailAddressCaption = StringArray2[1];
                 strFromPasswordCaption = StringArray2[3];
@@ -389,7 +389,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[21];
                 strFolderPathCaption = StringArray2[29];
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 6)
+            else if (intCaptionMode == 6)
             {
                 strFromEmailAddressCaption = StringArray2[8];
                 strFromPasswordCaption = StringArray2[27];
@@ -398,7 +398,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[21];
                 strFolderPathCaption = StringArray2[29];
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 7)
+            else if (intCaptionMode == 7)
             {
                 strFromEmailAddressCaption = StringArray2[8];
                 strFromPasswordCaption = StringArray2[27];
@@ -407,7 +407,7 @@ namespace QuadeRio
                 strToServerIP = StringArray2[698];
                 strFolderPathCaption = StringArray2[9];
             }
-            else if (c48011cbdbf45bf7724e09aad9feb1f00 == 8)
+            else if (intCaptionMode == 8)
             {
                 strFromEmailAddressCaption = StringArray2[8];
                 strFromPasswordCaption = StringArray2[27];

@@ -21,24 +21,24 @@ namespace QuadeRio
             btnStart.Text = "Convert All";
             lblServer.Visible = false;
             txtServer.Visible = false;
-            c0c7446917c5c34a49e2d317ea74566e7.Visible = false;
+            lblCategoryFilter.Visible = false;
             chkGGoogle.Visible = false;
-            cf7be18715879eec567e2a2c7a69e5f60.Checked = false;
-            cf7be18715879eec567e2a2c7a69e5f60.Visible = false;
-            cfc3ab860c704605b18f703a8331332d3.Checked = false;
-            c053f956b7bb58d3ea55746992d8453e6.Checked = false;
-            c1260e8a2a14943f7f41ee7d616b55476.Visible = false;
+            chkMapUsers.Checked = false;
+            chkMapUsers.Visible = false;
+            chkWordOption.Checked = false;
+            chkPdfOption.Checked = false;
+            lblMapUsersNote.Visible = false;
             txtDestinationPath.Text = "";
             btnDestPath.Enabled = true;
-            ca9dd66330b6898a5baa0bb457bb8b18e.Visible = false;
-            c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = false;
-            ce16b2b287a2e958106f8442df56a556a.Visible = false;
-            c4f46119d4bc7195612a5b69d79ae501d.Visible = false;
-            c7113cf618464a46f49d52d8c6b55e607.Visible = false;
+            lblMailboxExportOptions.Visible = false;
+            rdbWholeMailbox.Visible = false;
+            rdbSelectedFolders.Visible = false;
+            lblEmailStartIndex.Visible = false;
+            lblIndexFileStartIndex.Visible = false;
             // These are the "(optional)" labels. Indexes 18 and 19 drop the suffix on the first
             // one, and this reset restores it on the next change.
-            c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file (optional)";
-            c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+            lblIndexFileStartIndex.Text = "Starting index for the new index file (optional)";
+            lblEmailStartIndex.Text = "Starting index for emails (optional)";
             tabControlMain.TabPages.Remove(tabPageExtra);
             // The selected index is kept in a field. Every branch below compares against it rather
             // than re-reading the combo box.
@@ -54,13 +54,13 @@ namespace QuadeRio
                 lblPassword.Visible = false;
                 password.Visible = false;
                 lblServer.Visible = false;
-                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                lblTargetPort.Visible = false;
                 txtServer.Visible = false;
                 txtTargetPort.Visible = false;
 
                 // export to mbox parameters
-                cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
-                c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
+                chkUseFolder.Visible = true;
+                txtFolderPath.Visible = true;
 
                 cmbSubOption.Visible = false;
                 lblSubOption.Visible = false;
@@ -136,8 +136,8 @@ namespace QuadeRio
             else
             {
                 // default export parameters
-                cf8544926e20e607c5370a8e7e41c05fc.Visible = false;
-                c9925186f58e7af0ad273659cb49dbcc0.Visible = false;
+                chkUseFolder.Visible = false;
+                txtFolderPath.Visible = false;
                 chkSeparateFiles.Visible = false;
             }
 
@@ -149,78 +149,78 @@ namespace QuadeRio
                 if (c78866c75315e40703da4114f768d2e97 == 16)
                 {
                     tabPageExtra.Text = "Export Options - Mailbox";
-                    cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
+                    lblTargetType.Text = "Mailbox";
                     lblUserName.Text = "Attachment $\\Attach\\ Folder (optional):";
-                    ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
-                    cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
-                    c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
-                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
+                    lblMailboxExportOptions.Visible = true;
+                    chkUseFolder.Visible = true;
+                    txtFolderPath.Visible = true;
+                    chkUseFolder.Enabled = true;
                     // The second control is usable only while the first is checked.
-                    if (cf8544926e20e607c5370a8e7e41c05fc.Checked)
-                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
+                    if (chkUseFolder.Checked)
+                        txtFolderPath.Enabled = true;
                     else
-                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
+                        txtFolderPath.Enabled = false;
                     chkGGoogle.Visible = true;
-                    c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
-                    c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
+                    lblCategoryFilter.Visible = true;
+                    lblCategoryFilter.Text = "Filter by Category (optional):";
                     // The start button shows "STOP" while this option is checked. The reset at the
                     // top turns it back on every change.
                     if (chkGGoogle.Checked)
                         btnStart.Text = "STOP";
-                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
-                    ce16b2b287a2e958106f8442df56a556a.Visible = true;
+                    rdbWholeMailbox.Visible = true;
+                    rdbSelectedFolders.Visible = true;
                     // Every selection of 16 or 17 resets these two options to checked/unchecked,
                     // discarding the user's earlier choice.
-                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Checked = true;
-                    ce16b2b287a2e958106f8442df56a556a.Checked = false;
+                    rdbWholeMailbox.Checked = true;
+                    rdbSelectedFolders.Checked = false;
                 }
 
                 if (c78866c75315e40703da4114f768d2e97 == 17)
                 {
                     tabPageExtra.Text = "Export Options - Mailbox";
-                    cb663e8e666325cbad82bad1f7012b1dd.Text = "Mailbox";
+                    lblTargetType.Text = "Mailbox";
                     lblUserName.Text = "Attachment $\\Attach\\ Folder (optional):";
-                    ca9dd66330b6898a5baa0bb457bb8b18e.Visible = true;
-                    cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
-                    c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
-                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = true;
-                    if (cf8544926e20e607c5370a8e7e41c05fc.Checked)
-                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = true;
+                    lblMailboxExportOptions.Visible = true;
+                    chkUseFolder.Visible = true;
+                    txtFolderPath.Visible = true;
+                    chkUseFolder.Enabled = true;
+                    if (chkUseFolder.Checked)
+                        txtFolderPath.Enabled = true;
                     else
-                        c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
+                        txtFolderPath.Enabled = false;
                     chkGGoogle.Visible = true;
-                    c0c7446917c5c34a49e2d317ea74566e7.Visible = true;
-                    c0c7446917c5c34a49e2d317ea74566e7.Text = "Filter by Category (optional):";
+                    lblCategoryFilter.Visible = true;
+                    lblCategoryFilter.Text = "Filter by Category (optional):";
                     if (chkGGoogle.Checked)
                         btnStart.Text = "STOP";
-                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Visible = true;
-                    ce16b2b287a2e958106f8442df56a556a.Visible = true;
-                    c67e60ea94ddf35aa92cec0e58ccf4b5d.Checked = true;
-                    ce16b2b287a2e958106f8442df56a556a.Checked = false;
+                    rdbWholeMailbox.Visible = true;
+                    rdbSelectedFolders.Visible = true;
+                    rdbWholeMailbox.Checked = true;
+                    rdbSelectedFolders.Checked = false;
                 }
 
                 if (c78866c75315e40703da4114f768d2e97 == 18)
                 {
-                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
+                    lblEmailStartIndex.Visible = true;
+                    lblIndexFileStartIndex.Visible = true;
                     lblUserName.Text = "Index File Path (new file):";
-                    cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
-                    c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
-                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
-                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                    chkMapUsers.Visible = true;
+                    lblMapUsersNote.Visible = true;
+                    lblIndexFileStartIndex.Text = "Starting index for the new index file";
+                    lblEmailStartIndex.Visible = true;
+                    lblEmailStartIndex.Text = "Starting index for emails (optional)";
                 }
 
                 if (c78866c75315e40703da4114f768d2e97 == 19)
                 {
-                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
+                    lblEmailStartIndex.Visible = true;
+                    lblIndexFileStartIndex.Visible = true;
                     lblUserName.Text = "Index File Path (replace file):";
-                    cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
-                    c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Text = "Starting index for the new index file";
-                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
-                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                    chkMapUsers.Visible = true;
+                    lblMapUsersNote.Visible = true;
+                    lblIndexFileStartIndex.Text = "Starting index for the new index file";
+                    lblEmailStartIndex.Visible = true;
+                    lblEmailStartIndex.Text = "Starting index for emails (optional)";
                 }
 
                 // Indexes 20, 22 and 23 only change the path label here. Index 23 gets more
@@ -230,10 +230,10 @@ namespace QuadeRio
 
                 if (c78866c75315e40703da4114f768d2e97 == 21)
                 {
-                    c4f46119d4bc7195612a5b69d79ae501d.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Visible = true;
-                    c7113cf618464a46f49d52d8c6b55e607.Text = "Relocating index file starting index";
-                    c4f46119d4bc7195612a5b69d79ae501d.Text = "Starting index for emails (optional)";
+                    lblEmailStartIndex.Visible = true;
+                    lblIndexFileStartIndex.Visible = true;
+                    lblIndexFileStartIndex.Text = "Relocating index file starting index";
+                    lblEmailStartIndex.Text = "Starting index for emails (optional)";
                     lblUserName.Text = "Relocating index file path (optional):";
                 }
 
@@ -275,7 +275,7 @@ namespace QuadeRio
                     lblServer.Visible = true;
                     lblServer.Text = "View Depth Level of sub-folders (Default Level = 5)";
                     txtServer.Visible = true;
-                    c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                    lblTargetPort.Visible = false;
                     txtTargetPort.Visible = false;
                     chkGGoogle.Enabled = true;
                 }
@@ -287,26 +287,26 @@ namespace QuadeRio
                     {
                         lblServer.Visible = true;
                         lblServer.Text = "Maximum number of results (Default Result = 5)";
-                        c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = true;
+                        lblTargetPort.Visible = true;
                         txtServer.Visible = true;
                         txtTargetPort.Visible = true;
-                        cf7be18715879eec567e2a2c7a69e5f60.Visible = true;
-                        c1260e8a2a14943f7f41ee7d616b55476.Visible = true;
+                        chkMapUsers.Visible = true;
+                        lblMapUsersNote.Visible = true;
                     }
                     else
                     {
                         lblServer.Visible = false;
-                        c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                        lblTargetPort.Visible = false;
                         txtServer.Visible = false;
                         txtTargetPort.Visible = false;
                     }
                 }
             }
             else if (c78866c75315e40703da4114f768d2e97 == 11)
-                cfc3ab860c704605b18f703a8331332d3.Checked = true;
+                chkWordOption.Checked = true;
 
             else if (c78866c75315e40703da4114f768d2e97 == 12)
-                c053f956b7bb58d3ea55746992d8453e6.Checked = true;
+                chkPdfOption.Checked = true;
 
             else if (c78866c75315e40703da4114f768d2e97 == 14)
             {
@@ -319,7 +319,7 @@ namespace QuadeRio
                 lblPassword.Visible = false;
                 password.Visible = false;
                 lblServer.Visible = false;
-                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                lblTargetPort.Visible = false;
                 txtServer.Visible = false;
                 txtTargetPort.Visible = false;
                 cmbSubOption.Visible = false;
@@ -356,7 +356,7 @@ namespace QuadeRio
                 lblPassword.Visible = false;
                 password.Visible = false;
                 lblServer.Visible = false;
-                c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                lblTargetPort.Visible = false;
                 txtServer.Visible = false;
                 txtTargetPort.Visible = false;
 
@@ -364,7 +364,7 @@ namespace QuadeRio
                 {
                     // This flag becomes true only when a calendar file has been located. Any early
                     // return below leaves it false.
-                    c05fe4a28de111e62a8c15631969a7240 = false;
+                    blCalendarFound = false;
                     cmbSubOption.Visible = false;
                     lblSubOption.Visible = false;
 
@@ -426,10 +426,10 @@ namespace QuadeRio
                     // field and the text box. The return skips the timestamp proposal below.
                     if (strFoundDirectory.Length > 0)
                     {
-                        c05fe4a28de111e62a8c15631969a7240 = true;
+                        blCalendarFound = true;
                         strFoundDirectory = strFoundDirectory + "\\calendar.nsf";
-                        c3f5ed8ad8af4b08cfe593608d2853302 = strFoundDirectory;
-                        txtDestinationPath.Text = c3f5ed8ad8af4b08cfe593608d2853302;
+                        strCalendarNsfPath = strFoundDirectory;
+                        txtDestinationPath.Text = strCalendarNsfPath;
                         return;
                     }
                     string strCalendarNotFound = "Your Lotus Notes Outlook Calendar synchronization mail file cannot be located. A calendar database (calendar.nsf) is required for this conversion process to select the calendar that is syncronized with Outlook Calendar.";

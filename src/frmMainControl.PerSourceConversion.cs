@@ -151,7 +151,7 @@ namespace QuadeRio
             //If the user is in DEMO MODE then display note
             if (blDemo)
             {
-                // The trial note text depends on c5b8f1c08470a69b0167bdcaca31f5d44.
+                // The trial note text depends on blRegister.
                 if (blRegister)
                     strMessageBoxDisplayCaption = StringResource.Get(6171);
                 else
@@ -310,8 +310,8 @@ namespace QuadeRio
                             Directory.CreateDirectory(DirName);
                             // When the folder is newly created, a file is also created at the same
                             // path without the suffix. The field keeps that path.
-                            c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
-                            File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
+                            strCompanionFilePath = txtDestinationPath.Text + "\\" + strDisplayFolderName;
+                            File.Create(strCompanionFilePath).Dispose();
                         }
                     }
                 }
@@ -325,8 +325,8 @@ namespace QuadeRio
                         if (!Directory.Exists(DirName))
                         {
                             DirectoryInfo diNew = Directory.CreateDirectory(DirName);
-                            c0543ba22dbfd1f2c2739199fd34ce0d9 = txtDestinationPath.Text + "\\" + strDisplayFolderName;
-                            File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
+                            strCompanionFilePath = txtDestinationPath.Text + "\\" + strDisplayFolderName;
+                            File.Create(strCompanionFilePath).Dispose();
                         }
                     }
 
@@ -356,7 +356,7 @@ namespace QuadeRio
             if (blDemo)
             {
                 // Only one trial note exists here, whatever the state of
-                // c5b8f1c08470a69b0167bdcaca31f5d44.
+                // blRegister.
                 strMessageBoxDisplayCaption = StringResource.Get(34674);
 
                 DialogResult drOut1 = TopMostMessageBox.Show(strMessageBoxDisplayCaption, strMessageBoxCaption);

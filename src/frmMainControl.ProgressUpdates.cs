@@ -51,9 +51,9 @@ namespace QuadeRio
         {
             try
             {
-                if (c0c901ea6abad76a3975ddcb7b2a68cea.InvokeRequired == false)
+                if (lblMailCount.InvokeRequired == false)
                 {
-                    c0c901ea6abad76a3975ddcb7b2a68cea.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41711) + iCount;
+                    lblMailCount.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41711) + iCount;
                 }
                 else
                 {
@@ -74,7 +74,7 @@ namespace QuadeRio
         {
             try
             {
-                if (c22a2ec3cc7ab4536599e1bf06a21195d.InvokeRequired == false)
+                if (pnlMain.InvokeRequired == false)
                 {
                     progressBar2.Visible = true;
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
@@ -87,7 +87,7 @@ namespace QuadeRio
                         {
                             c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                             c25a3401c7501d9d59befc6d8a5fd1103.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41744);
-                            cf1e456fa0be77362b89ad561d199b984.Enabled = false;
+                            btnMapUsers.Enabled = false;
                             dataGridView1.Rows.Clear();
                             MdaemonUsersMapped.Clear();
                             contextMenuStrip1.Items.Clear();
@@ -102,7 +102,7 @@ namespace QuadeRio
                             {
                                 tabPageExtra.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41832);
                                 dataGridView1.Columns[1].HeaderText = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41883);
-                                cb663e8e666325cbad82bad1f7012b1dd.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41926);
+                                lblTargetType.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(41926);
                             }
                         }
                         else if (iCount == 1)
@@ -197,7 +197,7 @@ namespace QuadeRio
                                 c25a3401c7501d9d59befc6d8a5fd1103.Text = "";
                                 progressBar2.Visible = false;
                                 tabControlMain.SelectedIndex = 1;
-                                cf1e456fa0be77362b89ad561d199b984.Enabled = true;
+                                btnMapUsers.Enabled = true;
                                 // Rows are appended with Rows.Add but then read back by loop
                                 // index, so the grid must be empty on entry. Only the iCount == 0
                                 // branch clears it.
@@ -269,7 +269,7 @@ namespace QuadeRio
                             else
                             {
                                 // In this branch the page goes to index 2 instead of 1, and the
-                                // target list comes from cf227bcc7f2f10eb7a0488e4a4cb81680 rather
+                                // target list comes from strTargetEmailID rather
                                 // than the directory entries.
                                 tabControlMain.TabPages.Remove(tabPageExtra);
                                 tabControlMain.TabPages.Insert(2, tabPageExtra);
@@ -277,7 +277,7 @@ namespace QuadeRio
                                 c25a3401c7501d9d59befc6d8a5fd1103.Text = "";
                                 progressBar2.Visible = false;
                                 tabControlMain.SelectedIndex = 2;
-                                cf1e456fa0be77362b89ad561d199b984.Enabled = true;
+                                btnMapUsers.Enabled = true;
                                 for (int iInt = 0; iInt < MdaemonUsers.Count; iInt++)
                                 {
                                     try
@@ -376,9 +376,9 @@ namespace QuadeRio
         {
             try
             {
-                if (c25dc40ea8c5109c6788c71a140c32bbe.InvokeRequired == false)
+                if (lblMigrationCount.InvokeRequired == false)
                 {
-                    c25dc40ea8c5109c6788c71a140c32bbe.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42091) + iCount;
+                    lblMigrationCount.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42091) + iCount;
                     progressBar2.Visible = true;
                     c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                     if (iCount > 0)
@@ -416,14 +416,14 @@ namespace QuadeRio
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         string iResult = string.Empty;
-                        iResult += c0a65d260e53db9ee7a9689992308cd17 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6817) + iCount + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42298);
+                        iResult += strMigrationLogPrefix + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6817) + iCount + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42298);
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = iResult;
                     }
                     else if (iCount != -2)
                     {
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         string iResult = string.Empty;
-                        iResult += c0a65d260e53db9ee7a9689992308cd17 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6817) + iCount + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42335);
+                        iResult += strMigrationLogPrefix + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(6817) + iCount + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42335);
                         c25a3401c7501d9d59befc6d8a5fd1103.Text = iResult;
                     }
                 }
@@ -438,7 +438,7 @@ namespace QuadeRio
         {
             try
             {
-                if (c25dc40ea8c5109c6788c71a140c32bbe.InvokeRequired == false)
+                if (lblMigrationCount.InvokeRequired == false)
                 {
                     if (iCount == -1)
                     {
@@ -454,7 +454,7 @@ namespace QuadeRio
                     }
                     else
                     {
-                        c25dc40ea8c5109c6788c71a140c32bbe.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42528) + iCount;
+                        lblMigrationCount.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(42528) + iCount;
                         progressBar2.Visible = true;
                         c25a3401c7501d9d59befc6d8a5fd1103.Visible = true;
                         if (iCount > 0)

@@ -29,27 +29,27 @@ namespace QuadeRio
         int c78866c75315e40703da4114f768d2e97;
         bool c92ca4476c0a49bf9d2f6127427875024;
         bool blRegister;
-        int c9981dac7b4037f6073fd29e9420c149d, c48011cbdbf45bf7724e09aad9feb1f00, KS_Val;
+        int intSubOptionIndex, intCaptionMode, KS_Val;
         // Counters the reset clears, and the run's timestamp.
-        string c18eedd4ec258abc43445537c00aacd5d = string.Empty, c095e5ac0e8abde2f04ee95da371308f6 = string.Empty;
+        string c18eedd4ec258abc43445537c00aacd5d = string.Empty, strMigrationTimeStamp = string.Empty;
         int ceedaa933b9eb8a33e407c716a2b9543d;
         List<string> c67cf7c1d60590d43e264ef9798d9d1bc = new List<string>(), c02c70a2fc35286a51ddad1a14e5bf1f0 = new List<string>();
         // The result file the report is written to and the helper tools are given.
-        string cd04a7661e939c92ab8cb3dc4ece86be6;
+        string strResultFilePath;
         // Paths the format options prepare: the companion file, the Notes calendar and the import base.
-        string c0543ba22dbfd1f2c2739199fd34ce0d9, c3f5ed8ad8af4b08cfe593608d2853302, strBaseImportPath, destMailFile;
-        bool c05fe4a28de111e62a8c15631969a7240;
-        string cccca7d01e6424da1c7b7a72c92502ac1, c43d214c03938f215516c2b8ab09263a3, c547c69e59b8e6496ebf138b39bf85c1d;
+        string strCompanionFilePath, strCalendarNsfPath, strBaseImportPath, destMailFile;
+        bool blCalendarFound;
+        string strCopyModifiedBefore, strSourceFileName, c547c69e59b8e6496ebf138b39bf85c1d;
         int oldComboIndex2, oldMboxImportComboIndex;
         #endregion
 
         #region Server state
         // IMAP: the account's password and the mapped targets; Exchange: the mapped users' state.
-        string c2f4a01f1a3c3af26bcdf97a321c87a3c;
+        string strEmailPassword;
         List<string> MdaemonUsersMapped = new List<string>(), strTargetEmailID = new List<string>(), strTargetPassword = new List<string>();
         bool bollGetmailbox, blConfigIncludeNotifyMigrationEmail, blCollaborationFolderFound;
         int bytSelectedApp;
-        string strRawFileName, strCurrentDestinationFolder, strImpersonatedUser, c0a65d260e53db9ee7a9689992308cd17;
+        string strRawFileName, strCurrentDestinationFolder, strImpersonatedUser, strMigrationLogPrefix;
         ExchangeMailboxInfo mailboxInfo;
         string StrScopeToAccessUSAADParties = "https://outlook.office365.com/EWS.AccessAsUser.All";
         string strRoot = string.Empty, strDestinationRootFolder = string.Empty;
@@ -78,7 +78,7 @@ namespace QuadeRio
         /// and the title.</summary>
         private void PrepareForm()
         {
-            cd04a7661e939c92ab8cb3dc4ece86be6 = Path.Combine(strInstallationPath ?? string.Empty, "Results", "Results.txt");
+            strResultFilePath = Path.Combine(strInstallationPath ?? string.Empty, "Results", "Results.txt");
             // Folder names are read in the interface's label set.
             KS_Val = 1;
             m_SelectLicense();
@@ -90,8 +90,8 @@ namespace QuadeRio
         {
             try
             {
-                Directory.CreateDirectory(Path.GetDirectoryName(cd04a7661e939c92ab8cb3dc4ece86be6));
-                File.AppendAllText(cd04a7661e939c92ab8cb3dc4ece86be6, line + Environment.NewLine);
+                Directory.CreateDirectory(Path.GetDirectoryName(strResultFilePath));
+                File.AppendAllText(strResultFilePath, line + Environment.NewLine);
             }
             catch
             {
@@ -99,9 +99,9 @@ namespace QuadeRio
         }
 
         /// <summary>Whether the file handed to the external tool is there once the tool has run.</summary>
-        private bool c11597b6b740597e22039830515f150a2()
+        private bool ResultFileExists()
         {
-            return File.Exists(cd04a7661e939c92ab8cb3dc4ece86be6);
+            return File.Exists(strResultFilePath);
         }
 
         #region Start threads: one per output-format group of btnStart_Click
@@ -160,9 +160,9 @@ namespace QuadeRio
         // EML (10) files, one folder per source.
         private void Start_Message()
         {
-            if (c053f956b7bb58d3ea55746992d8453e6.Checked || c78866c75315e40703da4114f768d2e97 == 3)
+            if (chkPdfOption.Checked || c78866c75315e40703da4114f768d2e97 == 3)
                 btn_PDF_Submit_Click();
-            else if (cfc3ab860c704605b18f703a8331332d3.Checked || c78866c75315e40703da4114f768d2e97 == 2)
+            else if (chkWordOption.Checked || c78866c75315e40703da4114f768d2e97 == 2)
                 btn_Submit_Click();
             else
                 btn_EML_Submit_Click();
@@ -320,7 +320,7 @@ namespace QuadeRio
         #region Servers: the transfer threads, mapped migrations and their helpers
         // The thread StartExchangeThread starts: index 17 moves into the Exchange mailbox, 16 and 20
         // into Office 365.
-        private void cac7a8d05638f606457a74a423d4e03c8()
+        private void RunExchangeTransfer()
         {
             if (c78866c75315e40703da4114f768d2e97 == 17)
                 StartSimpleConversion();
@@ -370,7 +370,7 @@ namespace QuadeRio
         /// <summary>With batch targets picked, each source user goes to its own target account.</summary>
         private void rdbEmailIDs_CheckedChanged(object sender, EventArgs e)
         {
-            cf7be18715879eec567e2a2c7a69e5f60.Checked = chkFreeEmail.Checked && strTargetEmailID.Count > 0;
+            chkMapUsers.Checked = chkFreeEmail.Checked && strTargetEmailID.Count > 0;
         }
 
         /// <summary>Marks the wizard step; -1 is a run under way, which shows its progress bar.</summary>

@@ -15,13 +15,13 @@ namespace QuadeRio
         /// <summary>
         /// Validates the three fields, signs in over EWS, then either loads the mailbox list or
         /// starts the Exchange transfer thread. Each failure shows a message and calls
-        /// c00022b35c430518065be217f13d1f074.
+        /// ClearAllFields.
         /// </summary>
         public void ExchangeServerOption()
         {
             try
             {
-                // The field c6897bca69b3bbe0702bf3277bd27bb1b is checked trimmed but passed to
+                // The field password is checked trimmed but passed to
                 // GetEWSClient untrimmed, as the password.
                 if ((this.emailID.Text.Trim() == string.Empty) || (this.password.Text.Trim() == string.Empty) || (this.txtServer.Text.Trim() == string.Empty))
                 {
@@ -96,7 +96,7 @@ namespace QuadeRio
                         }
                         this.exchangeCurrentMailboxInfo = this.mailbox;
                         // When this box is checked, the mailbox list is loaded and
-                        // c29dbe4d7a040ba7bef58f06f7b7356df(1) runs instead of the transfer
+                        // Action_UpdateExchangeUserList(1) runs instead of the transfer
                         // thread. If GetMailboxes throws, the catch below stops the method.
                         if (this.chkGGoogle.Checked)
                         {
@@ -146,14 +146,14 @@ namespace QuadeRio
         {
             try
             {
-                if (!this.c22a2ec3cc7ab4536599e1bf06a21195d.InvokeRequired)
+                if (!this.pnlMain.InvokeRequired)
                 {
                     this.btnStart.Enabled = true;
-                    this.workerThread = new Thread(new ThreadStart(this.cac7a8d05638f606457a74a423d4e03c8));
+                    this.workerThread = new Thread(new ThreadStart(this.RunExchangeTransfer));
                     if (this.workerThread != null)
                     {
                         this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
-                        this.cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
+                        this.btnAbout.Enabled = false;
                         this.btnDestPath.Enabled = false;
                         this.emailID.Enabled = false;
                         this.password.Enabled = false;
@@ -209,8 +209,8 @@ namespace QuadeRio
                     MessageBox.Show(strMessageBoxText, this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     // Every IMAP failure path clears this checkbox, on the UI thread as this
                     // method runs on the connect worker, before calling
-                    // c00022b35c430518065be217f13d1f074.
-                    this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
+                    // ClearAllFields.
+                    this.Invoke(new MethodInvoker(() => this.chkMapUsers.Checked = false));
                     this.ClearAllFields();
                 }
                 else
@@ -263,7 +263,7 @@ namespace QuadeRio
                                     message = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(50836);
                                 }
                                 MessageBox.Show(message, this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                                this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
+                                this.Invoke(new MethodInvoker(() => this.chkMapUsers.Checked = false));
                                 this.ClearAllFields();
                                 return;
                             }
@@ -274,18 +274,18 @@ namespace QuadeRio
                             int.TryParse(this.txtTargetPort.Text, out this._iPort);
                         }
                         this.strEmailUserId = this.emailID.Text;
-                        this.c2f4a01f1a3c3af26bcdf97a321c87a3c = this.password.Text;
+                        this.strEmailPassword = this.password.Text;
                         string email = this.strEmailUserId;
                         // The suffix is appended only when the lowercased, trimmed name does not
                         // already contain it. In mode 0x17 the suffix is "", and Contains("") is
                         // always true, so the typed name is used exactly as entered.
                         if (this.strEmailUserId.ToLower().Trim().Contains(emailSuffix))
                         {
-                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email, this.strEmailPassword);
                         }
                         else
                         {
-                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email + emailSuffix, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, email + emailSuffix, this.strEmailPassword);
                             email = email + emailSuffix;
                         }
                         // 0x3a98 is 15000 ms, so each IMAP call waits at most 15 seconds.
@@ -312,7 +312,7 @@ namespace QuadeRio
                             // If the first attempt failed before a client was created, this call
                             // throws and control goes straight to the error branch below.
                             client.Dispose();
-                            client = new ImapClient(this.strMdaemonServerName, this._iPort, this.strEmailUserId, this.c2f4a01f1a3c3af26bcdf97a321c87a3c);
+                            client = new ImapClient(this.strMdaemonServerName, this._iPort, this.strEmailUserId, this.strEmailPassword);
                             client.Timeout = 0x3a98;
                             ImapFolderInfo info2 = client.GetFolderInfo(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(9249));
                             if ((this.c78866c75315e40703da4114f768d2e97 != 0x16) && !client.ExistFolder(fileName))
@@ -336,14 +336,14 @@ namespace QuadeRio
                             {
                                 MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(51847), this.strMessageBoxCaption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                             }
-                            this.Invoke(new MethodInvoker(() => this.cf7be18715879eec567e2a2c7a69e5f60.Checked = false));
+                            this.Invoke(new MethodInvoker(() => this.chkMapUsers.Checked = false));
                             this.ClearAllFields();
                             return;
                         }
                     }
                     // The two calls run in this order and take the place of starting the IMAP
                     // thread. They happen only when the box is both checked and visible.
-                    if (this.cf7be18715879eec567e2a2c7a69e5f60.Checked && this.cf7be18715879eec567e2a2c7a69e5f60.Visible)
+                    if (this.chkMapUsers.Checked && this.chkMapUsers.Visible)
                     {
                         this.Action_UpdateExchangeUserList(0);
                         this.Action_UpdateExchangeUserList(1);
@@ -376,7 +376,7 @@ namespace QuadeRio
                     if (this.workerThread != null)
                     {
                         this.btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
-                        this.cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
+                        this.btnAbout.Enabled = false;
                         this.btnDestPath.Enabled = false;
                         this.emailID.Enabled = false;
                         this.password.Enabled = false;
@@ -439,8 +439,8 @@ namespace QuadeRio
             this.cmbSubOption.Visible = true;
             this.lblSubOption.Visible = true;
             this.cd31893a287407eb5d5ebd876c39a165b.Visible = false;
-            this.cf8544926e20e607c5370a8e7e41c05fc.Visible = true;
-            this.c9925186f58e7af0ad273659cb49dbcc0.Visible = true;
+            this.chkUseFolder.Visible = true;
+            this.txtFolderPath.Visible = true;
             this.chkSeparateFiles.Visible = true;
             this.c78866c75315e40703da4114f768d2e97 = this.cmbSaveAs.SelectedIndex;
             if (this.c78866c75315e40703da4114f768d2e97 == 0)
@@ -516,11 +516,11 @@ namespace QuadeRio
         {
             if (File.Exists(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210)))
             {
-                Process process = Process.Start(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210), this.cd04a7661e939c92ab8cb3dc4ece86be6);
+                Process process = Process.Start(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(52210), this.strResultFilePath);
                 // This blocks the UI thread until the helper exits. The check after it therefore
                 // sees the helper's finished result.
                 process.WaitForExit();
-                bool succeeded = this.c11597b6b740597e22039830515f150a2();
+                bool succeeded = this.ResultFileExists();
                 process.Dispose();
             }
         }

@@ -82,9 +82,9 @@ namespace QuadeRio
                         return;
                     }
 
-                    cccca7d01e6424da1c7b7a72c92502ac1 = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(39392);
+                    strCopyModifiedBefore = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(39392);
 
-                    // These checks apply only when c14c78f86c20d6bc67ae6cde74f620228 is checked.
+                    // These checks apply only when ckbFilter is checked.
                     // Each checked option needs its text box to be non-empty. The first empty one
                     // shows a warning and returns before anything is installed or started.
                     if (ckbFilter.Checked)
@@ -142,10 +142,10 @@ namespace QuadeRio
                                 DialogResult result = MessageBox.Show(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48094), strMessageBoxCaption, btn, MessageBoxIcon.Warning);
                                 return;
                             }
-                            cccca7d01e6424da1c7b7a72c92502ac1 = txtCopyItemsModifiedBefore.Text;
+                            strCopyModifiedBefore = txtCopyItemsModifiedBefore.Text;
                         }
                     }
-                    c0c901ea6abad76a3975ddcb7b2a68cea.Visible = true;
+                    lblMailCount.Visible = true;
 
                     // Any failure while installing files is swallowed, and the start goes on with
                     // whatever was installed.
@@ -161,7 +161,7 @@ namespace QuadeRio
 
                         string strMigrationInstallationTime = DateTime.Now.ToString(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5410));
 
-                        c095e5ac0e8abde2f04ee95da371308f6 = strMigrationInstallationTime;
+                        strMigrationTimeStamp = strMigrationInstallationTime;
 
                         string strMigrationPath = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48187) + strMigrationInstallationTime;
 
@@ -173,7 +173,7 @@ namespace QuadeRio
 
                         // Each value from 0 to 23 installs one matching argument. Any other value
                         // installs nothing more here.
-                        if (c1cc54a2144143b2f8eda9bd9801ec903.Checked)
+                        if (chkReportOutputFormat.Checked)
                         {
                             if (c78866c75315e40703da4114f768d2e97 == 0)
                                 WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48386));
@@ -225,7 +225,7 @@ namespace QuadeRio
                                 WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49329));
 
                         }
-                        else if (cfc3ab860c704605b18f703a8331332d3.Checked)
+                        else if (chkWordOption.Checked)
                             WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49366));
                         else
                             WriteToReportFile(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(48844));
@@ -236,17 +236,17 @@ namespace QuadeRio
 
                     if (c78866c75315e40703da4114f768d2e97 == 16 || c78866c75315e40703da4114f768d2e97 == 17 || c78866c75315e40703da4114f768d2e97 == 18 || c78866c75315e40703da4114f768d2e97 == 19 || c78866c75315e40703da4114f768d2e97 == 20 || c78866c75315e40703da4114f768d2e97 == 21 || c78866c75315e40703da4114f768d2e97 == 22 || c78866c75315e40703da4114f768d2e97 == 23)
                     {
-                        if (cf7be18715879eec567e2a2c7a69e5f60.Checked && cf7be18715879eec567e2a2c7a69e5f60.Visible)
+                        if (chkMapUsers.Checked && chkMapUsers.Visible)
                         {
-                            ce0270b4a7f4b4bca698871f9c4c4961a.Visible = false;
-                            c5d4a309a066928d613be26dccfc83d7b.Visible = false;
+                            chkOtherAccounts.Visible = false;
+                            lblOtherAccountsNote.Visible = false;
                         }
                         else
                         {
-                            ce0270b4a7f4b4bca698871f9c4c4961a.Visible = true;
-                            c5d4a309a066928d613be26dccfc83d7b.Visible = true;
+                            chkOtherAccounts.Visible = true;
+                            lblOtherAccountsNote.Visible = true;
                         }
-                        ce0270b4a7f4b4bca698871f9c4c4961a.Checked = false;
+                        chkOtherAccounts.Checked = false;
 
                         string strDefaultDate = string.Empty;
                         if (c78866c75315e40703da4114f768d2e97 == 21)
@@ -259,16 +259,16 @@ namespace QuadeRio
                             strDefaultDate = DateTime.Now.ToString(A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5410));
                         }
                         // This overwrites whatever the user typed in
-                        // cd27d005e28587409f4754da28ee1bf64 with the default date on every start
+                        // txtDestinationPath with the default date on every start
                         // in this branch.
                         txtDestinationPath.Text = strDefaultDate;
 
                         // The source and target choices, the start button and the two text boxes
                         // are locked before the worker starts, so their values cannot change
                         // during the run.
-                        c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
-                        cfc3ab860c704605b18f703a8331332d3.Enabled = false;
-                        c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
+                        chkReportOutputFormat.Enabled = false;
+                        chkWordOption.Enabled = false;
+                        chkPdfOption.Enabled = false;
                         btnStart.Enabled = false;
 
                         emailID.Enabled = false;
@@ -308,7 +308,7 @@ namespace QuadeRio
                         {
                             // Formats 11 and 12 tick one of these two checkboxes, and a change of
                             // format unticks both. While either is ticked, Start_Message runs.
-                            if (cfc3ab860c704605b18f703a8331332d3.Checked || c053f956b7bb58d3ea55746992d8453e6.Checked)
+                            if (chkWordOption.Checked || chkPdfOption.Checked)
                             {
                                 // Directory.CreateDirectory also creates any missing parent
                                 // folders. It does nothing if the folder already exists.
@@ -321,11 +321,11 @@ namespace QuadeRio
                                 if (workerThread != null)
                                 {
                                     btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
-                                    cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
+                                    btnAbout.Enabled = false;
                                     btnDestPath.Enabled = false;
-                                    c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
-                                    cfc3ab860c704605b18f703a8331332d3.Enabled = false;
-                                    c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
+                                    chkReportOutputFormat.Enabled = false;
+                                    chkWordOption.Enabled = false;
+                                    chkPdfOption.Enabled = false;
                                     cmbSubOption.Visible = false;
                                     lblSubOption.Visible = false;
                                     cmbSaveAs.Enabled = false;
@@ -359,20 +359,20 @@ namespace QuadeRio
                                     cmbSubOption.Visible = false;
                                     lblSubOption.Visible = false;
 
-                                    string strCurDateTimeID = c095e5ac0e8abde2f04ee95da371308f6;
+                                    string strCurDateTimeID = strMigrationTimeStamp;
 
                                     // An empty file is created first, named with the shared
                                     // timestamp ID. Then a folder is built from the same base path
                                     // with an extra suffix.
-                                    c0543ba22dbfd1f2c2739199fd34ce0d9 = c3f5ed8ad8af4b08cfe593608d2853302 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID;
-                                    File.Create(c0543ba22dbfd1f2c2739199fd34ce0d9).Dispose();
+                                    strCompanionFilePath = strCalendarNsfPath + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID;
+                                    File.Create(strCompanionFilePath).Dispose();
 
-                                    c0543ba22dbfd1f2c2739199fd34ce0d9 = c3f5ed8ad8af4b08cfe593608d2853302 + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22193);
-                                    DirectoryInfo di = Directory.CreateDirectory(c0543ba22dbfd1f2c2739199fd34ce0d9);
+                                    strCompanionFilePath = strCalendarNsfPath + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5446) + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(49412) + strCurDateTimeID + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(22193);
+                                    DirectoryInfo di = Directory.CreateDirectory(strCompanionFilePath);
                                     // The path box is replaced with the new folder. This happens
                                     // before Start_EXCHANGE is created, so the run uses that
                                     // folder and not the path the user entered.
-                                    txtDestinationPath.Text = c0543ba22dbfd1f2c2739199fd34ce0d9;
+                                    txtDestinationPath.Text = strCompanionFilePath;
 
                                     workerThread = new Thread(Start_EXCHANGE);
                                 }
@@ -380,11 +380,11 @@ namespace QuadeRio
                                 if (workerThread != null)
                                 {
                                     btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
-                                    cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
+                                    btnAbout.Enabled = false;
                                     btnDestPath.Enabled = false;
-                                    c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
-                                    cfc3ab860c704605b18f703a8331332d3.Enabled = false;
-                                    c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
+                                    chkReportOutputFormat.Enabled = false;
+                                    chkWordOption.Enabled = false;
+                                    chkPdfOption.Enabled = false;
                                     cmbSubOption.Enabled = false;
                                     cmbSaveAs.Enabled = false;
                                 }
@@ -401,16 +401,16 @@ namespace QuadeRio
                                     // This branch also disables three more controls that the other
                                     // start branches leave enabled.
                                     btnStart.Text = A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(47596);
-                                    cc4749ad42cb44e925ddcdc4081ba35d1.Enabled = false;
-                                    c1cc54a2144143b2f8eda9bd9801ec903.Enabled = false;
-                                    cfc3ab860c704605b18f703a8331332d3.Enabled = false;
-                                    c053f956b7bb58d3ea55746992d8453e6.Enabled = false;
+                                    btnAbout.Enabled = false;
+                                    chkReportOutputFormat.Enabled = false;
+                                    chkWordOption.Enabled = false;
+                                    chkPdfOption.Enabled = false;
                                     cmbSubOption.Visible = false;
                                     lblSubOption.Visible = false;
                                     cmbSaveAs.Enabled = false;
                                     chkSeparateFiles.Enabled = false;
-                                    cf8544926e20e607c5370a8e7e41c05fc.Enabled = false;
-                                    c9925186f58e7af0ad273659cb49dbcc0.Enabled = false;
+                                    chkUseFolder.Enabled = false;
+                                    txtFolderPath.Enabled = false;
                                 }
                                 workerThread.Start();
                             }

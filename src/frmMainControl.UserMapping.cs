@@ -68,7 +68,7 @@ namespace QuadeRio
             
             // These two steps run before the mode dispatch, so they apply on every path below,
             // including the early returns.
-            cf1e456fa0be77362b89ad561d199b984.Enabled = false;
+            btnMapUsers.Enabled = false;
            
             tabControlMain.SelectedIndex = 0;
 
@@ -86,7 +86,7 @@ namespace QuadeRio
                 return;
             }
 
-            if (cf7be18715879eec567e2a2c7a69e5f60.Checked && cf7be18715879eec567e2a2c7a69e5f60.Visible)
+            if (chkMapUsers.Checked && chkMapUsers.Visible)
             {
                 FileConversion();
             }
@@ -100,7 +100,7 @@ namespace QuadeRio
         {
 
             // The tab page is removed only in conversion mode, the same test used in MapUsers.
-            if (cf7be18715879eec567e2a2c7a69e5f60.Checked && cf7be18715879eec567e2a2c7a69e5f60.Visible)
+            if (chkMapUsers.Checked && chkMapUsers.Visible)
             {
                 tabControlMain.TabPages.Remove(tabPageExtra);
 
@@ -139,7 +139,7 @@ namespace QuadeRio
 
             // This block runs after the mode check above, so in conversion mode it hides those two
             // controls again whatever that check set. Keep it after that check.
-            if (cf7be18715879eec567e2a2c7a69e5f60.Checked && cf7be18715879eec567e2a2c7a69e5f60.Visible)
+            if (chkMapUsers.Checked && chkMapUsers.Visible)
             {
                 emailID.Visible = false;
                 password.Visible = false;
@@ -153,7 +153,7 @@ namespace QuadeRio
                     txtServer.Visible = false;
                     txtTargetPort.Visible = false;
                     lblServer.Visible = false;
-                    c3e73af8f12f99a4f45329c1a1d0aa8de.Visible = false;
+                    lblTargetPort.Visible = false;
                 }
             }
 
@@ -168,9 +168,9 @@ namespace QuadeRio
 
 
             // Clearing the box first means any later call does nothing until it is checked again.
-            if (ce0270b4a7f4b4bca698871f9c4c4961a.Checked)
+            if (chkOtherAccounts.Checked)
             {
-                ce0270b4a7f4b4bca698871f9c4c4961a.Checked = false;
+                chkOtherAccounts.Checked = false;
                 SearchUsersExchange objSeacrchUsersExchange = new SearchUsersExchange(aspContacts, c78866c75315e40703da4114f768d2e97);
                 try
                 {
@@ -256,7 +256,7 @@ namespace QuadeRio
 
                 tabControlMain.SelectedIndex = 2;
 
-                cf1e456fa0be77362b89ad561d199b984.Enabled = true;
+                btnMapUsers.Enabled = true;
 
                 // The grid was cleared at 171, so row index equals the index into MdaemonUsers.
                 // The later matching loop relies on that when it writes Rows[i].
@@ -355,17 +355,17 @@ namespace QuadeRio
         {
             if (ckbFilter.Checked)
             {
-                c3a61a201652f42f006ae4c5be4df8d55.Visible = true;
+                lblDateRange.Visible = true;
                 chkExchangeDate.Visible = true;
                 chkExchangeMailbox.Visible = true;
                 chkExpireModifiedAfter.Visible = true;
                 chkExpireOnDate.Visible = true;
                 chkCopyAllItemsFromDate.Visible = true;
                 chkCopyItemsModifiedBefore.Visible = true;
-                cd5c70822ae5bb377811d6282b8c66cc1.Visible = true;
+                lblTextFilters.Visible = true;
                 dtpExchangeFrom.Visible = true;
                 dtpExchangeTo.Visible = true;
-                c479fd2eb0dfcf15105fbd105f44e9388.Visible = true;
+                lblCopyFilters.Visible = true;
                 txtExchangeMailbox.Visible = true;
                 txtExpireOnDate.Visible = true;
                 txtExpireModifiedAfter.Visible = true;
@@ -378,17 +378,17 @@ namespace QuadeRio
                 chkMoveItemsModifiedBefore.Visible = true;
             }
             else {
-                c3a61a201652f42f006ae4c5be4df8d55.Visible = false;
+                lblDateRange.Visible = false;
                 chkExchangeDate.Visible = false;
                 chkExchangeMailbox.Visible = false;
                 chkExpireModifiedAfter.Visible = false;
                 chkExpireOnDate.Visible = false;
                 chkCopyAllItemsFromDate.Visible = false;
                 chkCopyItemsModifiedBefore.Visible = false;
-                cd5c70822ae5bb377811d6282b8c66cc1.Visible = false;
+                lblTextFilters.Visible = false;
                 dtpExchangeFrom.Visible = false;
                 dtpExchangeTo.Visible = false;
-                c479fd2eb0dfcf15105fbd105f44e9388.Visible = false;
+                lblCopyFilters.Visible = false;
                 txtExchangeMailbox.Visible = false;
                 txtExpireOnDate.Visible = false;
                 txtExpireModifiedAfter.Visible = false;
@@ -408,12 +408,12 @@ namespace QuadeRio
             try
             {
                 string defaultFileName = DateTime.Now.ToString("yyyyMMdd") + "_filters.dat";
-                ce4b0d4b4b3444122a7aa6f3f066851af.FileName = defaultFileName;
+                dlgExport.FileName = defaultFileName;
 
-                if (ce4b0d4b4b3444122a7aa6f3f066851af.ShowDialog() != DialogResult.OK)
+                if (dlgExport.ShowDialog() != DialogResult.OK)
                     return;
 
-                string filePath = ce4b0d4b4b3444122a7aa6f3f066851af.FileName;
+                string filePath = dlgExport.FileName;
                 var settings = new StringBuilder();
                 settings.Append("zMigrator").Append("/");
 

@@ -376,7 +376,7 @@ namespace QuadeRio
                 {
                     strFolder = srcMboxFiles[0].ToString().Substring(iPos + 1);
                     string strFileName = strDate + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443) + strFolder;
-                    c8c548111a3d8910df4b39e3edda24a56_FileName(strFileName);
+                    SetDefaultOutputFileName(strFileName);
                 }
             }
             else
@@ -391,7 +391,7 @@ namespace QuadeRio
                         // The extension is cut off, so "Archive.mbx" becomes "Archive".
                         strMboxFile = Path.GetFileNameWithoutExtension(strMboxFile);
                         string strFileName = strDate + A.ca89b72bc7e3e4aca914897ab3cbfc6d8.c0a1ca7510c93f2eb33853e02767de18f(5443) + strMboxFile;
-                        c8c548111a3d8910df4b39e3edda24a56_FileName(strFileName);
+                        SetDefaultOutputFileName(strFileName);
                     }
                 }
                 else
@@ -399,7 +399,7 @@ namespace QuadeRio
                     // Both an empty source list and several files end up here, and the output is
                     // named by the date alone.
                     string strTemp = strDate;
-                    c8c548111a3d8910df4b39e3edda24a56_FileName(strTemp);
+                    SetDefaultOutputFileName(strTemp);
                 }
 
             // Only a build with both edition flags set keeps the full save-as list.
@@ -449,7 +449,7 @@ namespace QuadeRio
         /// after the text box is reset to a folder. A second call would stack two names onto the
         /// path.
         /// </summary>
-        private void c8c548111a3d8910df4b39e3edda24a56_FileName(string strFileName)
+        private void SetDefaultOutputFileName(string strFileName)
         {
             // The save dialog gets the bare name, while the text box gets the full path.
             saveFileDialogOutput.FileName = strFileName;

@@ -61,9 +61,9 @@ namespace QuadeRio.Tests
                 Assert.Equal(3, Files(Path.Combine(output, "inbox.mbx"), "*.eml").Length);
                 Assert.Equal(2, Files(Path.Combine(output, "sent.mbx"), "*.eml").Length);
                 Assert.Contains(dialogs.Messages, m => m.StartsWith("Conversion of EML Files to PST is complete"));
-                Assert.Contains("Conversion Complete!!", File.ReadAllLines(Ui.Get<string>(form, "cd04a7661e939c92ab8cb3dc4ece86be6")));
+                Assert.Contains("Conversion Complete!!", File.ReadAllLines(Ui.Get<string>(form, "strResultFilePath")));
                 // The mail count of the last source, after its lookup text.
-                Assert.Equal("417112", Ui.Get<Label>(form, "c0c901ea6abad76a3975ddcb7b2a68cea").Text);
+                Assert.Equal("417112", Ui.Get<Label>(form, "lblMailCount").Text);
             }
         }
 
@@ -118,7 +118,7 @@ namespace QuadeRio.Tests
             {
                 Run(form, format, output);
                 Assert.Equal(5, Files(output, pattern).Length);
-                Assert.True(File.Exists(Ui.Get<string>(form, "cd04a7661e939c92ab8cb3dc4ece86be6")));
+                Assert.True(File.Exists(Ui.Get<string>(form, "strResultFilePath")));
             }
         }
 

@@ -187,7 +187,7 @@ namespace QuadeRio.Tests
             {
                 string opened = null;
                 dialogs.OnForm = dialog => { opened = dialog.GetType().Name; dialog.Close(); };
-                Ui.Get<Button>(form, "cc4749ad42cb44e925ddcdc4081ba35d1").PerformClick();
+                Ui.Get<Button>(form, "btnAbout").PerformClick();
                 Assert.Equal("About", opened);
 
                 dialogs.Answer = DialogResult.No;
@@ -234,7 +234,7 @@ namespace QuadeRio.Tests
                 using (frmMainControl form = Open())
                 {
                     Ui.Get<Button>(form, "button6").PerformClick();
-                    Assert.Equal(Ui.Get<string>(form, "cd04a7661e939c92ab8cb3dc4ece86be6"), File.ReadAllText(seen).Trim());
+                    Assert.Equal(Ui.Get<string>(form, "strResultFilePath"), File.ReadAllText(seen).Trim());
                 }
             }
             finally

@@ -65,7 +65,7 @@ namespace QuadeRio.Tests
                 Ui.Get<Button>(form, "btnStart").PerformClick();
                 WaitForTheRun(form);
                 Assert.Equal(3, Mails("alice@corp.test").Length);
-                Assert.Contains(Constants.strLogMigrationCompleteText, File.ReadAllText(Ui.Get<string>(form, "cd04a7661e939c92ab8cb3dc4ece86be6")));
+                Assert.Contains(Constants.strLogMigrationCompleteText, File.ReadAllText(Ui.Get<string>(form, "strResultFilePath")));
             }
         }
 
@@ -102,14 +102,14 @@ namespace QuadeRio.Tests
                         item.Checked = true;
                     dialog.Controls.OfType<Button>().Single().PerformClick();
                 };
-                Ui.Get<CheckBox>(form, "ce0270b4a7f4b4bca698871f9c4c4961a").Checked = true;
+                Ui.Get<CheckBox>(form, "chkOtherAccounts").Checked = true;
                 Assert.Equal("bob <bob@corp.test>", grid.Rows[1].Cells[1].Value);
                 // bobby is sent to alice's account.
                 Ui.Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(2, 2));
                 targets.Items.Cast<ToolStripItem>().Single(i => i.Text.StartsWith("alice")).PerformClick();
                 targets.Close();
 
-                Ui.Get<Button>(form, "cf1e456fa0be77362b89ad561d199b984").PerformClick();
+                Ui.Get<Button>(form, "btnMapUsers").PerformClick();
                 WaitForTheRun(form);
                 Assert.Equal(3, Mails("alice@corp.test").Length);
                 Assert.Single(Mails("bob@corp.test"));
@@ -143,8 +143,8 @@ namespace QuadeRio.Tests
                 Ui.Get<CheckBox>(form, "chkGGoogle").Checked = true;
                 Ui.Get<Button>(form, "btnStart").PerformClick();
                 Assert.True(Ui.Until(() => Ui.Get<DataGridView>(form, "dataGridView1").Rows.Count == 2));
-                Ui.Get<CheckBox>(form, "ce0270b4a7f4b4bca698871f9c4c4961a").Checked = true;
-                Ui.Get<Button>(form, "cf1e456fa0be77362b89ad561d199b984").PerformClick();
+                Ui.Get<CheckBox>(form, "chkOtherAccounts").Checked = true;
+                Ui.Get<Button>(form, "btnMapUsers").PerformClick();
                 WaitForTheRun(form);
                 Assert.Contains(dialogs.Messages, m => m.Contains(Constants.mailBoxInbox));
                 Assert.DoesNotContain(dialogs.Messages, m => m.StartsWith(Constants.FolderMigrationCompleteMessage));
@@ -189,7 +189,7 @@ namespace QuadeRio.Tests
                 Ui.Get<CheckBox>(form, "chkFreeEmail").Checked = true;
                 Assert.Equal(new[] { "a@corp.test", "b@corp.test" }, Ui.Get<System.Collections.Generic.List<string>>(form, "strTargetEmailID"));
                 Assert.Equal("a@corp.test", Ui.Get<TextBox>(form, "emailID").Text);
-                Assert.True(Ui.Get<CheckBox>(form, "cf7be18715879eec567e2a2c7a69e5f60").Checked);
+                Assert.True(Ui.Get<CheckBox>(form, "chkMapUsers").Checked);
             }
         }
 
