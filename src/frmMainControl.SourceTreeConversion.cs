@@ -114,7 +114,7 @@ namespace QuadeRio
                     {
                     }
 
-					ReadFolderStructure(2,null, tmpPath, srcMboxFiles[i].ToString(),string.Empty,null);
+					ReadFolderStructure(ConvertCallMethod.EML, null, tmpPath, srcMboxFiles[i].ToString(),string.Empty,null);
                         }
                     catch
                     {
@@ -274,7 +274,7 @@ namespace QuadeRio
                     catch
                     {
                     }
-					ReadFolderStructure(1,null, tmpPath, srcMboxFiles[i].ToString(),string.Empty,null);
+					ReadFolderStructure(ConvertCallMethod.MSG, null, tmpPath, srcMboxFiles[i].ToString(),string.Empty,null);
                         }
                     catch
                     {
@@ -592,7 +592,7 @@ namespace QuadeRio
                         catch
                         {
                         }
-                        ReadFolderStructure(7, null, tmpPath, srcMboxFiles[i].ToString(), string.Empty, null);
+                        ReadFolderStructure(ConvertCallMethod.DOC, null, tmpPath, srcMboxFiles[i].ToString(), string.Empty, null);
                     }
                     catch
                     {
