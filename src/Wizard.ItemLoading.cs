@@ -466,7 +466,7 @@ namespace QuadeRio
                     else
                     {
                         String path = selectedFolder;
-                        int uuu = 0;
+                        int folderNumber = 0;
 
                         while (true)
                         {
@@ -474,7 +474,7 @@ namespace QuadeRio
                             // 1, 2, 3 appended, stopping at the first missing folder. With folders
                             // "X", "X<suffix>1" and "X<suffix>3", the third is never read. If
                             // selectedFolder itself is missing, nothing is loaded.
-                            if (uuu > 0) path = selectedFolder + A.A_46() + uuu.ToString();
+                            if (folderNumber > 0) path = selectedFolder + A.A_46() + folderNumber.ToString();
 
                             if (Directory.Exists(path) == false)
                             {
@@ -572,7 +572,7 @@ namespace QuadeRio
 
                             #endregion
 
-                            uuu = uuu + 1;
+                            folderNumber = folderNumber + 1;
                         }
                     }
                 }
@@ -962,7 +962,7 @@ namespace QuadeRio
                                 // SharpCompress readers are forward-only: entries arrive once, in
                                 // archive order, and only the current entry's data can be
                                 // extracted. That is why state such as nameFileFound, buff1,
-                                // hasss, dirPath1s, trfilename, filename, sub1, from1 and to1
+                                // calendarItemFound, dirPath1s, trfilename, filename, sub1, from1 and to1
                                 // lives outside the loop. An entry is interpreted through what
                                 // earlier entries left behind: a name entry renames the entry
                                 // after it, and a calendar entry claims the entries that follow
@@ -975,7 +975,7 @@ namespace QuadeRio
                                 string sub1 = string.Empty;
                                 string from1 = string.Empty;
                                 string to1 = string.Empty;
-                                bool hasss = false;
+                                bool calendarItemFound = false;
                                 // Set once the current calendar item has its message.
                                 bool calendarMsgSaved = false;
 
@@ -986,7 +986,7 @@ namespace QuadeRio
                                 string trfilename = string.Empty;
                                 string filename = string.Empty;
 
-                                int icalinte = -1;
+                                int entryKind = -1;
 
                                 try
                                 {
@@ -1114,9 +1114,9 @@ namespace QuadeRio
                                                             // GetInfoAboutIcalendars returns a type code and
                                                             // fills dirPath1s. The value survives into later
                                                             // entries and is consumed at 994.
-                                                            icalinte = GetInfoAboutIcalendars(caltmp1, ref dirPath1s);
+                                                            entryKind = GetInfoAboutIcalendars(caltmp1, ref dirPath1s);
 
-                                                            if (icalinte == 8)
+                                                            if (entryKind == 8)
                                                             {
                                                                 // For code 8, a leading '/' and the last path
                                                                 // segment are dropped: "/Calendar/Meeting/item"
@@ -1226,12 +1226,12 @@ namespace QuadeRio
                                                         {
                                                             if (to1.Length > 0 && to1[0] == '/') to1 = to1.Remove(0, 1);
 
-                                                            // hasss is set here and never cleared in this
+                                                            // calendarItemFound is set here and never cleared in this
                                                             // method. From this point on, every later entry that
                                                             // is not calendar-suffixed goes to the attachment
                                                             // branch, and the branch at 1176 cannot be reached
                                                             // for the rest of the archive.
-                                                            hasss = true;
+                                                            calendarItemFound = true;
                                                             calendarMsgSaved = false;
                                                         }
                                                         else if (typCont == 15)
@@ -1265,14 +1265,14 @@ namespace QuadeRio
                                                             }
                                                         }
                                                     }
-                                                    else if (trin.Length > 0 && hasss != false)
+                                                    else if (trin.Length > 0 && calendarItemFound != false)
                                                     {
-                                                        var pooooss = trin.LastIndexOf('/');
-                                                        if (pooooss != -1)
+                                                        var lastSlash = trin.LastIndexOf('/');
+                                                        if (lastSlash != -1)
                                                         {
                                                             // The attachment takes the last segment of trin as
                                                             // its name.
-                                                            var attName = trin.Substring(pooooss + 1, trin.Length - pooooss - 1);
+                                                            var attName = trin.Substring(lastSlash + 1, trin.Length - lastSlash - 1);
                                                             var attPath = StoreFolder + A.A_100() + attName;
 
                                                             // Entries whose name would resolve outside
@@ -1393,7 +1393,7 @@ namespace QuadeRio
                                                         }
                                                     }
 
-                                                    else if (!trin.ToLower().EndsWith(A.A_106()) && !hasss && !calendarbool)
+                                                    else if (!trin.ToLower().EndsWith(A.A_106()) && !calendarItemFound && !calendarbool)
                                                     {
                                                         // Plain mail is copied to a file keyed by the
                                                         // current serial. The row at 1244 records this copy,
